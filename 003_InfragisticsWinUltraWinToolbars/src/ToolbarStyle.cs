@@ -1,0 +1,23 @@
+#region using directives
+
+
+#endregion
+
+namespace Infragistics.Win.UltraWinToolbars
+{
+	/// <summary>
+	/// ToolbarStyle.
+	/// </summary>
+	public enum ToolbarStyle
+	{
+		/// <summary>
+		/// OfficeXP.
+		/// </summary>
+		OfficeXP,
+
+		/// <summary>
+		/// Office2000.
+		/// </summary>
+		Office2000
+	}
+}
