@@ -160,6 +160,47 @@ namespace DidjEdit {
 		private System.Globalization.CultureInfo _culture;
 		private System.Windows.Forms.RichTextBox richTextBoxCentre;
 
+		/// <summary>
+		/// Reads the folders and the language from the settings, builds the window in that
+		/// language, then loads the rhythm base and the metronome sound.
+		/// </summary>
+		public DEForm() {
+			_FrenchCulture = new CultureInfo("fr");
+			_EnglishCulture = new CultureInfo("en");
+			_SpanishCulture = new CultureInfo("es");
+			_ItalianCulture = new CultureInfo("it");
+			_GermanCulture = new CultureInfo("de");
+			_PortugueseCulture = new CultureInfo("pt");
+
+			// Repertoires, langue et images des boutons
+			Configuration();
+			switch (_language) {
+				case "English" : _culture = _EnglishCulture; break;
+				case "Spanish" : _culture = _SpanishCulture; break;
+				case "Italian" : _culture = _ItalianCulture; break;
+				case "German" : _culture = _GermanCulture; break;
+				case "Portuguese" : _culture = _PortugueseCulture; break;
+				default : _culture = _FrenchCulture; break;
+			}
+			System.Threading.Thread.CurrentThread.CurrentUICulture = _culture;
+
+			InitializeComponent();
+
+			utilitaire = new Util();
+			// EcritureFichierXMLConfig writes the language back through this DataSet
+			fichierConfigDS.ReadXml(System.AppDomain.CurrentDomain.SetupInformation.ConfigurationFile);
+
+			timerSon.Tick += new System.EventHandler(TimerEventProcessorSon);
+			timerVideo.Tick += new System.EventHandler(TimerEventProcessorVideo);
+			timerMetronome.Tick += new System.EventHandler(TimerEventProcessorMetronome);
+
+			InitialisationDonnees();
+
+			// The metronome sound stays in the sound folder (listeRythmeRAZBase keeps it)
+			fichierMetronome = "metronome.wav";
+			initAudioMetronome(fichierMetronome);
+		}
+
 	}
 	
 }

@@ -9,6 +9,7 @@ using System.IO;
 using Microsoft.DirectX.AudioVideoPlayback;
 
 using Mp3Sound;
+using QuartzGraphEdit.DSUtils;
 
 namespace DidjEdit
 {
@@ -476,8 +477,8 @@ namespace DidjEdit
 				return;
 			}
 
-			long	t	= audioPlayer.CurrentPosition;
-			long	d	= audioPlayer.Duration;
+			double	t	= audioPlayer.CurrentPosition;
+			double	d	= audioPlayer.Duration;
 
 			// Fin vidéo
 			if( audioPlayer.CurrentPosition == audioPlayer.Duration )

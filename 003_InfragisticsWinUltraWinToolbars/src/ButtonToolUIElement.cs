@@ -91,7 +91,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				if ( this.Tool is ButtonTool2 )
+				if ( this.Tool is SystemMenuHandler )
 					return Border3DSide.None;
 
 				if ( null != this.Tool )
@@ -124,7 +124,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				if ( null != this.Tool )
 				{
-					if ( this.Tool is ButtonTool2 )
+					if ( this.Tool is SystemMenuHandler )
 						return UIElementBorderStyle.None;
                     
 					if ( this.Tool is MenuIdentifiedTool && this.Tool.OwnerIsToolbar )
@@ -152,8 +152,8 @@ namespace Infragistics.Win.UltraWinToolbars
 			get
 			{
 
-				if ( this.Tool is ButtonTool2 )
-					// If this is a ButtonTool2 then we need to turn off the mouseover, activated and pressed states
+				if ( this.Tool is SystemMenuHandler )
+					// If this is a SystemMenuHandler then we need to turn off the mouseover, activated and pressed states
 					//
 					return base.ButtonState & ( ~( UIElementButtonState.MouseOver | UIElementButtonState.Activated | UIElementButtonState.MouseDown ) );
 				else if ( this.ButtonStyle == UIElementButtonStyle.OfficeXPButtonDistinct )
@@ -188,7 +188,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				if ( this.Tool is ButtonTool2 )
+				if ( this.Tool is SystemMenuHandler )
 					return UIElementButtonStyle.ToolStackButton;
 
 				if ( this.Tool is MenuIdentifiedTool && this.Tool.OwnerIsToolbar )
@@ -220,7 +220,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <param name="drawParams">Includes information related to drawing such as Graphics object, ClipRectangle, DrawRequest</param>
 		protected override void DrawBackColor(ref UIElementDrawParams drawParams)
 		{
-			if ( Tool is ButtonTool2 )
+			if ( Tool is SystemMenuHandler )
 				return;
 
 			// Popup tools only draw their back color while pressed.
@@ -239,7 +239,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <param name="drawParams">The thread's current UIElementDrawParams used for drawing</param>
 		protected override void DrawBorders( ref UIElementDrawParams drawParams )
 		{
-			if ( this.Tool is ButtonTool2 )
+			if ( this.Tool is SystemMenuHandler )
 				return;
 
 			PopupToolBase popupTool = this.Tool.PopupTool;
@@ -260,7 +260,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <param name="drawParams">Includes information related to drawing such as Graphics object, ClipRectangle, DrawRequest</param>		
 		protected override void DrawImageBackground(ref UIElementDrawParams drawParams)
 		{
-			if ( this.Tool is ButtonTool2 || this.Tool is MenuIdentifiedTool )
+			if ( this.Tool is SystemMenuHandler || this.Tool is MenuIdentifiedTool )
 				return;
 
 			// Popup tools don't draw an image background.
@@ -279,7 +279,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <param name="drawParams">Includes information related to drawing such as Graphics object, ClipRectangle, DrawRequest</param>
 		protected override void DrawForeground(ref UIElementDrawParams drawParams)
 		{
-			if ( this.Tool is ButtonTool2 )
+			if ( this.Tool is SystemMenuHandler )
 				return;
 
 			base.DrawForeground (ref drawParams);
@@ -335,7 +335,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// A pressed state button in the Office2000 style is drawn with a hatched background.
 			//
 			if (this.ToolbarsManager.Style == ToolbarStyle.Office2000 &&
-				!(this.Tool is ButtonTool2) &&
+				!(this.Tool is SystemMenuHandler) &&
 				this.IsStateButtonDown &&
 				this.IsMouseOver == false &&
 				this.IsMouseOver == false)
@@ -778,7 +778,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( ! this.Tool.EnabledResolved )
 					return retVal;
 
-				if ( this.Tool is ButtonTool2 )
+				if ( this.Tool is SystemMenuHandler )
 					return retVal;
 
 				// Don't handle mouse up if popup tool and its drop down arrow is not segmented.

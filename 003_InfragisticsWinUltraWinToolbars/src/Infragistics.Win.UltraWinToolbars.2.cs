@@ -1677,7 +1677,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					case (UIElementBorderStyle)1:
 						return 2;
 					case (UIElementBorderStyle)0:
-						if ( this.toolbarAreaToolIsDescendantOf.ToolbarsManager.Style == UltraToolbarsManagerStyle.WindowsXP )
+						if ( this.toolbarAreaToolIsDescendantOf.ToolbarsManager.Style == ToolbarStyle.WindowsXP )
 							return 2;
 						else
 							return 0;

@@ -30,11 +30,34 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region Abstract Members
 
-		protected internal abstract void DropDownPopup( Control owner, Point location, Rectangle exclusionRect, DropDownPosition position, bool isFlyoutOperation, bool selectFirstItem, bool fromKeyboard, bool suppressAnimation );
+		/// <summary>
+		/// Drops down the popup of the item's tool, if it has one, at the given screen location.
+		/// </summary>
+		protected internal virtual void DropDownPopup( Control owner, Point location, Rectangle exclusionRect, DropDownPosition position, bool isFlyoutOperation, bool selectFirstItem, bool fromKeyboard, bool suppressAnimation )
+		{
+			PopupToolBase popupTool = null != this.Tool ? this.Tool.PopupTool : null;
 
-		protected abstract UIElement CreateUIElement( UIElement parentElement, UIElement existingElement );
+			if ( null != popupTool && !popupTool.IsOpen )
+				popupTool.ShowDropDownAt( owner, location, exclusionRect, position, selectFirstItem, false, false, !fromKeyboard, null );
+		}
 
-		protected internal abstract Type GetUIElementType();
+		/// <summary>
+		/// Creates, or reuses, the element that displays the item and remembers it as the item's element.
+		/// </summary>
+		internal UIElement CreateUIElement( UIElement parentElement, UIElement existingElement )
+		{
+			this.uiElement = this.OnCreateNewUIElement( parentElement, existingElement );
+
+			return this.uiElement;
+		}
+
+		/// <summary>
+		/// Returns the type of the element that displays the item.
+		/// </summary>
+		protected internal Type GetUIElementType()
+		{
+			return this.OnCreateNewUIElementType();
+		}
 
 		#endregion Abstract Members
 

@@ -692,9 +692,9 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                // ButtonTool2 popups never get the supplemental shadows; all other popups follow
+                // SystemMenuHandler popups never get the supplemental shadows; all other popups follow
                 // the base ShowDropShadows value.
-                if ( this.PopupTool is ButtonTool2 )
+                if ( this.PopupTool is SystemMenuHandler )
                     return false;
 
                 return base.ShowDropShadows;

@@ -22,7 +22,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		private System.Windows.Forms.Button button1;
 		private System.Windows.Forms.Button button2;
 
-		private Infragistics.Win.UltraWinToolbars.ShadowManager shadowWindow = null;
+		private Infragistics.Win.ShadowManager shadowWindow = null;
 
 		#endregion // Private Vars
 

@@ -18,6 +18,21 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Office2000.
 		/// </summary>
-		Office2000
+		Office2000,
+
+		/// <summary>
+		/// Office2003.
+		/// </summary>
+		Office2003,
+
+		/// <summary>
+		/// WindowsXP.
+		/// </summary>
+		WindowsXP,
+
+		/// <summary>
+		/// Default.
+		/// </summary>
+		Default
 	}
 }

@@ -17,6 +17,17 @@ namespace Infragistics.Win.UltraWinToolbars
 		private UltraToolbar            toolbarWithPendingPress;
 		private bool                    insidePopup=false;
 
+		/// <summary>
+		/// Creates the element of the dock area.
+		/// </summary>
+		/// <param name="dockArea">The dock area drawn by the element.</param>
+		/// <param name="insidePopup">True when the dock area shows a toolbar inside a popup.</param>
+		public UltraToolbarsDockAreaUIElement( UltraToolbarsDockArea dockArea, bool insidePopup ) : base( dockArea, dockArea )
+		{
+			this.dockArea = dockArea;
+			this.insidePopup = insidePopup;
+		}
+
 		#region Overriden Properties and Methods
 
         /// <summary>
@@ -245,7 +256,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// than the row has toolbars; the last entry marks the end of the row.
 				int[] rowPositions = row.GetItemPositions();
 
-				ToolbarCollection items = row.Toolbars;
+				System.Collections.ArrayList items = row.Toolbars;
 				for (int i = 0; i < items.Count; i++ )
 				{
 					UltraToolbar item = items[i] as UltraToolbar;

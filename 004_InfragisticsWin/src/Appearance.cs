@@ -221,14 +221,14 @@ namespace Infragistics.Win
 		}
 
         /// <summary>
-        /// This runs on the clone, so dataValue here is the clone's copy. Clone is called before
-        /// SetClonedFontData, so the cloned font is applied to data that already belongs to the
-        /// clone.
+        /// This runs on the clone, so dataValue here is the clone's copy. SetAppearance is called
+        /// before SetFontDataDirect, so the cloned font is applied to data that already belongs to
+        /// the clone.
         /// </summary>
         private void CloneFontData(Appearance clone, FontData source)
         {
-            this.dataValue.Clone( clone );
-            this.dataValue.SetClonedFontData( source );
+            this.dataValue.SetAppearance( clone );
+            this.dataValue.SetFontDataDirect( source );
         } //CloneFontData
 
 		#endregion Clone
@@ -500,6 +500,33 @@ namespace Infragistics.Win
         }
 			
 		#endregion Collection
+
+		#region DirtyAppearanceCache
+
+		private FontData listenedFontData = null;
+
+		/// <summary>
+		/// Called when the font data held by the appearance was created or replaced: the
+		/// appearance listens to that font data, so a change of a font property is passed on as a
+		/// FontData change of the appearance.
+		/// </summary>
+		internal void DirtyAppearanceCache()
+		{
+			FontData fontData = this.dataValue.HasFontDataBeenCreated ? this.dataValue.FontData : null;
+
+			if ( fontData == this.listenedFontData )
+				return;
+
+			if ( null != this.listenedFontData )
+				this.listenedFontData.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+
+			this.listenedFontData = fontData;
+
+			if ( null != fontData )
+				fontData.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+		}
+
+		#endregion DirtyAppearanceCache
     
         #region Reset
 

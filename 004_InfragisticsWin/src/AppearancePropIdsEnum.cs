@@ -349,6 +349,30 @@ namespace Infragistics.Win
 		/// This represents all the rendering and cursor properties for Appearance.
 		/// </summary>
 		AllRenderAndCursor	=  AllRender | Cursor,
+		/// <summary>
+		/// No property.
+		/// </summary>
+		Empty					= 0,
+		/// <summary>
+		/// The back color behind an image. AppearanceData holds no such property, so it is never merged.
+		/// </summary>
+		ImageBackColor			= (long)1 << 37,
+		/// <summary>
+		/// The alpha of an image border. AppearanceData holds no such property, so it is never merged.
+		/// </summary>
+		ImageBorderAlpha		= (long)1 << 38,
+		/// <summary>
+		/// The TextHAlign as a string. AppearanceData holds no such property, so it is never merged.
+		/// </summary>
+		TextHAlignAsString		= (long)1 << 39,
+		/// <summary>
+		/// The TextVAlign as a string. AppearanceData holds no such property, so it is never merged.
+		/// </summary>
+		TextVAlignAsString		= (long)1 << 40,
+		/// <summary>
+		/// Asks a resolver to apply the requested properties. AppearanceData merges nothing for it.
+		/// </summary>
+		ForceApply				= (long)1 << 41,
 	}
 
 	/// <summary>

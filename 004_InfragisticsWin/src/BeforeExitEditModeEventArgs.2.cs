@@ -114,15 +114,27 @@ namespace Infragistics.Win
 		/// <summary>
 		/// Multiple cells; VS look.
 		/// </summary>
-		VisualStudio,
+		VisualStudio = 0,
 		/// <summary>
 		/// Multiple cells; similar to Office XP look.
 		/// </summary>
-		OfficeXP,
+		OfficeXP = 1,
 		/// <summary>
 		/// A single cell, as in Office 2000 and XP.
 		/// </summary>
-		Office2000,
+		Office2000 = 2,
+		/// <summary>
+		/// The default look: the same as VisualStudio.
+		/// </summary>
+		Default = VisualStudio,
+		/// <summary>
+		/// The look of the standard (Office XP) menus: the same as OfficeXP.
+		/// </summary>
+		Standard = OfficeXP,
+		/// <summary>
+		/// The look of the Office 2000 menus: the same as Office2000.
+		/// </summary>
+		Office2000Menu = Office2000,
 	}
 
 	/// <summary>

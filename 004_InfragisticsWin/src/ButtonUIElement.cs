@@ -34,7 +34,7 @@ namespace Infragistics.Win
                 // ButtonStyle. This keeps it matched to how the button is actually drawn.
                 UIElementButtonStyle adjustedStyle = DrawUtility.AdjustedButtonStyle( this.ButtonStyle, this );
 
-                Size MoveTextOffset = this.DrawCache.GetButtonTextOffset( this.ButtonState,
+                Size MoveTextOffset = DrawCache.GetButtonTextOffset( this.ButtonState,
                     adjustedStyle, this.ButtonType );
 
                 Rectangle textRect = base.RectInsideButtonBorders;

@@ -82,11 +82,11 @@ namespace Infragistics.Win
 
 				// Refreshes the cached color from the element before the text is set, so the text
 				// and Value agree.
-				this.currentColor = ((EmbeddableColorPickerUIElement) ElementBeingEdited).CalculateCurrentColor( true );
+				this.currentColor = ((EmbeddableColorPickerUIElement) ElementBeingEdited).GetCurrentColor( true );
 
 				// Display the color name instead of the color itself.
 				// 
-				embeddableTextBox.Text = ((EmbeddableColorPickerUIElement)ElementBeingEdited).GetColorName(((EmbeddableColorPickerUIElement)ElementBeingEdited).GetCellColor());
+				embeddableTextBox.Text = ((EmbeddableColorPickerUIElement)ElementBeingEdited).GetColorName(((EmbeddableColorPickerUIElement)ElementBeingEdited).GetCurrentColor());
 			}
 
 			base.OnAfterEnterEditMode();
@@ -683,7 +683,7 @@ namespace Infragistics.Win
 				// Use the current cell color because the back color doesn't
 				// get calculated until the element is drawn.
 				//
-				this.TextBox.Text = element.GetColorName(element.GetCellColor());
+				this.TextBox.Text = element.GetColorName(element.GetCurrentColor());
 			}
 		}
 		#endregion // RefreshEditText

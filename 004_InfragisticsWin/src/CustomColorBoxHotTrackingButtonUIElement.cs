@@ -93,7 +93,7 @@ namespace Infragistics.Win
         /// <summary>
         /// Color of this element
         /// </summary>
-        private Color Color
+        internal Color Color
         {
             get
             {
@@ -124,7 +124,7 @@ namespace Infragistics.Win
 		{
 			// The parent must know which button is pressed before the base class processes the
 			// mouse down.
-			this.CustomColorBoxUIElement.SetCurrentButtonForMouse( this );
+			this.CustomColorBoxUIElement.SetFocusedElement( this );
 
 			return base.OnMouseDown( e, adjustableArea, ref captureMouseForElement );
 		}
@@ -377,7 +377,7 @@ namespace Infragistics.Win
 			// This scenario happens if the mouse is over something else that is overlapping
 			// this element, for example the border.
 			//
-			int itemIdx = this.CustomColorBoxUIElement.GetHotTrackingElementIndex( this );
+			int itemIdx = this.CustomColorBoxUIElement.GetElementIndexForColor( this );
 			// GetHotTrackingElementIndex gives a negative value when the element is not a known
 			// item. Only indexes 0 to 39 have tip text.
 			if ( itemIdx < 0 || itemIdx > 39 )  // there are 40 total colors

@@ -306,7 +306,7 @@ namespace Infragistics.Win
         {
             if (this.focusedElement != null && this.focusedElement.IsCustomizable)
             {
-                this.focusedElement.SetColor(this.focusedElement.CustomColor.Color);
+                this.focusedElement.Color = this.focusedElement.CustomColor.Color;
             }
         }
 

@@ -207,7 +207,7 @@ namespace Infragistics.Win
 			// Use the spin button display style and alignment of this editor to set up
 			// the spin buttons.
 			//
-			if ( ButtonDisplayStyle.None == this.GetSpinButtonDisplayStyle( ) )
+			if ( ButtonDisplayStyle.Never == this.GetSpinButtonDisplayStyle( ) )
 				editor.SpinButtonDisplayStyle = Infragistics.Win.SpinButtonDisplayStyle.None;
 			else if ( ButtonDisplayStyle.Always == this.GetSpinButtonDisplayStyle( ) )
 			{

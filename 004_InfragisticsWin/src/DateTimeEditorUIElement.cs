@@ -136,7 +136,7 @@ namespace Infragistics.Win
 				// Need to let the editor position child elements on this element before we
 				// start adding child elements, because it resets the ChildElementsCollection.
 				// 
-				timeEditor.PositionChildElements(this);
+				timeEditor.AdjustButtonDisplayStyle(this);
 
 				// ExtractExistingElement removes the match from the old collection, so each old
 				// element is reused at most once.
@@ -549,7 +549,7 @@ namespace Infragistics.Win
 			// resolve one.
 			if (this.Owner.ResolveAppearance(this.OwnerContext, ref appearance, ref requestedPropFlags,
 					EmbeddableEditorArea.Button, this.IsHotTracking) == false)
-				this.dateTimeEditor.ResolveButtonAppearance(ref appearance, ref requestedPropFlags);
+				this.dateTimeEditor.AdjustAppearanceDataForMDD(ref appearance, ref requestedPropFlags);
 		}
 		#endregion // ResolveButtonAppearance
 

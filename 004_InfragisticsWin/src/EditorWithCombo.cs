@@ -1055,7 +1055,7 @@ namespace Infragistics.Win
 				{
 					// In DropDown style the text box is filled with the current text before
 					// dropping, so the list can match it and SelectAll can highlight it.
-					this.TextBox.SetTextHelper( current );
+					this.TextBox.SetText( current );
 				}
 
 				// Synchronize the list to display the currently selected item.
@@ -1299,7 +1299,7 @@ namespace Infragistics.Win
 			string text = this.ValueList.GetText( this.ValueList.SelectedItemIndex );
 			if ( null == text )
 				this.ElementBeingEdited.Owner.GetNullText(  this.ElementBeingEdited.OwnerContext, out text );
-			this.TextBox.SetTextHelper( text );
+			this.TextBox.SetText( text );
 		}
 
 		#endregion //SetEditControlValue
@@ -1585,7 +1585,7 @@ namespace Infragistics.Win
 			this.ValueList.SelectedItemIndex = index;
 
 			if ( ! hasModifiedEditText )
-				this.TextBox.SetTextHelper( displayText );
+				this.TextBox.SetText( displayText );
 
 			// highlight the rest of the text
 			//
@@ -1604,7 +1604,7 @@ namespace Infragistics.Win
 		{
 			ValueList vl = this.ValueList as ValueList;
 			if ( null != vl )
-				vl.listModifiedByUser = true;
+				vl.ForceNextAfterDrawItem();
 
 			// Remove items from the MRU list that are not present in the list anymore.
 			// 
@@ -2236,10 +2236,10 @@ namespace Infragistics.Win
 				// If the editor supports a 'Password' type property use that to determine if 
 				// the text has to be masked
 				//
-				if ( !ignorePasswordChar && EditorWithText.ShouldApplyPasswordChar( element, ref text ) )
+				if ( !ignorePasswordChar && EditorWithText.ApplyPasswordCharToText( element, ref text ) )
 					return text;
 				else
-					EditorWithText.ConvertToNullAndPromptChars( element, ref text );
+					EditorWithText.ApplyCasingToText( element, ref text );
 				
 				return text;
 			}

@@ -284,17 +284,17 @@ namespace Infragistics.Win
 
 				if (e.Shift)
 				{
-					specialKeys = specialKeys | Infragistics.Win.UltraWinMaskedEdit.SpecialKeys.Shift;
+					specialKeys = specialKeys | Infragistics.Win.SpecialKeys.Shift;
 				}
 
 				if (e.Control)
 				{
-					specialKeys = specialKeys | Infragistics.Win.UltraWinMaskedEdit.SpecialKeys.Ctrl;
+					specialKeys = specialKeys | Infragistics.Win.SpecialKeys.Ctrl;
 				}
 
 				if (e.Alt)
 				{
-					specialKeys = specialKeys | Infragistics.Win.UltraWinMaskedEdit.SpecialKeys.Alt;
+					specialKeys = specialKeys | Infragistics.Win.SpecialKeys.Alt;
 				}
 				
 				// The lookup depends on the current state as well as the key and modifiers, so the
@@ -847,7 +847,7 @@ namespace Infragistics.Win
 				throw new Exception( SR.GetString("LE_Exception_51") );
 			}				
 			
-			hour = null != hourSection ? hourSection.GetNumericValue() : hour;
+			hour = null != hourSection ? hourSection.ValueInt32 : hour;
 
 			// handle the conversion to 24 hour
 			if ( null != hourSection && null != ampmSection )
@@ -865,18 +865,18 @@ namespace Infragistics.Win
 
 			// Just like month, day, etc, if there is no year section, we will use the year from the reference value.
 			//
-			year = (null != yearSection) ? yearSection.GetFullYear() : year;
+			year = (null != yearSection) ? yearSection.ValueInt32 : year;
 
 			// The DateTime constructor throws for impossible combinations such as day 31 in a
 			// 30-day month. That exception goes up to BuildValue.
 			newValue = new DateTime
 				(
 						year,
-						(monthSection != null) ? monthSection.GetNumericValue() : month,
-						(null != daySection) ? daySection.GetNumericValue() : day,
+						(monthSection != null) ? monthSection.ValueInt32 : month,
+						(null != daySection) ? daySection.ValueInt32 : day,
 						hour,
-						(null != minuteSection) ? minuteSection.GetNumericValue() : minute,
-						(null != secondSection) ? secondSection.GetNumericValue() : second
+						(null != minuteSection) ? minuteSection.ValueInt32 : minute,
+						(null != secondSection) ? secondSection.ValueInt32 : second
 				);
 
 			return newValue;
@@ -898,7 +898,7 @@ namespace Infragistics.Win
 				// can't contain \0, but we use an internal underscore
 				// character if the prompt char is \0.
 				// 
-				char ch = displayChar.GetDisplayChar(maskMode, promptChar, padChar);
+				char ch = displayChar.GetChar(maskMode, promptChar, padChar);
 				if (ch != 0)
 				{
 					sb.Append( ch );
@@ -1947,7 +1947,7 @@ namespace Infragistics.Win
 					if ( null == this.displayCharsPropValues )
 						this.displayCharsPropValues   = new UltraWinMaskedEdit.DisplayCharsCollection();
 
-					this.displayCharsPropValues.Clear();
+					this.displayCharsPropValues.InternalClear();
 					// We need to build the collection only when sections is not null.
 					//
 					if ( null != sections )
@@ -1956,7 +1956,7 @@ namespace Infragistics.Win
 						{
 							SectionBase section = sections[i];
 							for ( int j = 0; j < section.DisplayChars.Count; j++ )
-								this.displayCharsPropValues.InsertItem( section.DisplayChars[j] );
+								this.displayCharsPropValues.InternalAdd( section.DisplayChars[j] );
 						}
 					}
 

@@ -91,7 +91,7 @@ namespace Infragistics.Win
 		/// Only the element currently being edited by the editor gets the shared edit info; every
 		/// other element sees null, so callers must check for it.
 		/// </summary>
-		internal MaskedEditInfo EditInfo
+		internal EditInfo EditInfo
 		{
 			get
 			{
@@ -297,7 +297,7 @@ namespace Infragistics.Win
 		{
 			EmbeddableElementDisplayStyle displayStyle = this.DisplayStyle;
 
-            this.MaskedEdit.InitMaskedEditAppearanceHelper( ref appData, ref requestedProps, this );				
+            this.MaskedEdit.GetAppearanceData( ref appData, ref requestedProps, this );				
 
 			if ( EmbeddableElementDisplayStyle.OfficeXP == displayStyle )
 			{

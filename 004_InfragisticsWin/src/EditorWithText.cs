@@ -39,6 +39,25 @@ namespace Infragistics.Win
 		protected object editorValue;
 		#endregion
 
+		#region Constructors
+
+		/// <summary>
+		/// Creates the editor without a default owner.
+		/// </summary>
+		public EditorWithText()
+		{
+		}
+
+		/// <summary>
+		/// Creates the editor with a default owner.
+		/// </summary>
+		/// <param name="defaultOwner">The owner that answers when no other owner does.</param>
+		public EditorWithText( EmbeddableEditorOwnerBase defaultOwner ) : base( defaultOwner )
+		{
+		}
+
+		#endregion // Constructors
+
         #region CanFocus
 		// CanFocus always returns true.
 		//
@@ -617,7 +636,7 @@ namespace Infragistics.Win
 			{
 				// The text box is cleared before hiding so stale text is not shown when the editor
 				// is reused for another element.
-				this.TextBox.InternalSetText( string.Empty );
+				this.TextBox.SetText( string.Empty );
 
 				if ( null != this.ElementBeingEdited && null != this.ElementBeingEdited.Owner )
 				{
@@ -626,7 +645,7 @@ namespace Infragistics.Win
 						!control.Disposing &&
 						!control.IsDisposed )
 					{
-						Form parentForm = EditorWithCombo.FindParentForm( control );
+						Form parentForm = EditorWithCombo.GetParentForm_Internal( control );
 
 						if ( null != parentForm )
 						{

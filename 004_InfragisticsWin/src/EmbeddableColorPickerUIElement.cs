@@ -322,11 +322,11 @@ namespace Infragistics.Win
 					// string is one of the string color values, otherwise let the Color type
 					// converter parse the value.
 					// 
-					if ( this.ColorPickerEditor.IsSysColorParsableColorName( (string)val ) )
+					if ( this.ColorPickerEditor.IsHtmlColor( (string)val ) )
 					{
-						// System color names are tried first, and the TypeConverter handles named
-						// colors and hex strings such as "#FF0000".
-						color = this.ColorPickerEditor.ParseSysColorName( (string)val );
+						// Bare hex digits (such as "FF0000") are tried first, and the TypeConverter
+						// handles named colors and hex strings such as "#FF0000".
+						color = this.ColorPickerEditor.ConvertHtmlToColor( (string)val );
 						return color;
 					}
 

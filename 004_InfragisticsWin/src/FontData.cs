@@ -184,12 +184,27 @@ namespace Infragistics.Win
 			return false;
 		}
 
-		internal Font ToFont( Font currentFont )
+		/// <summary>
+		/// True when any font property (name, size, bold, italic, strikeout, underline) is set.
+		/// </summary>
+		internal bool HasFontData
 		{
-			return this.ToFont( currentFont, 1f );
+			get
+			{
+				return ( this.name != null && this.name.Length > 0 ) || this.sizeInPoints > 0 ||
+					this.bold		!= DefaultableBoolean.Default ||
+					this.italic		!= DefaultableBoolean.Default ||
+					this.strikeout	!= DefaultableBoolean.Default ||
+					this.underline	!= DefaultableBoolean.Default;
+			}
 		}
 
-		internal Font ToFont( Font currentFont, float scaler )
+		internal Font CreateFont( Font currentFont )
+		{
+			return this.CreateFont( currentFont, 1f );
+		}
+
+		internal Font CreateFont( Font currentFont, float scaler )
 		{
 			// Every inherited attribute is read from currentFont, so a null font cannot be merged.
 			if ( currentFont == null )
@@ -197,7 +212,7 @@ namespace Infragistics.Win
 
 			// If the font will not produce a different result than the specified
 			// font parameter, return null so that callers can react accordingly.
-			if ( !this.HasDifferentFontProps( currentFont, scaler ) )
+			if ( !this.IsFontBaseDifferent( currentFont, scaler ) )
 				return null;
 
 			FontStyle newFontStyle = FontStyle.Regular;
@@ -333,7 +348,7 @@ namespace Infragistics.Win
 			return null;
 		}
 
-		internal bool IsEqualTo(FontData fontData)
+		internal bool IsSameFont(FontData fontData)
 		{
 			// A null FontData counts as equal to one whose properties are all undefined and whose
 			// tag would not be serialized.
@@ -348,12 +363,12 @@ namespace Infragistics.Win
 				0 == string.Compare(this.name, fontData.name, true);
 		}
 
-		internal bool IsEqualToFont(Font first, Font second)
+		internal bool IsSameFont(Font first, Font second)
 		{
-			return this.IsEqualToFont(first, second, 1f);
+			return this.IsSameFont(first, second, 1f);
 		}
 
-		internal bool IsEqualTo(Font first, FontData matchFontData)
+		internal bool IsSameFont(Font first, FontData matchFontData)
 		{
 			// For each attribute where the two FontData differ, every side that defines the value
 			// must agree with the font. A side left at Default is accepted whatever the font has.
@@ -406,7 +421,7 @@ namespace Infragistics.Win
 			return true;
 		}
 
-		internal bool IsEqualToFont(Font first, Font second, float scaler)
+		internal bool IsSameFont(Font first, Font second, float scaler)
 		{
 			// If this font data leaves an attribute undefined, the two fonts must agree
 			// on it; otherwise the second font must match the defined value.
@@ -454,7 +469,7 @@ namespace Infragistics.Win
 
 			if (this.name != null && this.name.Length > 0)
 			{
-				// Unlike IsEqualTo(FontData), this name comparison is ordinal and case-sensitive.
+				// Unlike IsSameFont(FontData), this name comparison is ordinal and case-sensitive.
 				if (this.name != second.Name)
 					return false;
 			}
@@ -549,15 +564,15 @@ namespace Infragistics.Win
 		/// True when at least one defined property disagrees with the font. Undefined properties
 		/// are ignored.
 		/// </summary>
-		internal bool HasDifferentFontProps(Font font)
+		internal bool IsFontBaseDifferent(Font font)
 		{
-			return this.HasDifferentFontProps(font, 1f);
+			return this.IsFontBaseDifferent(font, 1f);
 		}
 
-		internal bool HasDifferentFontProps(Font font, float scaler)
+		internal bool IsFontBaseDifferent(Font font, float scaler)
 		{
 			// The name test is ordinal and case-sensitive, so a case-only difference counts as
-			// different and leads ToFont to build a new font.
+			// different and leads CreateFont to build a new font.
 			if (this.name != null && this.name.Length > 0 && this.name != font.Name)
 				return true;
 

@@ -129,7 +129,7 @@ namespace Infragistics.Win
 		protected override bool DrawTheme(ref UIElementDrawParams drawParams)
 		{
 			// A header without a separator is drawn as the last item.
-			ThemedHeader.HeaderItemType type = this.RequiresSeparator ? ThemedHeader.HeaderItemType.Normal : ThemedHeader.HeaderItemType.Last;
+			ThemedHeader.HeaderItemType type = this.RequiresSeparator ? ThemedHeader.HeaderItemType.HeaderItem : ThemedHeader.HeaderItemType.HeaderItemLeft;
 			bool drawn = XPThemes.Header.DrawHeaderItem( type, 
 																								ref drawParams,
 																								this.Rect,

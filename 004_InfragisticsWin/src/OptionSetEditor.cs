@@ -41,6 +41,21 @@ namespace Infragistics.Win
 
 		private object value;
 
+		/// <summary>
+		/// Creates the editor without a default owner.
+		/// </summary>
+		public OptionSetEditor()
+		{
+		}
+
+		/// <summary>
+		/// Creates the editor with a default owner.
+		/// </summary>
+		/// <param name="defaultOwner">The owner that answers when no other owner does.</param>
+		public OptionSetEditor( EmbeddableEditorOwnerBase defaultOwner ) : base( defaultOwner )
+		{
+		}
+
 		#region IValueListOwner.OnCloseUp
 
 		void IValueListOwner.OnCloseUp()

@@ -762,11 +762,11 @@ namespace Infragistics.Win
                 try
                 {
                     int flags = (isMenuDropDown) ? HWND_TOPMOST : HWND_BOTTOM;
-                    NativeWindowMethods.SetWindowPos(
+                    UnsafeNativeMethods.SetWindowPos(
                         this.Handle.ToInt32(), flags, this.Location.X, this.Location.Y, 
 						0, 0, SWP_NOACTIVATE | SWP_NOSIZE );
 
-                    NativeWindowMethods.ShowWindow(this.Handle.ToInt32(), SW_SHOWNA);
+                    UnsafeNativeMethods.ShowWindow(this.Handle.ToInt32(), SW_SHOWNA);
                 }
                 catch (Exception)
                 {
@@ -821,7 +821,7 @@ namespace Infragistics.Win
 					SecurityPermission sp = new SecurityPermission(SecurityPermissionFlag.UnmanagedCode);
 					sp.Assert();
 
-					IntPtr screen = NativeWindowMethods.GetDesktopWindow();
+					IntPtr screen = UnsafeNativeMethods.GetDesktopWindow();
 
 					if (screen != IntPtr.Zero)
 					{

@@ -22,7 +22,7 @@ namespace Infragistics.Win
 		/// </summary>
 		private readonly string classList;
 		/// <summary>
-		/// Zero means no open theme handle; it is opened lazily and reset to zero by CloseTheme so
+		/// Zero means no open theme handle; it is opened lazily and reset to zero by OnThemeChanged so
 		/// the next access reopens it.
 		/// </summary>
 		private int themeHandle = 0;
@@ -36,7 +36,7 @@ namespace Infragistics.Win
 		
 		// Explicitly close the theme handle
 		//
-		internal void CloseTheme()
+		internal void OnThemeChanged()
 		{
 			// Nothing to close; this also makes repeated calls harmless.
 			if ( 0 == this.themeHandle ) return;
@@ -47,7 +47,7 @@ namespace Infragistics.Win
 				SecurityPermission p = 
 					new SecurityPermission( SecurityPermissionFlag.UnmanagedCode );
 				p.Assert();
-				XPThemes.PInvoke.CloseThemeData( this.themeHandle );
+				XPThemes.NativeMethods.CloseThemeData( this.themeHandle );
 			}
 			catch ( Exception )
 			{}
@@ -78,7 +78,7 @@ namespace Infragistics.Win
 							new SecurityPermission( SecurityPermissionFlag.UnmanagedCode );
 						p.Assert();
 						// Passing 0 as the window handle opens theme data not tied to any window.
-						this.themeHandle = XPThemes.PInvoke.OpenThemeData( 0, this.classList );
+						this.themeHandle = XPThemes.NativeMethods.OpenThemeData( 0, this.classList );
 					}
 					catch ( Exception )
 					{}
@@ -132,12 +132,12 @@ namespace Infragistics.Win
 
 				if ( gdc == IntPtr.Zero ) return Rectangle.Empty;
 
-				XPThemes.PInvoke.RECT rc = new XPThemes.PInvoke.RECT( rect );
+				XPThemes.NativeMethods.RECT rc = new XPThemes.NativeMethods.RECT( rect );
 				// The second RECT starts as a copy of the first and receives the result.
-				XPThemes.PInvoke.RECT rc2 = rc;
-				XPThemes.PInvoke.GetThemeBackgroundExtent( theme, gdc, partId, stateId, ref rc, ref rc2 );
+				XPThemes.NativeMethods.RECT rc2 = rc;
+				XPThemes.NativeMethods.GetThemeBackgroundExtent( theme, gdc, partId, stateId, ref rc, ref rc2 );
 
-				Rectangle r = new Rectangle( rc2.left, rc2.top, rc2.right-rc2.left,rc2.bottom-rc2.top);
+				Rectangle r = new Rectangle( rc2.Left, rc2.Top, rc2.Right-rc2.Left,rc2.Bottom-rc2.Top);
 					
 				return r;
 			}
@@ -158,7 +158,7 @@ namespace Infragistics.Win
 		/// Returns the content area inside a themed background of the given rectangle, with the
 		/// same transform and DC handling as BackgroundBounds; Rectangle.Empty on any failure.
 		/// </summary>
-		internal Rectangle ContentRect( ref UIElementDrawParams drawParams, int partId, int stateId, Rectangle rect )
+		internal Rectangle GetRectThatScales( ref UIElementDrawParams drawParams, int partId, int stateId, Rectangle rect )
 		{
 			Graphics g = drawParams.Graphics;
 
@@ -194,13 +194,13 @@ namespace Infragistics.Win
 
 				if ( gdc == IntPtr.Zero ) return Rectangle.Empty;
 
-				XPThemes.PInvoke.RECT rc = new XPThemes.PInvoke.RECT( rect );
-				XPThemes.PInvoke.RECT rc2 = rc;
+				XPThemes.NativeMethods.RECT rc = new XPThemes.NativeMethods.RECT( rect );
+				XPThemes.NativeMethods.RECT rc2 = rc;
 				// The inner rectangle written into rc2 is converted from left/top/right/bottom to
 				// a location and size.
-				XPThemes.PInvoke.GetThemeBackgroundContentRect( theme, gdc, partId, stateId, ref rc, ref rc2 );
+				XPThemes.NativeMethods.GetThemeBackgroundContentRect( theme, gdc, partId, stateId, ref rc, ref rc2 );
 
-				Rectangle	r = new Rectangle( rc2.left, rc2.top, rc2.right-rc2.left,rc2.bottom-rc2.top);
+				Rectangle	r = new Rectangle( rc2.Left, rc2.Top, rc2.Right-rc2.Left,rc2.Bottom-rc2.Top);
 				return r;
 			}
 			catch ( Exception  )
@@ -224,7 +224,7 @@ namespace Infragistics.Win
 		/// <param name="rect">Area in which to draw the item</param>
 		/// <param name="clipRect">Portion of the rect which should not be overwritten</param>
 		/// <returns>True if successfully drawn</returns>
-		internal bool Draw( ref UIElementDrawParams drawParams, int partId, int stateId, Rectangle rect, Rectangle clipRect )
+		internal bool DrawElement( ref UIElementDrawParams drawParams, int partId, int stateId, Rectangle rect, Rectangle clipRect )
 		{
 			Graphics g = drawParams.Graphics;
 
@@ -264,11 +264,11 @@ namespace Infragistics.Win
 
 				if ( gdc == IntPtr.Zero ) return false;
 
-				XPThemes.PInvoke.RECT rc = new XPThemes.PInvoke.RECT( rect );
-				XPThemes.PInvoke.RECT rc2 = new XPThemes.PInvoke.RECT( clipRect );
+				XPThemes.NativeMethods.RECT rc = new XPThemes.NativeMethods.RECT( rect );
+				XPThemes.NativeMethods.RECT rc2 = new XPThemes.NativeMethods.RECT( clipRect );
 				// The result of DrawThemeBackground is not checked; true means only that the call
 				// was made without throwing.
-				XPThemes.PInvoke.DrawThemeBackground( theme, gdc, partId, stateId, ref rc, ref rc2  );
+				XPThemes.NativeMethods.DrawThemeBackground( theme, gdc, partId, stateId, ref rc, ref rc2  );
 				return true;
 			}
 			catch ( Exception  )
@@ -291,9 +291,9 @@ namespace Infragistics.Win
 		/// <param name="rect">Area in which to draw the item</param>
 		/// <param name="clipRect">Portion of the rect which should not be overwritten</param>
 		/// <returns>True if successfully drawn</returns>
-		internal bool DrawBackground( Graphics g, int partId, int stateId, Rectangle rect, Rectangle clipRect )
+		internal bool DrawElement( Graphics g, int partId, int stateId, Rectangle rect, Rectangle clipRect )
 		{
-			// Unlike Draw, this overload takes a bare Graphics and therefore always gets and
+			// Unlike the draw-params overload, this one takes a bare Graphics and therefore always gets and
 			// releases its own HDC.
 			if ( g == null ) throw new ArgumentNullException();
 
@@ -324,9 +324,9 @@ namespace Infragistics.Win
 				gdc = g.GetHdc();
 				if ( gdc == IntPtr.Zero ) return false;
 
-				XPThemes.PInvoke.RECT rc = new XPThemes.PInvoke.RECT( rect );
-				XPThemes.PInvoke.RECT rc2 = new XPThemes.PInvoke.RECT( clipRect );
-				XPThemes.PInvoke.DrawThemeBackground( theme, gdc, partId, stateId, ref rc, ref rc2  );
+				XPThemes.NativeMethods.RECT rc = new XPThemes.NativeMethods.RECT( rect );
+				XPThemes.NativeMethods.RECT rc2 = new XPThemes.NativeMethods.RECT( clipRect );
+				XPThemes.NativeMethods.DrawThemeBackground( theme, gdc, partId, stateId, ref rc, ref rc2  );
 				return true;
 			}
 			catch ( Exception  )
@@ -398,10 +398,10 @@ namespace Infragistics.Win
 
 				if ( gdc == IntPtr.Zero ) return false;
 
-				XPThemes.PInvoke.RECT rc = new XPThemes.PInvoke.RECT( rect );
+				XPThemes.NativeMethods.RECT rc = new XPThemes.NativeMethods.RECT( rect );
 				
 				// set the options for the text
-				XPThemes.PInvoke.DTT dttFlags = 0;
+				XPThemes.NativeMethods.DT dttFlags = 0;
 				// With no StringFormat no DTT flags are set and the theme's default layout
 				// applies.
 				if ( null != textFormat )
@@ -409,36 +409,36 @@ namespace Infragistics.Win
 					System.Drawing.StringFormatFlags flags = textFormat.FormatFlags;
 
 					if ( ( flags & StringFormatFlags.LineLimit ) == StringFormatFlags.LineLimit )
-						dttFlags |= XPThemes.PInvoke.DTT.DTT_EDITCONTROL;
+						dttFlags |= XPThemes.NativeMethods.DT.EDITCONTROL;
 
 					if ( ( flags & StringFormatFlags.NoWrap ) == StringFormatFlags.NoWrap )
-						dttFlags |=	XPThemes.PInvoke.DTT.DTT_SINGLELINE;
+						dttFlags |=	XPThemes.NativeMethods.DT.SINGLELINE;
 					
 					bool rtlLayout = ( flags & StringFormatFlags.DirectionRightToLeft ) == StringFormatFlags.DirectionRightToLeft;
 
 					if ( rtlLayout )
-						dttFlags |=	XPThemes.PInvoke.DTT.DTT_RTLREADING;
+						dttFlags |=	XPThemes.NativeMethods.DT.RTLREADING;
 
 					switch ( textFormat.Alignment )
 					{
 						case StringAlignment.Center:
-							dttFlags |= XPThemes.PInvoke.DTT.DTT_CENTER;
+							dttFlags |= XPThemes.NativeMethods.DT.CENTER;
 							break;
 
 						// In right-to-left layout the far edge is the left, so Far maps to left
 						// and Near maps to right.
 						case StringAlignment.Far:
                             if (rtlLayout)
-                                dttFlags |= XPThemes.PInvoke.DTT.DTT_LEFT;
+                                dttFlags |= XPThemes.NativeMethods.DT.LEFT;
                             else
-                                dttFlags |= XPThemes.PInvoke.DTT.DTT_RIGHT;
+                                dttFlags |= XPThemes.NativeMethods.DT.RIGHT;
 							break;
 
 						case StringAlignment.Near:
                             if (rtlLayout)
-                                dttFlags |= XPThemes.PInvoke.DTT.DTT_RIGHT;
+                                dttFlags |= XPThemes.NativeMethods.DT.RIGHT;
                             else
-                                dttFlags |= XPThemes.PInvoke.DTT.DTT_LEFT;
+                                dttFlags |= XPThemes.NativeMethods.DT.LEFT;
 							break;
 					}
 
@@ -446,22 +446,22 @@ namespace Infragistics.Win
 					// HotkeyPrefix.Show adds no flag, so '&' marks an underlined mnemonic by
 					// default.
 					if ( hkp == System.Drawing.Text.HotkeyPrefix.None )
-						dttFlags |= XPThemes.PInvoke.DTT.DTT_NOPREFIX;
+						dttFlags |= XPThemes.NativeMethods.DT.NOPREFIX;
 					else if ( hkp == System.Drawing.Text.HotkeyPrefix.Hide )
-						dttFlags |= XPThemes.PInvoke.DTT.DTT_HIDEPREFIX;
+						dttFlags |= XPThemes.NativeMethods.DT.HIDEPREFIX;
 
 					switch ( textFormat.LineAlignment )
 					{
 						case StringAlignment.Center:
-							dttFlags |= XPThemes.PInvoke.DTT.DTT_VCENTER;
+							dttFlags |= XPThemes.NativeMethods.DT.VCENTER;
 							break;
 
 						case StringAlignment.Near:
-							dttFlags |= XPThemes.PInvoke.DTT.DTT_TOP;
+							dttFlags |= XPThemes.NativeMethods.DT.TOP;
 							break;
 
 						case StringAlignment.Far:
-							dttFlags |= XPThemes.PInvoke.DTT.DTT_BOTTOM;
+							dttFlags |= XPThemes.NativeMethods.DT.BOTTOM;
 							break;
 					}
 
@@ -470,23 +470,23 @@ namespace Infragistics.Win
 					switch ( textFormat.Trimming )
 					{
 						case StringTrimming.None:
-							dttFlags |= XPThemes.PInvoke.DTT.DTT_NOCLIP;
+							dttFlags |= XPThemes.NativeMethods.DT.NOCLIP;
 							break;
 
 						case StringTrimming.EllipsisPath:
-							dttFlags |= XPThemes.PInvoke.DTT.DTT_PATH_ELLIPSIS;
+							dttFlags |= XPThemes.NativeMethods.DT.PATH_ELLIPSIS;
 							break;
 
 						case StringTrimming.EllipsisWord:
-							dttFlags |= XPThemes.PInvoke.DTT.DTT_WORD_ELLIPSIS;
+							dttFlags |= XPThemes.NativeMethods.DT.WORD_ELLIPSIS;
 							break;
 
 						case StringTrimming.Word:
-							dttFlags |= XPThemes.PInvoke.DTT.DTT_WORDBREAK;
+							dttFlags |= XPThemes.NativeMethods.DT.WORDBREAK;
 							break;
 
 						case StringTrimming.EllipsisCharacter:
-							dttFlags |= XPThemes.PInvoke.DTT.DTT_END_ELLIPSIS;
+							dttFlags |= XPThemes.NativeMethods.DT.END_ELLIPSIS;
 							break;
 					}
 				}
@@ -495,7 +495,7 @@ namespace Infragistics.Win
 				// call gives to each is fixed by that call.
 				int glow = glowText ? 0 : 1;
 
-				XPThemes.PInvoke.DrawThemeText( theme, gdc, partId, stateId, text, text.Length, (int)dttFlags, glow, ref rc );
+				XPThemes.NativeMethods.DrawThemeText( theme, gdc, partId, stateId, text, text.Length, (int)dttFlags, glow, ref rc );
 				
 				return true;
 			}
@@ -514,7 +514,7 @@ namespace Infragistics.Win
 		/// Draws a themed edge inside rect; the adjusted outer rectangle the native call writes
 		/// back is discarded.
 		/// </summary>
-		internal bool DrawThemeEdge( ref UIElementDrawParams drawParams, int partId, int stateId, Rectangle rect, XPThemes.PInvoke.BF flags, XPThemes.PInvoke.BFA adjustFlags )
+		internal bool DrawThemeEdge( ref UIElementDrawParams drawParams, int partId, int stateId, Rectangle rect, XPThemes.NativeMethods.BDR flags, XPThemes.NativeMethods.BF adjustFlags )
 		{
 			Graphics g = drawParams.Graphics;
 			if ( ! XPThemes.ThemesSupported ) return false;
@@ -549,10 +549,10 @@ namespace Infragistics.Win
 
 				if ( gdc == IntPtr.Zero ) return false;
 
-				XPThemes.PInvoke.RECT rc = new XPThemes.PInvoke.RECT( rect );
-				XPThemes.PInvoke.RECT outerRect;
-				outerRect = new XPThemes.PInvoke.RECT();
-				XPThemes.PInvoke.DrawThemeEdge( theme, gdc, partId, stateId, ref rc, (uint)flags, (uint)adjustFlags, ref outerRect );
+				XPThemes.NativeMethods.RECT rc = new XPThemes.NativeMethods.RECT( rect );
+				XPThemes.NativeMethods.RECT outerRect;
+				outerRect = new XPThemes.NativeMethods.RECT();
+				XPThemes.NativeMethods.DrawThemeEdge( theme, gdc, partId, stateId, ref rc, (uint)flags, (uint)adjustFlags, ref outerRect );
 				
 				return true;
 			}
@@ -574,7 +574,7 @@ namespace Infragistics.Win
 		/// <param name="partId">Part id within theme item to draw from</param>
 		/// <param name="stateId">State id within theme item to draw from</param>
 		/// <returns>Size of part in pixels</returns>
-		internal Size GetPartSize( ref UIElementDrawParams drawParams, int partId, int stateId )
+		internal Size GetSize( ref UIElementDrawParams drawParams, int partId, int stateId )
 		{
 			// Returns the part's drawn size (TS_DRAW) in pixels, or Size.Empty when themes are off
 			// or the call fails.
@@ -601,13 +601,13 @@ namespace Infragistics.Win
 
 				if ( gdc == IntPtr.Zero ) return Size.Empty;
 
-				XPThemes.PInvoke.SIZE sz;
-				sz = new XPThemes.PInvoke.SIZE();
+				XPThemes.NativeMethods.SIZE sz;
+				sz = new XPThemes.NativeMethods.SIZE();
 				// IntPtr.Zero passes no bounding rectangle, so the size is not constrained by a
 				// target area.
-				XPThemes.PInvoke.GetThemePartSize( theme, gdc, partId, stateId, IntPtr.Zero, XPThemes.PInvoke.THEMESIZE.TS_DRAW, ref sz );
+				XPThemes.NativeMethods.GetThemePartSize( theme, gdc, partId, stateId, IntPtr.Zero, XPThemes.NativeMethods.THEMESIZE.DRAW, ref sz );
 				
-				return new Size( sz.cx, sz.cy );
+				return new Size( sz.Width, sz.Height );
 			}
 			catch ( Exception  )
 			{
@@ -628,7 +628,7 @@ namespace Infragistics.Win
 		/// <param name="partId">Part id within theme item to draw from</param>
 		/// <param name="stateId">State id within theme item to draw from</param>
 		/// <returns>Size of part in pixels</returns>
-		internal Size GetPartSize( Graphics g, int partId, int stateId )
+		internal Size GetSize( Graphics g, int partId, int stateId )
 		{
 			// Unlike the draw-params overload this one rejects a null Graphics up front instead of
 			// failing inside the try.
@@ -650,11 +650,11 @@ namespace Infragistics.Win
 				gdc = g.GetHdc();
 				if ( gdc == IntPtr.Zero ) return Size.Empty;
 
-				XPThemes.PInvoke.SIZE sz;
-				sz = new XPThemes.PInvoke.SIZE();
-				XPThemes.PInvoke.GetThemePartSize( theme, gdc, partId, stateId, IntPtr.Zero, XPThemes.PInvoke.THEMESIZE.TS_DRAW, ref sz );
+				XPThemes.NativeMethods.SIZE sz;
+				sz = new XPThemes.NativeMethods.SIZE();
+				XPThemes.NativeMethods.GetThemePartSize( theme, gdc, partId, stateId, IntPtr.Zero, XPThemes.NativeMethods.THEMESIZE.DRAW, ref sz );
 				
-				return new Size( sz.cx, sz.cy );
+				return new Size( sz.Width, sz.Height );
 			}
 			catch ( Exception  )
 			{
@@ -677,13 +677,13 @@ namespace Infragistics.Win
 		/// <param name="stateId">State id within theme item to draw from</param>
 		/// <param name="rect">Area in which to draw the item</param>
 		/// <returns>True if successfully drawn</returns>
-		internal bool DrawInAntialiasedOffscreenBufferSmoothing(ref UIElementDrawParams drawParams, int partId, int stateId, Rectangle rect )
+		internal bool DrawElementThatScales(ref UIElementDrawParams drawParams, int partId, int stateId, Rectangle rect )
 		{
 			// create an offscreen bitmap so we can draw the part with smoothing using
 			// the part's real size and then stretch it into the destination.
 			Bitmap bmp = null;
 			Graphics gDest = null;
-			Size sz = this.GetPartSize( ref drawParams, partId, stateId );
+			Size sz = this.GetSize( ref drawParams, partId, stateId );
 			try
 			{
 				Rectangle r = new Rectangle( 0, 0, sz.Width, sz.Height );
@@ -694,9 +694,9 @@ namespace Infragistics.Win
 				gDest = Graphics.FromImage( bmp );
 				gDest.SmoothingMode = SmoothingMode.AntiAlias;
 				gDest.CompositingQuality = CompositingQuality.HighQuality;
-				bool ret = this.DrawBackground( gDest, partId, stateId, r, r );
+				bool ret = this.DrawElement( gDest, partId, stateId, r, r );
 
-				// The image is copied even if DrawBackground returned false, so a blank bitmap may
+				// The image is copied even if DrawElement returned false, so a blank bitmap may
 				// be stretched into rect.
 				drawParams.Graphics.DrawImage( bmp, rect.Left, rect.Top, rect.Width, rect.Height );
 
@@ -722,9 +722,9 @@ namespace Infragistics.Win
 		/// </summary>
 		/// <param name="partId">Part id within theme item to draw from</param>
 		/// <param name="stateId">State id within theme item to draw from</param>
-		/// <param name="colorId">ColorSchemePart value representing the requested color</param>
+		/// <param name="colorId">ThemeColorProperty value representing the requested color</param>
 		/// <returns>Color</returns>
-		internal Color GetColor( int partId, int stateId, ColorSchemePart colorId )
+		internal Color GetColor( int partId, int stateId, ThemeColorProperty colorId )
 		{
 			// Color.Empty signals no theme color, so callers can test for it and use a fallback.
 			if ( ! XPThemes.ThemesSupported ) return Color.Empty;
@@ -741,7 +741,7 @@ namespace Infragistics.Win
 					new SecurityPermission( SecurityPermissionFlag.UnmanagedCode );
 				p.Assert();
 
-				XPThemes.PInvoke.GetThemeColor( theme, partId, stateId, (int)colorId, ref color );
+				XPThemes.NativeMethods.GetThemeColor( theme, partId, stateId, (int)colorId, ref color );
 				// GetThemeColor returns a Win32 COLORREF, which FromWin32 converts; if the call
 				// fails without throwing, color stays 0 and is converted like any other value.
 				return System.Drawing.ColorTranslator.FromWin32( color );

@@ -27,7 +27,7 @@ namespace Infragistics.Win
 		{
 			// Converts a ButtonState to UIElementButtonState so both overloads share one state
 			// mapping.
-			UIElementButtonState state = XPThemes.GetElementButtonState( buttonState );
+			UIElementButtonState state = XPThemes.UIElementButtonStateFromButtonState( buttonState );
 
 			return this.DrawPushButton( ref drawParams, rect, clipRect, state, isDefault );
 		}
@@ -71,7 +71,7 @@ namespace Infragistics.Win
 			else
 				stateId = 1;
 
-			return this.Draw( ref drawParams, partId, stateId, rect, clipRect );
+			return this.DrawElement( ref drawParams, partId, stateId, rect, clipRect );
 		}
 
 		/// <summary>
@@ -84,7 +84,7 @@ namespace Infragistics.Win
 		/// <returns>True if drawn successfully</returns>
 		public bool DrawRadioButton( ref UIElementDrawParams drawParams, Rectangle rect, Rectangle clipRect, ButtonState buttonState )
 		{
-			UIElementButtonState state = XPThemes.GetElementButtonState( buttonState );
+			UIElementButtonState state = XPThemes.UIElementButtonStateFromButtonState( buttonState );
 
 			return this.DrawRadioButton( ref drawParams, rect, clipRect, state );
 		}
@@ -118,7 +118,7 @@ namespace Infragistics.Win
 			else
 				stateId = enabled ? 5 : 1;
 
-			return this.Draw( ref drawParams, partId, stateId, rect, clipRect );
+			return this.DrawElement( ref drawParams, partId, stateId, rect, clipRect );
 		}
 
 		/// <summary>
@@ -132,7 +132,7 @@ namespace Infragistics.Win
 		/// <returns>True if drawn successfully</returns>
 		public bool DrawCheckBox( ref UIElementDrawParams drawParams, Rectangle rect, Rectangle clipRect, ButtonState buttonState, System.Windows.Forms.CheckState checkState )
 		{
-			UIElementButtonState state = XPThemes.GetElementButtonState( buttonState );
+			UIElementButtonState state = XPThemes.UIElementButtonStateFromButtonState( buttonState );
 
 			return this.DrawCheckBox( ref drawParams, rect, clipRect, state, checkState );
 		}
@@ -182,7 +182,7 @@ namespace Infragistics.Win
 			else
 				stateId = 9;
 
-			return this.Draw( ref drawParams, partId, stateId, rect, clipRect );
+			return this.DrawElement( ref drawParams, partId, stateId, rect, clipRect );
 
 		}
 
@@ -209,7 +209,7 @@ namespace Infragistics.Win
 			else
 				stateId = 2;
 
-			return this.Draw( ref drawParams, partId, stateId, rect, clipRect );
+			return this.DrawElement( ref drawParams, partId, stateId, rect, clipRect );
 		}
 	}
 

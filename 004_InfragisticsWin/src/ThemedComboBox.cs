@@ -24,7 +24,7 @@ namespace Infragistics.Win
 		/// <returns>True if drawn successfully</returns>
 		public bool DrawComboButton( ref UIElementDrawParams drawParams, Rectangle rect, Rectangle clipRect, ButtonState buttonState )
 		{
-			UIElementButtonState state = XPThemes.GetElementButtonState( buttonState );
+			UIElementButtonState state = XPThemes.UIElementButtonStateFromButtonState( buttonState );
 
 			return this.DrawComboButton( ref drawParams, rect, clipRect, state );
 		}
@@ -52,7 +52,7 @@ namespace Infragistics.Win
 			else
 				stateId = 1;
 
-			return this.Draw( ref drawParams, partId, stateId, rect, clipRect );
+			return this.DrawElement( ref drawParams, partId, stateId, rect, clipRect );
 		}
 	}
 }

@@ -63,7 +63,7 @@ namespace Infragistics.Win
 			else
 				stateId = 1;
 
-			return this.Draw( ref drawParams, partId, stateId, rect, clipRect );		
+			return this.DrawElement( ref drawParams, partId, stateId, rect, clipRect );		
 		}
 
 		/// <summary>		
@@ -80,7 +80,7 @@ namespace Infragistics.Win
 			// State 1 draws the up arrow, 2 the down arrow.
 			int stateId = up ? 1 : 2;
 
-			return this.Draw( ref drawParams, partId, stateId, rect, clipRect );		
+			return this.DrawElement( ref drawParams, partId, stateId, rect, clipRect );		
 		}
 	}
 

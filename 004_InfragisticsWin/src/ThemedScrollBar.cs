@@ -94,7 +94,7 @@ namespace Infragistics.Win
 			else if (direction == System.Windows.Forms.ScrollButton.Right)		
 				stateId += 12;	
 					
-			return Draw( ref drawParams, 1, stateId, rect, clipRect ); 
+			return DrawElement( ref drawParams, 1, stateId, rect, clipRect ); 
 		}
 			
 		/// <summary>	
@@ -151,13 +151,13 @@ namespace Infragistics.Win
 						
 			// The grip is drawn over the thumb, so the thumb must be drawn first; if it fails the
 			// grip is skipped and false is returned.
-			if ( Draw( ref drawParams, thumbPartId, stateId, rect, clipRect ) )					
+			if ( DrawElement( ref drawParams, thumbPartId, stateId, rect, clipRect ) )					
 			{							
 				// The length along the scroll axis: height for vertical, width for horizontal. For
 				// example a vertical thumb 16 high with the default 17 gets no grip.
 				int width = vertical ? rect.Height : rect.Width;
 				if (drawThumbGrip && width >= this.MinimumThumbGripSize)
-				    Draw( ref drawParams, gripPartId, stateId, rect, clipRect );
+				    DrawElement( ref drawParams, gripPartId, stateId, rect, clipRect );
 
 				return true;							
 			}			
@@ -198,7 +198,7 @@ namespace Infragistics.Win
 					partId = 4;			
 			}					
 			
-			return Draw( ref drawParams, partId, trackState, rect, clipRect ); 
+			return DrawElement( ref drawParams, partId, trackState, rect, clipRect ); 
 		}	
 
 		/// <summary>
@@ -215,7 +215,7 @@ namespace Infragistics.Win
 			// State 2 draws the mirrored size box for left-side layouts, 1 the normal one.
 			int state = left == true ? 2 : 1;
 
-			return this.Draw( ref drawParams, partId, state, rect, clipRect ); 
+			return this.DrawElement( ref drawParams, partId, state, rect, clipRect ); 
 		}
 	}
 }

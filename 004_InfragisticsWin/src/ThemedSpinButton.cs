@@ -25,7 +25,7 @@ namespace Infragistics.Win
 		/// <returns>True if drawn successfully</returns>
 		public bool DrawSpinButton( System.Windows.Forms.ScrollButton direction, ref UIElementDrawParams drawParams, Rectangle rect, Rectangle clipRect, ButtonState buttonState )
 		{
-			UIElementButtonState state = XPThemes.GetElementButtonState( buttonState );
+			UIElementButtonState state = XPThemes.UIElementButtonStateFromButtonState( buttonState );
 
 			return this.DrawSpinButton( direction, ref drawParams, rect, clipRect, state );
 		}
@@ -71,7 +71,7 @@ namespace Infragistics.Win
 			else
 				stateId = 1;
 
-			return this.Draw( ref drawParams, partId, stateId, rect, clipRect );
+			return this.DrawElement( ref drawParams, partId, stateId, rect, clipRect );
 		}
 	}
 }

@@ -27,7 +27,7 @@ namespace Infragistics.Win
 			// State 2 draws the open glyph, 1 the closed one.
 			int stateId = (open) ? 2 : 1;
 
-			return this.Draw( ref drawParams, partId, stateId, rect, clipRect );
+			return this.DrawElement( ref drawParams, partId, stateId, rect, clipRect );
 		}
 	}
 }

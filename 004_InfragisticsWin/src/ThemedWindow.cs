@@ -31,7 +31,7 @@ namespace Infragistics.Win
 		{
 			// Converts the Windows Forms state so that both overloads share one part and state
 			// mapping.
-			UIElementButtonState buttonState2 = XPThemes.GetUIElementButtonState( buttonState );
+			UIElementButtonState buttonState2 = XPThemes.UIElementButtonStateFromButtonState( buttonState );
 			return this.DrawButton( buttonType, buttonState2, isMaximizedMDIChild, ref drawParams, rect, clipRect );
 		}
 		/// <summary>

@@ -567,13 +567,13 @@ namespace Infragistics.Win {
 				
                 // The helper control marks the pan origin. ReleaseCapture hides it and drops it
                 // again.
-                UIElement.panManager.PanManagerControl = new MousePositionOriginControl( this.Control as UltraControlBase, supportsVPanning, supportsHPanning);
+                UIElement.panManager.PanManagerControl = new PanningFormInternal( this.Control as UltraControlBase, supportsVPanning, supportsHPanning);
 
                 // Asking for capture keeps mouse messages coming to this element while the pointer
                 // leaves it during the pan.
                 captureMouseForElement = this;
                 UIElement.panManager.MouseOriginPoint = Cursor.Position;
-                UIElement.panManager.PanManagerControl.SetMousePositionOriginPoint( UIElement.panManager.MouseOriginPoint );
+                UIElement.panManager.PanManagerControl.SetCursorWithPoint( UIElement.panManager.MouseOriginPoint );
                 Cursor.Current = this.GetPanningCursor(supportsVPanning, supportsHPanning);
 
                 if ( supportsVPanning ) {
@@ -1042,7 +1042,7 @@ namespace Infragistics.Win {
 
                 defaultDrawParams.SetDrawPhase( DrawPhase.BeforeDrawElement );
                 // The phases below see only the part of the invalid area inside this element.
-                defaultDrawParams.SetElementAndInvalidRect( this, invalidRectIntersection );
+                defaultDrawParams.Reuse( this, invalidRectIntersection );
             
                 defaultDrawParams.AppearanceData = this.CascadeAppearance(drawParams.AppearanceData);
 
@@ -2213,7 +2213,7 @@ namespace Infragistics.Win {
             public EventHandler VertTimerTickHandler;
             public Point MouseOriginPoint;
             public Cursor OriginalCursor;
-            public MousePositionOriginControl PanManagerControl;
+            public PanningFormInternal PanManagerControl;
         }
     }
 }

@@ -734,6 +734,102 @@ namespace Infragistics.Win {
                 base.DrawImageBackground(ref drawParams);
         }
 
+		/// <summary>
+		/// Draws the text inside the padding with the resolved font, fore color, alignment and
+		/// trimming, and records the text area and the size of the drawn text.
+		/// </summary>
+		protected override void DrawForeground(ref UIElementDrawParams drawParams)
+		{
+			Rectangle displayRect = this.RectInsidePadding;
+			this.AdjustTextDisplayRect( ref displayRect );
+
+			this.textArea = displayRect;
+			this.textSize = Size.Empty;
+			this.charactersRendered = 0;
+
+			string text = this.Text;
+			if ( text == null || text.Length == 0 || displayRect.Width <= 0 || displayRect.Height <= 0 )
+				return;
+
+			StringFormat format = new StringFormat();
+			try
+			{
+				if ( this.Vertical )
+					format.FormatFlags |= StringFormatFlags.DirectionVertical;
+
+				if ( !this.WrapText )
+					format.FormatFlags |= StringFormatFlags.NoWrap;
+
+				format.HotkeyPrefix = this.HotkeyPrefix;
+				format.Trimming = TextUIElementBase.GetStringTrimming( drawParams.AppearanceData.TextTrimming );
+
+				this.SetHorizontalAlignmentFormat( drawParams.AppearanceData.TextHAlign, ref format );
+				this.SetVerticalAlignmentFormat( drawParams.AppearanceData.TextVAlign, ref format );
+
+				if ( null != this.tabStops )
+					format.SetTabStops( this.firstTabOffset < 0 ? 0 : this.firstTabOffset, this.tabStops );
+
+				// A single line element shows only the first line of its text.
+				if ( !this.MultiLine )
+				{
+					int lineEnd = text.IndexOfAny( new char[] { '\r', '\n' } );
+					if ( lineEnd >= 0 )
+						text = text.Substring( 0, lineEnd );
+				}
+
+				Graphics g = drawParams.Graphics;
+				Font font = drawParams.Font;
+				System.Drawing.Drawing2D.Matrix oldTransform = null;
+
+				// Rotated text is turned upside down about the center of its area; the alignment
+				// formats above already swap their near and far sides for it.
+				if ( this.Rotated )
+				{
+					oldTransform = g.Transform;
+					g.TranslateTransform( displayRect.X + displayRect.Width / 2f, displayRect.Y + displayRect.Height / 2f );
+					g.RotateTransform( 180f );
+					g.TranslateTransform( -( displayRect.X + displayRect.Width / 2f ), -( displayRect.Y + displayRect.Height / 2f ) );
+				}
+
+				try
+				{
+					g.DrawString( text, font, drawParams.TextBrush, displayRect, format );
+
+					int charactersFitted, linesFilled;
+					SizeF measured = g.MeasureString( text, font, displayRect.Size, format, out charactersFitted, out linesFilled );
+					this.textSize = Size.Ceiling( measured );
+
+					if ( this.trackCharactersRendered )
+						this.charactersRendered = charactersFitted;
+				}
+				finally
+				{
+					if ( null != oldTransform )
+					{
+						g.Transform = oldTransform;
+						oldTransform.Dispose();
+					}
+				}
+			}
+			finally
+			{
+				format.Dispose();
+			}
+		}
+
+		private static StringTrimming GetStringTrimming( TextTrimming trimming )
+		{
+			switch ( trimming )
+			{
+				case TextTrimming.None:					return StringTrimming.None;
+				case TextTrimming.EllipsisCharacter:	return StringTrimming.EllipsisCharacter;
+				case TextTrimming.EllipsisPath:			return StringTrimming.EllipsisPath;
+				case TextTrimming.EllipsisWord:			return StringTrimming.EllipsisWord;
+				case TextTrimming.Word:					return StringTrimming.Word;
+				default:								return StringTrimming.Character;
+			}
+		}
+
     
 		public Rectangle RectInsidePadding
 		{

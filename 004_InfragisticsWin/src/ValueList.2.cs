@@ -329,7 +329,7 @@ namespace Infragistics.Win
 	/// Drop-down control - derives from combo box to enable us to paint custom items
 	/// and store custom data with each element.
 	/// </summary>
-	internal class ValueListComboBox : ComboBox
+	internal class ValueListDropDown : ComboBox
 	{
 		#region Private Vars
 
@@ -342,7 +342,7 @@ namespace Infragistics.Win
 
 		#region Constructor
 
-		internal ValueListComboBox(ValueList valueList)
+		internal ValueListDropDown(ValueList valueList)
 		{
 			this.valueList = valueList;
 
@@ -501,7 +501,7 @@ namespace Infragistics.Win
 			// minimum control width; 0 means the cell width.
 			//
 			if ( this.valueList.DropDownListWidth == -1 )
-				width = Math.Max( this.valueList.CONTROL_MIN_WIDTH, rect.Width );
+				width = Math.Max( this.valueList.dropDownTextWidth, rect.Width );
 			else if ( 0 == this.valueList.DropDownListWidth )
 				width = rect.Width;
 			else
@@ -812,7 +812,7 @@ namespace Infragistics.Win
 				//
 				// --------------------------------------------------------------------------
 				MeasureValueListItemEventArgs measureEventArgs = new MeasureValueListItemEventArgs( e, item, data );
-				this.valueList.RaiseEvent( ValueList.Events.MeasureValueListItem, measureEventArgs );
+				this.valueList.FireMeasureValueListItemEvent( measureEventArgs );
 				// A handler that sets DoDefaultMeasuring to false must set ItemWidth and
 				// ItemHeight itself. Returning here also skips the font disposal below, but no
 				// font has been created yet at this point.
@@ -920,7 +920,7 @@ namespace Infragistics.Win
 				//
 				// --------------------------------------------------------------------------
 				DrawValueListItemEventArgs drawEventArgs = new DrawValueListItemEventArgs( e, item, data );
-				this.valueList.RaiseEvent( ValueList.Events.DrawValueListItem, drawEventArgs );
+				this.valueList.FireDrawValueListItemEvent( drawEventArgs );
 				// When a handler sets DoDefaultDrawing to false, it has drawn the item itself, so
 				// nothing more is painted.
 				if ( ! drawEventArgs.DoDefaultDrawing )
@@ -1197,7 +1197,7 @@ namespace Infragistics.Win
 
 				// Separator lines are drawn 2 px above the bottom edge or on the top edge. Both
 				// use the ControlDark colour.
-				if ( this.valueList.ShouldDrawSeparatorBelow( e.Index ) )
+				if ( this.valueList.IsLastMRUItem( e.Index ) )
 				{
 					backgroundPen = new Pen(SystemColors.ControlDark, 1.0f );
 
@@ -1211,7 +1211,7 @@ namespace Infragistics.Win
 					backgroundPen.Dispose();
 				}
 				
-				if ( this.valueList.ShouldDrawSeparatorAbove( e.Index ) )
+				if ( this.valueList.IsDividerItem( e.Index ) )
 				{
 					backgroundPen = new Pen(SystemColors.ControlDark, 1.0f );
 				

@@ -272,7 +272,7 @@ namespace Infragistics.Win
 				this.items.InternalCloneFrom( valueList.items );
 
 			if ( valueList.ShouldSerializeTag() )
-				this.tagValue = valueList.Tag;
+				this.Tag = valueList.Tag;
 
 			if ( valueList.HasAppearance )
 				this.appearanceHolder = valueList.appearanceHolder.Clone();
@@ -651,7 +651,7 @@ namespace Infragistics.Win
 				AppearanceData.MergeAppearance( ref defaultData, appData, ref propFlags );
 			}
 
-            ddList.ClearMeasureCache();
+            ddList.Clear();
 
             if ( null != this.MRUListProvider && this.MRUListProvider.SupportsMRUList )
             {
@@ -665,7 +665,7 @@ namespace Infragistics.Win
 					// so that each search covers the whole list.
 					ValueListItem mruVl = this.ValueListItems.Lookup( ref index, o );
 					if ( null != mruVl )
-						this.DropDown.MeasureItem( mruVl, graphics, this.ownerControl.SizeOfImages, ref defaultData, ref tempWidth );
+						this.DropDown.ComputeItemWidthAndHeight( mruVl, graphics, this.ownerControl.SizeOfImages, ref defaultData, ref tempWidth );
 
 					if ( this.dropDownTextWidth < tempWidth )
 						this.dropDownTextWidth = tempWidth;
@@ -691,7 +691,7 @@ namespace Infragistics.Win
 
 				bool isTicket = ( 0 == i % incr );
 
-                ddList.MeasureSimpleHelper( this.ValueListItems[i], graphics, 
+                ddList.ComputeItemWidthAndHeight( this.ValueListItems[i], graphics, 
                     imageSize, ref defaultData, 
                     ref itemWidth, isTicket );
 
@@ -1144,7 +1144,7 @@ namespace Infragistics.Win
 				// The screen rectangle is converted into the owner control's client coordinates
 				// before the popup is positioned.
 				Rectangle clientRect = this.ownerControl.Control.RectangleToClient( dropDownRect );
-				this.DropDown.SetupPopup( clientRect );
+				this.DropDown.AdjustSizePositionToFitAllItems( clientRect );
 
 				// If focusing is not allowed then an exception will be thrown,
 				// which we need to catch.
@@ -1207,7 +1207,7 @@ namespace Infragistics.Win
 
 		string IValueList.GetText(int index)
 		{
-			return this.DropDown.GetItemTextForIndex( index ); 
+			return this.DropDown.GetText( index ); 
 		}
 
 		object IValueList.GetValue(string text, ref int contents)
@@ -1260,7 +1260,7 @@ namespace Infragistics.Win
 				object val = null;
 				try
 				{
-					val = this.DropDown.LookupItemValueForIndex( itemIndex );
+					val = this.DropDown.GetData( itemIndex );
 				}
 				catch
 				{

@@ -323,16 +323,20 @@ namespace Infragistics.Win
         Never = 0,
         Always = 1,
         OnlyWhenNeeded = 2,
+        No = Never,
+        OnlyIfDifferent = OnlyWhenNeeded,
     }
 
     /// <summary>
     /// These are bit flags: Shift is 1, Ctrl is 2 and Alt is 4, and each combined member is the sum
     /// of its parts, e.g. AltCtrl is 6 and All is 7. (keys &amp; Shift) != 0 is also true for
-    /// ShiftCtrl, AltShift and All. No member is 0.
+    /// ShiftCtrl, AltShift and All. None (also named Empty) is 0.
     /// </summary>
     [Flags]
     public enum SpecialKeys
     {
+        None = 0,
+        Empty = None,
         Shift = 1,
         Ctrl = 2,
         ShiftCtrl = Shift | Ctrl,
@@ -356,6 +360,10 @@ namespace Infragistics.Win
         BelowImage = 2,
         LeftOfImage = 3,
         RightOfImage = 4,
+        Above = AboveImage,
+        Below = BelowImage,
+        Left = LeftOfImage,
+        Right = RightOfImage,
     }
 
     /// <summary>
@@ -377,6 +385,7 @@ namespace Infragistics.Win
         None = 0,
         Solid = 1,
         Raised = 2,
+        FixedSingle = Solid,
     }
 
     public delegate void UIElementAdjustedEventHandler(object sender, UIElementAdjustedEventArgs e);
@@ -410,6 +419,7 @@ namespace Infragistics.Win
         InsetSoft = 7,
         RaisedSoft = 8,
         Etched = 9,
+        RaisedSoftFill = 10,
     }
 
     /// <summary>
@@ -427,17 +437,19 @@ namespace Infragistics.Win
     /// <summary>
     /// These are bit flags, and MouseDownAndOver is 1 | 2 = 3. (state &amp; MouseDownAndOver) != 0
     /// is true when either bit is set; requiring both needs (state &amp; MouseDownAndOver) ==
-    /// MouseDownAndOver. No member is 0, so a state with no bits set has no name.
+    /// MouseDownAndOver. Normal is 0, the state with no bits set.
     /// </summary>
     [Flags]
     public enum UIElementButtonState
     {
+        Normal = 0,
         MouseDown = 1,
         MouseOver = 2,
         MouseDownAndOver = MouseDown | MouseOver,
         Inactive = 4,
         StateButtonDown = 8,
         Indeterminate = 16,
+        Activated = 32,
     }
 
     public enum UIElementButtonStyle
@@ -456,12 +468,21 @@ namespace Infragistics.Win
         ButtonSoftExtended = 11,
         OfficeXPToolbarButton = 12,
         Button3DOldStyle = 13,
+        FlatButton = 14,
+        OfficeXPButtonDistinct = 15,
+        OnBarOrCustomizableButton = 16,
+        ToolStackButton = 17,
+        VisualStudioButton = 18,
+        WindowsXPCommandButton = 19,
     }
 
     public enum UIElementButtonType
     {
         PushButton = 0,
         Toggle = 1,
+        Normal = PushButton,
+        State = Toggle,
+        Flat = 2,
     }
 
     public enum UIElementDisplayStyle
@@ -650,6 +671,12 @@ namespace Infragistics.Win.UltraWinMaskedEdit
         FirstEditSection = 2048,
         LastEditSection = 4096,
         NotInEditMode = 8192,
+        NotSelected = 16384,
+        EntirelySelected = 32768,
+        TextSelected = 65536,
+        FirstSectionSelected = 131072,
+        AutoFillSelected = 262144,
+        MultiSectionsSelected = 524288,
     }
 
     public enum Orientation
@@ -813,16 +840,10 @@ namespace Infragistics.Win.UltraWinScrollBar
     [Flags]
     public enum ScrollBarState
     {
+        Empty = 0,
         ThumbDrag = 1,
         Vertical = 2,
         Horizontal = 4,
-    }
-
-    public enum UltraScrollBarEventGroups
-    {
-        AllEvents = 0,
-        BeforeEvents = 1,
-        AfterEvents = 2,
     }
 
     public enum UltraScrollBarEventIds

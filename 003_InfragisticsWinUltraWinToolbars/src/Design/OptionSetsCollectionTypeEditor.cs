@@ -47,7 +47,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 
 					// The dialog edits the collection in place, which is why the same value object
 					// is returned afterwards.
-					form = new ManageOptionSetsForm( optionSets );
+					form = new OptionSetEditorForm( optionSets.ToolbarsManager, string.Empty );
 
 					dialogSvc.ShowDialog(form);
 
@@ -58,6 +58,6 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 		}
 
 		private IWindowsFormsEditorService dialogSvc = null;
-		private ManageOptionSetsForm form = null;
+		private OptionSetEditorForm form = null;
 	}
 }

@@ -212,7 +212,7 @@ namespace Infragistics.Win.Design
     public class AlphaLevelEditor : UITypeEditor
     {
         private IWindowsFormsEditorService edSvc = null;
-        private AlphaLevelSelector imgLvlUserCntrl = null;
+        private TransparentLevelDlg imgLvlUserCntrl = null;
         private short nAlphaLevelSelected = -1;
 
         public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
@@ -232,9 +232,9 @@ namespace Infragistics.Win.Design
                 // selector.
                 if (value.GetType() == typeof(System.Int16))
                 {
-                    imgLvlUserCntrl = new AlphaLevelSelector((Int16)value);
+                    imgLvlUserCntrl = new TransparentLevelDlg((Int16)value);
                     imgLvlUserCntrl.TopLevel = false;
-                    imgLvlUserCntrl.OnAlphaLevelChanged += new AlphaLevelSelector.EventHandler_OnAlphaLevelChanged(imgLvlUserCntrl_OnAlphaLevelChanged);
+                    imgLvlUserCntrl.OnAlphaLevelChanged += new TransparentLevelDlg.AlphaLevelChangedEventHandler(imgLvlUserCntrl_OnAlphaLevelChanged);
                     this.edSvc.DropDownControl(imgLvlUserCntrl);
                     
                     // -1 means no level was picked yet, so the value is left unchanged.
@@ -251,7 +251,7 @@ namespace Infragistics.Win.Design
             return false;
         }
 
-        private void imgLvlUserCntrl_OnAlphaLevelChanged(object sender, AlphaLevelSelector.AlphaLevelChangedEventArgs e)
+        private void imgLvlUserCntrl_OnAlphaLevelChanged(object sender, TransparentLevelDlg.AlphaLevelEventArgs e)
         {
             nAlphaLevelSelected = e.AlphaLevel;
         }

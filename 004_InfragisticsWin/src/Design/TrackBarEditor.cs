@@ -17,7 +17,7 @@ namespace Infragistics.Win.Design
 	{
 		#region Private Vars
 
-		private TrackBarSlider trackBarSlider = null;
+		private MouseWheelDialog trackBarSlider = null;
 		private System.ComponentModel.ITypeDescriptorContext	context = null;
 		private System.IServiceProvider provider = null;
 
@@ -54,7 +54,7 @@ namespace Infragistics.Win.Design
 
 			// create our preview slider
 			// 
-			this.trackBarSlider = new TrackBarSlider( this.PaintPreviewSupported );
+			this.trackBarSlider = new MouseWheelDialog( this.PaintPreviewSupported );
 
 			// create eventhandlers
 			// 

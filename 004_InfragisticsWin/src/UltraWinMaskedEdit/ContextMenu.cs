@@ -9,9 +9,9 @@ using Infragistics.Shared;
 namespace Infragistics.Win.UltraWinMaskedEdit
 {
 
-	#region ContextMenu Class
+	#region DefaultContextMenu Class
 
-	internal partial class ContextMenu : System.Windows.Forms.ContextMenu
+	internal partial class DefaultContextMenu : System.Windows.Forms.ContextMenu
 	{
 		#region Member Varaiables
 
@@ -25,7 +25,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 		#region Constructor
 
-		internal ContextMenu( EditorWithMask maskedEdit )
+		internal DefaultContextMenu( EditorWithMask maskedEdit )
 		{
 			this.maskedEdit = maskedEdit;
 
@@ -119,5 +119,5 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		#endregion // OnPopup
 	}
 
-    #endregion // ContextMenu Class
+    #endregion // DefaultContextMenu Class
 }

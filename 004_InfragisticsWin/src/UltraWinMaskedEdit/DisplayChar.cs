@@ -18,7 +18,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 	/// <summary>
 	/// Abstract base class that encapsulates a single editable or display char in the masked edit field.
 	/// </summary>
-	public abstract class DisplayCharBase : SubObjectBase
+	public abstract partial class DisplayCharBase : SubObjectBase
 	{
 		#region Private Members
 
@@ -235,7 +235,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			requestedProps &= ~noBackgImage;
 
 			if ( this.IsEmpty )
-				this.MaskedEdit.ResolveEmptyCharAppearance( ref data, ref requestedProps, embeddableElement );
+				this.MaskedEdit.GetPromptAppearanceData( ref data, ref requestedProps, embeddableElement );
 
 			if ( ( orgAppearancePropFlags & AppearancePropFlags.FontData ) != 0 )
 				requestedProps |= AppearancePropFlags.FontData;

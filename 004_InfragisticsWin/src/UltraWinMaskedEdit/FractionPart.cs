@@ -439,11 +439,11 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		
 		private void InitDisplayChars()
 		{
-			this.DisplayChars.ClearAndReserveCapacity( );
+			this.DisplayChars.InternalClear( );
 
 			for( int i = 0; i < this.fractionDigits; i++ )
 			{
-				this.DisplayChars.Add( new DisplayCharLiteral( this ) );
+				this.DisplayChars.InternalAdd( new DisplayCharLiteral( this ) );
 			}
 		}
 
@@ -504,7 +504,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 				// unchanged.
 				int		intFraction		= (int)Math.Round( fractionValue * Math.Pow( 10, this.fractionDigits ), this.fractionDigits );
 
-				this.OverwriteAllValues( NumberSection.GetStringFromInt( intFraction, this.fractionDigits ) );
+				this.OverwriteAllValues( NumberSection.GetPaddedString( intFraction, this.fractionDigits ) );
 			}
 			catch ( System.Exception )
 			{

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 
 using Infragistics.Win;
 using Infragistics.Shared;
-using Infragistics.Win.UltraWinEditors;
 
 #endregion // Using directives
 
@@ -546,7 +545,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 					if ( null == sectionElement )
 						sectionElement = new SectionUIElement( this, section );
 					else
-						sectionElement.SetSection( section );
+						sectionElement.AssociateWithSection( section );
 
 					sectionElement.Rect = new Rectangle( rect.X, rect.Y, width, rect.Height );
 					// Each section starts where the previous one ended, left to right inside the

@@ -59,7 +59,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 				return false;
 			decimal val;
             // An unset value fails validation even when the base accepted it.
-            if (!this.IsValueSet(out val))
+            if (!this.ValueDecimal(out val))
 				return false;
 			if ((val < 1) || (val > 12))
 				return false;
@@ -207,7 +207,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			if (!base.ValidateSection( contentModificationsAllowed ))
 				return false;
 			decimal val;
-            if (!this.IsValueSet(out val))
+            if (!this.ValueDecimal(out val))
 				return false;
 			if ((val < 1) || (val > 31))
 				return false;
@@ -284,7 +284,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
             // Uses the current MinValue and MaxValue, so the 12- or 24-hour range chosen for the
             // section decides validity.
             decimal val;
-            if (!this.IsValueSet(out val))
+            if (!this.ValueDecimal(out val))
                 return false;
             if ((val < MinValue) || (val > MaxValue))
                 return false;
@@ -403,7 +403,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			if (!base.ValidateSection( contentModificationsAllowed ))
 				return false;
 			decimal val;
-            if (!this.IsValueSet(out val))
+            if (!this.ValueDecimal(out val))
 				return false;
             // Valid minutes are 0 to 59; 60 is refused.
             if ((val < 0) || (val >= 60))
@@ -480,7 +480,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			if (!base.ValidateSection( contentModificationsAllowed ))
 				return false;
 			decimal val;
-            if (!this.IsValueSet(out val))
+            if (!this.ValueDecimal(out val))
 				return false;
             // Valid seconds are 0 to 59; 60 is refused here.
             if ((val < 0) || (val >= 60))

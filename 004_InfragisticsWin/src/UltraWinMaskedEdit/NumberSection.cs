@@ -708,6 +708,67 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		}
 		#endregion // IgnoreStrictSignChecking (Internal)
 
+		#region Check_Letter
+
+		/// <summary>
+		/// Typing goes through Check_Letter, which the date and time sections override with their own rules.
+		/// </summary>
+		internal override bool IsValidChar( int nDisplayCharIndex, char charNewVal )
+		{
+			return this.Check_Letter( nDisplayCharIndex, charNewVal );
+		}
+
+		internal virtual bool Check_Letter( int position, char letter )
+		{
+			return this.__n2b6e03ad559558776cdc7f09( position, letter );
+		}
+
+		#endregion // Check_Letter
+
+		#region ConvertNonNumeralValSettingToNumeralValSetting
+
+		/// <summary>
+		/// Setting the text goes through ConvertNonNumeralValSettingToNumeralValSetting, which the date and
+		/// time sections override to pad the value.
+		/// </summary>
+		internal override void SetText( string text )
+		{
+			this.ConvertNonNumeralValSettingToNumeralValSetting( text );
+		}
+
+		internal virtual void ConvertNonNumeralValSettingToNumeralValSetting( string textNonNumeralSetting )
+		{
+			this.__n7b0be554e021975d45343588( textNonNumeralSetting );
+		}
+
+		#endregion // ConvertNonNumeralValSettingToNumeralValSetting
+
+		#region IsNumericString
+
+		/// <summary>
+		/// True for digits with an optional leading sign, at least one digit.
+		/// </summary>
+		internal bool IsNumericString( string str )
+		{
+			if ( null == str || 0 == str.Length )
+				return false;
+
+			int start = ( MinusSignChar == str[0] || PlusSignChar == str[0] ) ? 1 : 0;
+
+			if ( start >= str.Length )
+				return false;
+
+			for ( int i = start; i < str.Length; i++ )
+			{
+				if ( str[i] < '0' || str[i] > '9' )
+					return false;
+			}
+
+			return true;
+		}
+
+		#endregion // IsNumericString
+
 		#region __nc5ff8c0aa99f88950464c124
 
 		/// <summary>
@@ -1028,7 +1089,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			for( int i = 0; i < nDigits; ++i )
 			{
 				ddCh = new CharDispChar( this );
-				this.DisplayChars.Add( ddCh );
+				this.DisplayChars.InternalAdd( ddCh );
 
 				if ( null != this.m_commaPositions )
 				{
@@ -1144,12 +1205,12 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 					//
 					if ( '\0' == this.DisplayChars[0].Char && '\0' == this.DisplayChars[1].Char )
 					{
-						_val = EditorWithMask.CalculateFourDigitYear( _val );
+						_val = EditorWithMask.GetYearDigits( _val );
 					}
 				} 
 				else
 				{
-					_val = EditorWithMask.CalculateFourDigitYear( _val );
+					_val = EditorWithMask.GetYearDigits( _val );
 				}
 
 				return _val;
@@ -1371,7 +1432,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 			for ( int i = 0; i < upper; ++i )
 			{
-				this.DisplayChars.Add( new AmPmChar( this ) );
+				this.DisplayChars.InternalAdd( new AmPmChar( this ) );
 			}
 			
 		}
@@ -1504,6 +1565,19 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 				
 			}
 			#endregion // Char
+
+			#region AutoCompleteValidate / Copy
+
+			internal override bool AutoCompleteValidate( char overtype )
+			{
+				return this.__n0f2e64419cf137a2c5281fe7( overtype );
+			}
+
+			internal override DisplayCharBase Copy( SectionBase section )
+			{
+				return this.__n0e95e09b66b4de6878d1a6f4( section );
+			}
+			#endregion // AutoCompleteValidate / Copy
 
 			#region CopyState (protected)
 

@@ -121,7 +121,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 				else
 				{
 					// found it - associate it with the currect DisplayChar
-					charElem.AssociateWithDisplayChar( dispChar );
+					charElem.SetDisplayChar( dispChar );
 				}
 
 				// ok to tweak the rect

@@ -108,7 +108,7 @@ namespace Infragistics.Win.UltraWinScrollBar
             // does not raise a scroll notice.
             ScrollBarInfo info = this.ScrollInfo;
 			if (info != null)
-				info.OnOwnerScroll();
+				info.EndScroll();
 
 			return ret;
 		}
@@ -135,7 +135,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 
 			ScrollBarInfo info = this.ScrollInfo;
 			if (info != null)
-				info.OnOwnerScroll();
+				info.EndScroll();
 
             // The timers probably aren't running and the buttons were getting left in the
             // pressed-down state. Reset the state.

@@ -1073,7 +1073,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 		/// are based upon the Value, Large and Minimum props
 		/// </summary>
 		/// <returns>Rectangle abstracting the ThumbRect</returns>
-		internal Rectangle GetThumbRectInternal(Rectangle trackArea)
+		internal Rectangle CalcThumbRect(Rectangle trackArea)
 		{
 			// Calc the available space
 			int val = 
@@ -1288,7 +1288,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 		/// <param name="button">The button determines 
 		/// whether it's the thumb track down or thumb track
 		/// up track</param>
-		internal void ScrollToExtent(ScrollButton button)
+		internal void ScrollToEnd(ScrollButton button)
 		{
 			int value = Value;
 
@@ -1329,7 +1329,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 		/// </summary>
 		/// <param name="button">The button which determines
 		/// the direction to scroll.</param>
-		internal void DoSmallScroll(ScrollButton button)
+		internal void SmallScroll(ScrollButton button)
 		{
 			int value = Value;
 
@@ -1376,7 +1376,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 		/// </summary>
 		/// <param name="button">The button which determines
 		/// the direction to scroll.</param>
-		internal void DoLargeScroll(ScrollButton button)
+		internal void LargeScroll(ScrollButton button)
 		{
 			int value = Value;
 
@@ -1387,7 +1387,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 
 			switch (button)
 			{
-                // The same clamping rules as DoSmallScroll apply after stepping by a page.
+                // The same clamping rules as SmallScroll apply after stepping by a page.
                 case ScrollButton.Down:
 				case ScrollButton.Right:
 					if (value <= this.Maximum)
@@ -1428,7 +1428,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 		/// <summary>
 		/// Ends the current scroll operation.
 		/// </summary>
-		internal void FinishScroll( )
+		internal void EndScroll( )
 		{
 			// Call scroll event handler
 			this.OnScroll(
@@ -1445,7 +1445,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 		/// </summary>
 		/// <param name="offsetX">The horizontal offset of the mouse relative to the thumb.</param>
 		/// <param name="offsetY">The vertical offset of the mouse relative to the thumb.</param>
-		internal void StartTrackScroll(int offsetX, int offsetY)
+		internal void BeginThumbDrag(int offsetX, int offsetY)
 		{
 			// The start value is kept so an off-bar drag can snap back to it.
 			this.dragPosition = this.Value;
@@ -1475,7 +1475,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 		/// are used to map the mouse location to a value.</param>
 		/// <param name="x">Mouse location x</param>
 		/// <param name="y">Mouse location y</param>
-		internal void TrackScroll(
+		internal void DragThumb(
 			ScrollTrackUIElement scrollTrackUI,
 			int x, int y)
 		{
@@ -1529,7 +1529,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 					// where the mouse first pressed it.
 					p.Y = p.Y - dragOffset;
 
-					// Uses the thumb size cached by the last GetThumbRectInternal, so the track
+					// Uses the thumb size cached by the last CalcThumbRect, so the track
 					// must have been laid out before dragging.
 					trackPixels = trackRect.Height - this.thumbSize.Height;
 					if( this.RightToLeft == RightToLeft.No )
@@ -1590,7 +1590,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 		/// <summary>
 		/// Ends dragging and scrolling the thumb.
 		/// </summary>
-		internal void EndTrackScroll()
+		internal void EndThumbDrag()
 		{
 			// Cleared first so the thumb paints from Value instead of the drag value from here on.
 			this.isThumbInDrag = false;
@@ -1603,7 +1603,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 
 			// ThumbPosition reports the final value, then EndScroll closes the scroll and clears
 			// the drag offset.
-			this.FinishScroll();
+			this.EndScroll();
 		}
 
         private ScrollButton GetButtonAfterConsideringReadingOrder(ScrollButton button)

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
+using ObjPropChangeHandler = Infragistics.Shared.SubObjectPropChangeEventHandler;
 
 namespace Infragistics.Win.UltraWinScrollBar
 {
@@ -232,6 +233,15 @@ namespace Infragistics.Win.UltraWinScrollBar
 
 				this.NotifyPropChange( ScrollBarPropertyIds.MinMaxButtonsVisible );
 			}
+		}
+
+		/// <summary>
+		/// Determines whether the <see cref="MinMaxButtonsVisible"/> property should be serialized. 
+		/// </summary>
+		[EditorBrowsable(EditorBrowsableState.Advanced)]
+		public bool ShouldSerializeMinMaxButtonsVisible() 
+		{ 
+			return this.minMaxButtonsVisible != ScrollBarLook.DEFAULT_MIN_MAX_BUTTONS_VISIBLE; 
 		}
 
 		/// <summary>

@@ -638,7 +638,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 							return;
 						Rectangle r1 = thumbUIElem.Rect;
 						
-						Rectangle r2 = this.scrollInfo.ThumbPosition( this.scrollTrackElement.Rect );
+						Rectangle r2 = this.scrollInfo.CalcThumbRect( this.scrollTrackElement.Rect );
 						if (r1 == r2)
 							return;
 

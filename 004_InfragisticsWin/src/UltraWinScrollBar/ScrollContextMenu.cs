@@ -25,6 +25,29 @@ namespace Infragistics.Win.UltraWinScrollBar
         bool isDisposed = false;
 
         /// <summary>
+        /// Creates the menu of the scroll bar: Scroll Here, the two ends, a page and a line each
+        /// way. The texts that follow the orientation are set when the menu pops up.
+        /// </summary>
+        public ScrollContextMenu(UltraScrollBar scrollBar)
+        {
+            this.scrollBar = scrollBar;
+
+            this.clickMenuItem = new MenuItem(SR.GetString("ScrollContextMenuScrollHere"), new EventHandler(this.OnClick));
+            this.topMenuItem = new MenuItem(string.Empty, new EventHandler(this.OnTopOrLeft));
+            this.bottomMenuItem = new MenuItem(string.Empty, new EventHandler(this.OnBottomOrRight));
+            this.pageUpMenuItem = new MenuItem(string.Empty, new EventHandler(this.OnPageUp));
+            this.pageDownMenuItem = new MenuItem(string.Empty, new EventHandler(this.OnPageDown));
+            this.scrollUpMenuItem = new MenuItem(string.Empty, new EventHandler(this.OnScrollUp));
+            this.scrollDownMenuItem = new MenuItem(string.Empty, new EventHandler(this.OnScrollDown));
+
+            this.MenuItems.AddRange(new MenuItem[] {
+                this.clickMenuItem, new MenuItem("-"),
+                this.topMenuItem, this.bottomMenuItem, new MenuItem("-"),
+                this.pageUpMenuItem, this.pageDownMenuItem, new MenuItem("-"),
+                this.scrollUpMenuItem, this.scrollDownMenuItem });
+        }
+
+        /// <summary>
         /// Overridden.
         /// </summary>
         public override RightToLeft RightToLeft

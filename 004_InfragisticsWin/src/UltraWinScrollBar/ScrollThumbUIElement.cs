@@ -243,7 +243,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 			this.Invalidate();
 		}
 
-		internal void StartFocusHighlight()
+		internal void DrawFocusRectAroundScrollbar()
 		{
 			this.FocusTimer.Start();
 		}
@@ -252,7 +252,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 		/// The timer is disposed and not just stopped; FocusTimer makes a new one on the next
 		/// start.
 		/// </summary>
-		internal void StopFocusHighlight()
+		internal void ClearFocusRect()
 		{
 			if ( tickTimer == null )
 				return;

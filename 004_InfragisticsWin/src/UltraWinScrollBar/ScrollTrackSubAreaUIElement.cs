@@ -25,7 +25,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 			this.upperTrack = topLeftTrack;
 		}
 
-		internal void Reset( ScrollButton direction, bool topLeftTrack )
+		internal void InitializeSubArea( ScrollButton direction, bool topLeftTrack )
 		{
 			this.direction = direction;
 			this.upperTrack = topLeftTrack;

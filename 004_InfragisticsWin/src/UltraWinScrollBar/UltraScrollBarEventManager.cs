@@ -190,8 +190,7 @@ namespace Infragistics.Win.UltraWinScrollBar
                     // lists ids, not per-control state.
                     afterIndexes = new int[]
                     { 
-                        (int)UltraScrollBarEventIds.AfterExitEditMode,
-						(int)UltraScrollBarEventIds.AfterEnterEditMode
+                        (int)UltraScrollBarEventIds.ValueChanged
 					 };
                }
 
@@ -213,8 +212,8 @@ namespace Infragistics.Win.UltraWinScrollBar
 			{
 				if (null == beforeIndexes)
 				{
-					// Only BeforeEnterEditMode is in the Before group.
-					beforeIndexes = new int[] {(int)UltraScrollBarEventIds.BeforeEnterEditMode
+					// Only Scroll, raised before the value is set, is in the Before group.
+					beforeIndexes = new int[] {(int)UltraScrollBarEventIds.Scroll
 						                     };
 				}
 

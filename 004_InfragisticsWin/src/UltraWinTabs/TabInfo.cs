@@ -2445,7 +2445,7 @@ namespace Infragistics.Win.UltraWinTabs
 					//
 					appData = new AppearanceData();
 					requestedProps = AppearancePropFlags.AllRender;
-					tabState = tab.IsHotTrackItem ? TabState.HotTrack : TabState.Normal;
+					tabState = tab.IsHotTrackItem ? TabState.Hot : TabState.Normal;
 
 					if ( tab.IsSelected )
 						tabState |= TabState.Selected;
