@@ -154,6 +154,9 @@ namespace DidjEdit
                 // partly filled, and loading goes on.
                 MessageBox.Show("DataSet Init Error -- Exception  : " + e.ToString(), "DidjEdit", MessageBoxButtons.OK);
             }
+            // A base emptied by Mise à zéro holds no "rythme" element to infer the table from.
+            if (rythmeDS.Tables["rythme"] == null)
+                rythmeDS = CreationDataSet(rythmeDS.DataSetName);
         }
 
         //------------------
@@ -177,8 +180,6 @@ namespace DidjEdit
             int index = 0;
             // s'il y a des rythmes dans rythmeDS
             Rythme rythme;
-            // This throws if the XML had no "rythme" elements, because the table is then missing
-            // rather than empty.
             if ( rythmeDS.Tables["rythme"].Rows.Count != 0)
             {
                 // ETAPE 2 : on lit le DataSet

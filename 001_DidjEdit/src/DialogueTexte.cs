@@ -15,16 +15,16 @@ namespace DidjEdit
 			Label label = new Label();
 			label.Text = texte;
 			label.Location = new Point(12, 12);
-			label.Size = new Size(376, 110);
+			label.Size = new Size(376, 130);
 
 			Button ok = new Button();
 			ok.Text = "OK";
 			ok.DialogResult = DialogResult.OK;
-			ok.Location = new Point(162, 130);
+			ok.Location = new Point(162, 150);
 
 			this.Text = titre;
 			this.BackColor = Color.LightSkyBlue;
-			this.ClientSize = new Size(400, 165);
+			this.ClientSize = new Size(400, 185);
 			this.FormBorderStyle = FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;

@@ -39,6 +39,17 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region Base Class overrides
 
+		#region CreatePopupControl
+
+		protected internal override PopupControlBase CreatePopupControl()
+		{
+			AddRemoveButtonsPopupControl popupControl = new AddRemoveButtonsPopupControl( this );
+			popupControl.Size = this.GetResolvedMinMenuSize();
+
+			return popupControl;
+		}
+		#endregion CreatePopupControl
+
 		#region EnforceIsVisibleOnMenus
 
 		/// <summary>

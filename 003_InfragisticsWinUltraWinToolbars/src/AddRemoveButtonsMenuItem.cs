@@ -55,6 +55,17 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 		}
 
+		/// <summary>
+		/// Opens the add or remove buttons menu of the toolbar in the Office2000 style, the toolbar picker in the others.
+		/// </summary>
+		protected internal override void DropDownPopup( Control owner, Point location, Rectangle exclusionRect, DropDownPosition position, bool isFlyoutOperation, bool selectFirstItem, bool fromKeyboard, bool suppressAnimation )
+		{
+			if ( this.ToolbarsManager.Style == ToolbarStyle.Office2000 )
+				this.addRemoveButtonsTool.ShowAddRemoveButtonsMenu( this.Toolbar, owner, location, exclusionRect, position, selectFirstItem, fromKeyboard, true, !fromKeyboard );
+			else
+				this.addRemoveButtonsTool.ShowToolbarPickerMenu( owner, location, exclusionRect, position, selectFirstItem, fromKeyboard, true, !fromKeyboard );
+		}
+
 		protected internal override bool Enabled
 		{
 			get

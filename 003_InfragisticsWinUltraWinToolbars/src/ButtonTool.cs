@@ -81,8 +81,8 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				int logicalWidth = 0;
 
-				if ( owner.SettingsResolved.CaptionPlacementResolved == TextPlacement.End 
-					|| owner.SettingsResolved.CaptionPlacementResolved == TextPlacement.Begin )
+				if ( owner.SettingsResolved.CaptionPlacementResolved == TextPlacement.Right 
+					|| owner.SettingsResolved.CaptionPlacementResolved == TextPlacement.Left )
 				{
 					// Caption beside the image: widths add, padded by EdgeMargin on both sides.
 					// With DefaultSize.Width 23, a 16 wide image and 40 wide text, and EdgeMargin
@@ -114,8 +114,8 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				int logicalHeight = 0;
 
-				if ( owner.SettingsResolved.CaptionPlacementResolved == TextPlacement.Top
-					|| owner.SettingsResolved.CaptionPlacementResolved == TextPlacement.Bottom )
+				if ( owner.SettingsResolved.CaptionPlacementResolved == TextPlacement.Above
+					|| owner.SettingsResolved.CaptionPlacementResolved == TextPlacement.Below )
 				{
 					// Caption stacked above or below: the heights add, with the same rules for the
 					// extra margin as the width has in the side-by-side case.

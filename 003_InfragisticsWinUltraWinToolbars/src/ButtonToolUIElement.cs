@@ -92,7 +92,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			get
 			{
 				if ( this.Tool is SystemMenuHandler )
-					return Border3DSide.None;
+					return 0;
 
 				if ( null != this.Tool )
 				{

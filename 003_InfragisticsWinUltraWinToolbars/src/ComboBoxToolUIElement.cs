@@ -190,7 +190,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	            {
 		            if ( null != this.Tool.OwningToolbar.QuickCustomizeTool && this.Tool.OwningToolbar.QuickCustomizeTool.IsOpen )
 		            {
-			            this.Tool.OwningToolbar.QuickCustomizeTool.MenuAgent.DisplayMenuTool( true );
+			            this.Tool.OwningToolbar.QuickCustomizeTool.MenuAgent.PopDownSubMenu( true );
 		            }
 		            else
 		            {
@@ -290,7 +290,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (this.Tool.OwnerIsToolbar && this.Tool.OwningToolbar.IsVertical)
 				return false;
 
-			return UltraToolbarsManager.PointInTool(ToolOptions.BorderWidth, this.Rect, point);
+			return UltraToolbarsManager.PointInAdjustableArea(ToolOptions.Left | ToolOptions.Right, this.Rect, point);
 		}
 		#endregion //PointInAdjustableArea
 

@@ -184,6 +184,15 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 
         /// <summary>
+        /// Indicates whether the <see cref="CanSetWidth"/> property should be persisted.
+        /// </summary>
+        /// <returns>True for a root tool whose control can be resized.</returns>
+        protected bool ShouldSerializeCanSetWidth()
+        {
+            return this.IsRootTool && this.ExtraSharedProps.CanSetWidth;
+        }
+
+        /// <summary>
         /// Resets the <see cref="CanSetWidth"/> property to its default value.
         /// </summary>
         /// <seealso cref="CanSetWidth"/>
@@ -1315,6 +1324,30 @@ namespace Infragistics.Win.UltraWinToolbars
 				
 					}
 				}
+			}
+
+			/// <summary>
+			/// Remembers where the control is and whether it is shown when customizing begins.
+			/// </summary>
+			internal void CaptureControlSettings()
+			{
+				if ( null == this.control )
+					return;
+
+				this.originalLocation = this.control.Location;
+				this.originalIsVisible = this.control.Visible;
+			}
+
+			/// <summary>
+			/// Puts the control back where it was, and shows or hides it as it was, when customizing ends.
+			/// </summary>
+			internal void ReleaseControlSettings()
+			{
+				if ( null == this.control )
+					return;
+
+				this.control.Location = this.originalLocation;
+				this.control.Visible = this.originalIsVisible;
 			}
 
 			

@@ -105,7 +105,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{		
 					Point ptScreen = this.Control.PointToScreen(new Point(e.X,e.Y));		
 					if ( this.ToolbarsManager.CustomizeDialog != null)	
-						this.ToolbarsManager.CustomizeDialog.DisplayCustomizeMenu(this.Tool, ptScreen);	
+						this.ToolbarsManager.CustomizeDialog.ShowContextMenuAtTool(this.Tool, ptScreen);	
 				}		
                 
 				return true;
@@ -138,7 +138,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				return false;
             // Resizing is allowed only on horizontal toolbars and only when the tool permits width
             // changes.
-            return UltraToolbarsManager.CheckAdjustableArea( (ToolOptions)12, this.Rect, point );
+            return UltraToolbarsManager.PointInAdjustableArea( ToolOptions.Left | ToolOptions.Right, this.Rect, point );
 		}
 		#endregion Base Class Overrides
 		

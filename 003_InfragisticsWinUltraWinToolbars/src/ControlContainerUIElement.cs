@@ -112,7 +112,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 {
                     Point ptScreen = this.Control.PointToScreen(new Point(e.X, e.Y));
                     if (this.ToolbarsManager.CustomizeDialog != null)
-                        this.ToolbarsManager.CustomizeDialog.DisplayCustomizeMenu(this.Tool, ptScreen);
+                        this.ToolbarsManager.CustomizeDialog.ShowContextMenuAtTool(this.Tool, ptScreen);
                 }
 
                 return true;

@@ -3107,7 +3107,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// selected.
 				if ( null != tool && tool.SharedProps.Category.ToUpper() != this.coCategories.Text.ToUpper() )
 				{
-					int index = this.LocateToolIndex( tool );
+					int index = this.GetToolIndex( tool, this.toolList );
 					this.toolList.SelectedIndex = index;
 					this.toolList.Focus();
 				}

@@ -332,7 +332,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				return;
 			}
 
-			CustomizeDialog.PopulateCommandsListBox(this.toolbarsManager, this.lstCommands, category, this.designMode);
+			CustomizeDialog.PopulateCommandList(this.toolbarsManager, this.lstCommands, category, this.designMode);
 
 			if (this.lstCommands.Items.Count > 0)
 			{
@@ -522,7 +522,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             this.lstCategories.Items.Clear();
             this.lstCommands.Items.Clear();
-            CustomizeDialog.PopulateCategoriesListBox(this.toolbarsManager, this.lstCategories, false, true);
+            CustomizeDialog.PopulateCategories(this.toolbarsManager, this.lstCategories, false, true);
             this.lstCategories.SelectedIndex = 0;
 		}
 

@@ -318,7 +318,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			try
 			{
 				this.mr_Tools.Tools.Add(tool);
-				this.md_customizeDialog.SelectTool(tool);
+				this.md_customizeDialog.ActivateTool(tool, System.Drawing.Point.Empty);
 				// The type is remembered only after the add succeeds, so it becomes the default
 				// the next time the dialog opens.
 				mtype_ToolsType = tool.GetType();

@@ -166,7 +166,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( DefaultableBoolean.False == this.isFirstInGroup )
 					return false;
 				// By default a separator is drawn for list menus or the OfficeXP style.
-				return ( this.MenuAgent is ListMenuAgent ||
+				return ( this.MenuAgent is ToolbarDragState ||
 					ToolbarStyle.OfficeXP == this.ToolbarsManager.Style );
 			}
 		}
@@ -376,7 +376,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		#region InitAppearance
 		protected override void InitAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
 		{
-			this.MenuItem.InitAppearance( ref appearance, ref requestedProps, this.MenuItem.DrawAsActive );
+			this.MenuItem.ResolveItemAppearance( ref appearance, ref requestedProps, this.MenuItem.DrawAsActive );
 		}
 		#endregion InitAppearance
 		#region OnClick
@@ -439,7 +439,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				// The text is shifted right past the image column: image width minus one plus the
 				// text padding, plus twice the image padding when images are shown.
-				cc = this.MenuItem.GetImageRect( this ).Width - 1 + this.MenuAgent.Metrics.MenuitemTextPaddingLeft;
+				cc = this.MenuItem.CalculateImageRect( this ).Width - 1 + this.MenuAgent.Metrics.MenuitemTextPaddingLeft;
 				if ( this.MenuAgent.ShowImages )
 					cc += 2 * this.MenuAgent.Metrics.MenuitemImagePaddingLeftRight;
 			}

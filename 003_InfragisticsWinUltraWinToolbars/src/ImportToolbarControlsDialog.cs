@@ -458,7 +458,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					Infragistics.Win.UltraWinToolbars.ToolbarSelectorItem tids = 
 						new Infragistics.Win.UltraWinToolbars.ToolbarSelectorItem();
 
-					tids.SetControl(toolbars[i]);
+					tids.SetToolbar(toolbars[i]);
 					
 					tids.Location = new System.Drawing.Point(0,ypos);
 					tids.Width = this.pnlToolbars.Width - System.Windows.Forms.SystemInformation.VerticalScrollBarWidth;
@@ -518,7 +518,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					switch (align) 
 					{
 						case System.Windows.Forms.ToolBarTextAlign.Right:
-							tbar.Settings.CaptionPlacement = TextPlacement.Beside;
+							tbar.Settings.CaptionPlacement = TextPlacement.Right;
 							break;
 						case System.Windows.Forms.ToolBarTextAlign.Underneath:
 							tbar.Settings.CaptionPlacement = TextPlacement.Below;

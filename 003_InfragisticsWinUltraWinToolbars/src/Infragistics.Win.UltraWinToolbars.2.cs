@@ -252,7 +252,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (ToolbarsManager.Customizing)
 			{
 				// Hit test against our control element for purposes of designtime mouse drag/drop
-				if (this.ToolbarsManager.ShiftDesignTimeDragOperationIfNecessary( this.ControlElement, e ) == true)
+				if (this.ToolbarsManager.ProcessCustomizeMouseDown( this.ControlElement, e ) == true)
 					return;
 			}
 
@@ -1712,6 +1712,75 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 		}
 		#endregion //TotalToolbarWidth
+
+		#region GetItemPositions
+
+		/// <summary>
+		/// Returns where each toolbar of the row starts, measured from the start of the dock area,
+		/// plus one last entry for the end of the row. A toolbar starts at its target position when
+		/// there is room and right after the previous one otherwise; toolbars that do not fit are
+		/// pushed back toward the start. Each toolbar then bumps or spreads its tools to its slot.
+		/// </summary>
+		internal int[] GetItemPositions()
+		{
+			int count = this.toolbarsList.Count;
+			int[] positions = new int[ count + 1 ];
+			int available = Math.Max( 0, this.toolbarAreaToolIsDescendantOf.LogicalWidth );
+
+			int position = 0;
+
+			for ( int i = 0; i < count; i++ )
+			{
+				UltraToolbar toolbar = (UltraToolbar)this.toolbarsList[ i ];
+
+				positions[ i ] = position;
+
+				if ( toolbar.VisibleResolved )
+				{
+					positions[ i ] = Math.Max( position, toolbar.TargetPositionInDockedRow );
+					position = positions[ i ] + toolbar.Width;
+				}
+			}
+
+			// Toolbars that end past the row are moved back toward the start, the last one first.
+			int limit = available;
+
+			for ( int i = count - 1; i >= 0; i-- )
+			{
+				UltraToolbar toolbar = (UltraToolbar)this.toolbarsList[ i ];
+				int width = toolbar.VisibleResolved ? toolbar.Width : 0;
+
+				if ( positions[ i ] + width > limit )
+					positions[ i ] = Math.Max( 0, limit - width );
+
+				limit = positions[ i ];
+			}
+
+			// When the toolbars are wider than the row together, they follow each other from the
+			// start and the ones past the end get what is left.
+			if ( position > available && positions[ 0 ] == 0 )
+			{
+				position = 0;
+
+				for ( int i = 0; i < count; i++ )
+				{
+					UltraToolbar toolbar = (UltraToolbar)this.toolbarsList[ i ];
+
+					positions[ i ] = Math.Min( position, available );
+
+					if ( toolbar.VisibleResolved )
+						position += toolbar.Width;
+				}
+			}
+
+			positions[ count ] = available;
+
+			this.SyncToolLocations( positions );
+
+			return positions;
+		}
+
+		#endregion //GetItemPositions
 
 		#region SyncToolLocations
 

@@ -8,14 +8,26 @@ namespace Infragistics.Win.UltraWinToolbars
 		Body = 1,
 		Footer = 2,
 		Border = 3,
-		Shadow = 4
+		Shadow = 4,
+
+		// The field of a tool whose text the customize dialog is changing.
+		None = 5,
+		Caption = 6,
+		Category = 7,
+		Key = 8,
+		Shortcut = 9
 	}
 
 	internal enum ItemState
 	{
 		Normal = 0,
 		Hot = 1,
-		Pressed = 2
+		Pressed = 2,
+
+		// The kind of a category in the customize dialog's category lists.
+		All = 3,
+		Unassigned = 4,
+		User = 5
 	}
 
 	internal enum ToolAlignment
@@ -23,7 +35,17 @@ namespace Infragistics.Win.UltraWinToolbars
 		Leading = 0,
 		Center = 1,
 		Trailing = 2,
-		Stretch = 3
+		Stretch = 3,
+
+		// The side of a tool on which its dropdown opened.
+		Bottom = 4,
+		VerticalDown = Bottom,
+		Top = 5,
+		VerticalUp = Top,
+		Left = 6,
+		HorizontalLeft = Left,
+		Right = 7,
+		HorizontalRight = Right
 	}
 
 	/// <summary>
@@ -36,7 +58,13 @@ namespace Infragistics.Win.UltraWinToolbars
 		Visible = 1,
 		Enabled = 2,
 		Checked = 4,
-		Locked = 8
+		Locked = 8,
+
+		// The edges of a tool element that hit tests look at.
+		Left = 16,
+		Right = 32,
+		Top = 64,
+		Bottom = 128
 	}
 
 	internal enum ToolbarListMode

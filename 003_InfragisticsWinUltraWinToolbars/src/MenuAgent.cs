@@ -199,7 +199,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         #region Methods
 
-		internal int AddItem( MenuItemBase item )
+		internal int Add( MenuItemBase item )
 		{
 			// A null item is rejected here, before the unchecked add that follows.
 			if ( item == null )
@@ -208,7 +208,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			return this.AddItemInternal( item );
 		}
 
-		internal void ClearItems()
+		internal void Clear()
 		{
 			this.InternalClear();
 			this.NotifyPropChange( PropertyIds.MenuItems );

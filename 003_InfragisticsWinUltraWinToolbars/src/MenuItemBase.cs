@@ -224,7 +224,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				AppearanceData appearance = new AppearanceData();
 				AppearancePropFlags flags = TextAppearanceFlags;
 
-				this.ResolveAppearance( ref appearance, ref flags, this.DrawAsActive );
+				this.ResolveItemAppearance( ref appearance, ref flags, this.DrawAsActive );
 
 				Size textSize = this.CalculateTextSize( appearance );
 				Size shortcutSize = Size.Empty;

@@ -178,6 +178,12 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal static readonly IntPtr CachedHandle2;
 
 		/// <summary>
+		/// The wParam values of a message that takes a Boolean, such as WM_SETREDRAW.
+		/// </summary>
+		internal static readonly IntPtr TrueValue	= (IntPtr)1;
+		internal static readonly IntPtr FalseValue	= IntPtr.Zero;
+
+		/// <summary>
 		/// A hook procedure normally returns this call's result so that later hooks in the chain
 		/// still see the event.
 		/// </summary>

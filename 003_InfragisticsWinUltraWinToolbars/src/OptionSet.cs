@@ -303,7 +303,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     this.tools = new ToolsCollection( this );
                     // The set listens to its own tools so Checked and Tools changes reach
                     // OnSubObjectPropChanged.
-                    this.tools.SubObjectPropChanged += new Infragistics.Shared.PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.tools.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
 
                 return this.tools;

@@ -155,7 +155,7 @@ namespace Infragistics.Win.UltraWinToolbars
 								tool.RefreshColorBox( );
 						}
 
-						this.ToolbarsManager.RaiseToolEvent( ToolbarEventIds.ToolValueChanged, new ToolEventArgs( this ) );
+						this.ToolbarsManager.RaiseToolbarEvent( ToolbarEventIds.ToolValueChanged, new ToolEventArgs( this ) );
 					}
 				}
 			}
@@ -250,7 +250,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 if (this.ToolbarsManager == null)
                     return null;
 
-                return this.ToolbarsManager.CreateDefaultColorPickerToolImage();
+                return this.ToolbarsManager.GetPopupColorPickerImage();
             }
         }
 

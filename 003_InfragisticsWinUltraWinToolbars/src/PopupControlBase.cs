@@ -91,7 +91,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			if ( this.ToolbarsManager.Customizing )
 			{
-				this.ToolbarsManager.OnMouseDownInDropDown( this.ControlElement, e);
+				this.ToolbarsManager.ProcessCustomizeMouseDown( this.ControlElement, e);
 				return;
 			}
 

@@ -578,19 +578,19 @@ namespace Infragistics.Win.UltraWinToolbars
                 // The toolbar is laid out against a fixed width of 150 with unbounded height. The
                 // resulting size drives the dock area, the toolbar's minimum content size and the
                 // popup size.
-                Size sz = this.PopupMenuTool.PopupToolbar.GetPopupToolbarLayout(new Size(PopupToolbarWidth, 0), Size.Empty).Size;
+                Size sz = this.PopupMenuTool.PopupToolbar.CreateLayoutMetrics(new Size(PopupToolbarWidth, 0), Size.Empty).Size;
 
                 // Created a dock area to put onto the new form
                 UltraToolbarsDockArea da = new UltraToolbarsDockArea(DockStyle.None);
                 da.Size = sz;
                 da.ToolbarsManager = this.ToolbarsManager;
 
-                // The toolbar must be added to the dock area before ResizeToMinContentSize, and
+                // The toolbar must be added to the dock area before SetFloatingSizeInternal, and
                 // the dock area must be sized before positioning, because positioning reads
                 // dockArea.Size.
                 da.AddToolbar(this.PopupMenuTool.PopupToolbar, 0, 0);
 
-                this.PopupMenuTool.PopupToolbar.ResizeToMinContentSize(sz);
+                this.PopupMenuTool.PopupToolbar.SetFloatingSizeInternal(sz);
 
                 tmpPopupControl = new PopupMenuControl(this, da);
 
@@ -760,10 +760,10 @@ namespace Infragistics.Win.UltraWinToolbars
             if (null == dockArea)
                 return;
             
-            Size sz = this.PopupMenuTool.PopupToolbar.GetPopupToolbarLayout(
+            Size sz = this.PopupMenuTool.PopupToolbar.CreateLayoutMetrics(
                 new Size(PopupToolbarWidth, 0), Size.Empty).Size;
             
-            this.PopupMenuTool.PopupToolbar.ResizeToMinContentSize(sz);
+            this.PopupMenuTool.PopupToolbar.SetFloatingSizeInternal(sz);
 
             dockArea.Size = sz;
 
@@ -1349,6 +1349,18 @@ namespace Infragistics.Win.UltraWinToolbars
 
         #endregion //DrawBackColor
 
+        #region PositionChildElements
+
+        /// <summary>
+        /// Overridden. Lays out the elements of the menu items.
+        /// </summary>
+        protected override void PositionChildElements()
+        {
+            this.MenuAgent.PositionMenuItems(this);
+        }
+
+        #endregion //PositionChildElements
+
         #region InitAppearance
 
         /// <summary>
@@ -1504,7 +1516,7 @@ namespace Infragistics.Win.UltraWinToolbars
                         ~AppearancePropFlags.BackGradientStyle;
                 }
 
-                this.MenuItem.InitAppearance(ref appearance, ref requestedProps, false);
+                this.MenuItem.ResolveItemAppearance(ref appearance, ref requestedProps, false);
 
                 Rectangle drawRect = this.Rect;
                 // The fill is grown one pixel on each side so the pressed or active background
@@ -1530,7 +1542,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// <param name="requestedProps">Flags that determine which properties are to be resolved</param>
         protected override void InitAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
         {
-            this.MenuItem.InitAppearance(ref appearance, ref requestedProps, false);
+            this.MenuItem.ResolveItemAppearance(ref appearance, ref requestedProps, false);
         }
 
         #endregion //InitAppearance
@@ -1615,7 +1627,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 // Use the image if one has been specified
                 AppearanceData appearance = new AppearanceData();
                 AppearancePropFlags requestFlagsRequired = AppearancePropFlags.Image | AppearancePropFlags.ImageHAlign | AppearancePropFlags.ImageVAlign;
-                this.MenuItem.InitAppearance(ref appearance, ref requestFlagsRequired, this.MenuItem.DrawAsActive);
+                this.MenuItem.ResolveItemAppearance(ref appearance, ref requestFlagsRequired, this.MenuItem.DrawAsActive);
 
                 if (appearance.Image != null)
                 {

@@ -219,7 +219,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// Subscribing here routes changes of the restored appearance to
 				// OnSubObjectPropChanged, matching the subscription made when the holder is
 				// created lazily.
-				ExtraSharedProps.PopupAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				ExtraSharedProps.PopupAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				// Clearing the field makes the hand-over run once; a later Initialize only
 				// reattaches the collection.
 				this.popupAppearance = null;
@@ -944,7 +944,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.tool.AttachToUnderlyingTool( );
 
 			BeforeToolDropdownEventArgs args = new BeforeToolDropdownEventArgs( this.PopupControlTool, this.SourceControl );
-			this.ToolbarsManager.RaiseToolEvent( ToolbarEventIds.BeforeToolDropdown, args );
+			this.ToolbarsManager.RaiseToolbarEvent( ToolbarEventIds.BeforeToolDropdown, args );
 			// The event's Cancel decides the outcome before the base class runs, which may still
 			// set cancel.
 			cancel = args.Cancel;
@@ -958,7 +958,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		protected internal override void OnDropdownCompleted( )
 		{
-			this.ToolbarsManager.RaiseToolEvent( ToolbarEventIds.AfterToolDropdown, new ToolDropdownEventArgs( this.PopupControlTool, this.SourceControl ) );
+			this.ToolbarsManager.RaiseToolbarEvent( ToolbarEventIds.AfterToolDropdown, new ToolDropdownEventArgs( this.PopupControlTool, this.SourceControl ) );
 			base.OnDropdownCompleted( );
 		} // OnDropdownCompleted
 
@@ -982,7 +982,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// Releasing the control first returns it to the tool before AfterToolCloseup handlers
 			// run.
 			this.ReleaseContainedControl( );
-			this.ToolbarsManager.RaiseToolEvent( ToolbarEventIds.AfterToolCloseup, new ToolDropdownEventArgs( this.PopupControlTool, this.SourceControl ) );
+			this.ToolbarsManager.RaiseToolbarEvent( ToolbarEventIds.AfterToolCloseup, new ToolDropdownEventArgs( this.PopupControlTool, this.SourceControl ) );
 
 			if ( this.PopupTool != null )
 			{
@@ -992,7 +992,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					// A tool with no UI element cannot be under the mouse, so it is deactivated at
 					// once.
-					this.tool.ToolbarsManager.SetToolActive( this.tool, false, true );
+					this.tool.ToolbarsManager.ActivateTool( this.tool, false, true );
 				}
 				else if ( this.tool.ToolbarsManager.ActiveTool == this.tool )
 				{
@@ -1005,7 +1005,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						// element's control before testing against the element rectangle.
 						Point mousePoint = elementControl.PointToClient( System.Windows.Forms.Control.MousePosition );
 						if ( ! element.Rect.Contains( mousePoint ) )
-							this.tool.ToolbarsManager.SetToolActive( this.tool, false, true );
+							this.tool.ToolbarsManager.ActivateTool( this.tool, false, true );
 					}
 				}
 			}

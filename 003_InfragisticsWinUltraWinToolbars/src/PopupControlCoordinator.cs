@@ -10,10 +10,87 @@ namespace Infragistics.Win.UltraWinToolbars
 	internal class PopupControlCoordinator
 	{
 		private UltraToolbarsManager toolbarsManager = null;
+
+		/// <summary>
+		/// Set just before a tool click that opens a popup, so the closing of the other popups keeps the
+		/// toolbar's capture once.
+		/// </summary>
+		private bool keepToolbarCapture = false;
 		
 		internal PopupControlCoordinator( UltraToolbarsManager toolbarsManager )
 		{
 			this.toolbarsManager = toolbarsManager;
+		}
+
+		/// <summary>
+		/// Closes every open popup, the most recently opened first.
+		/// </summary>
+		internal void CloseUpAll()
+		{
+			System.Collections.ArrayList popups = this.toolbarsManager.PopupControls;
+
+			while ( popups.Count > 0 )
+			{
+				int count = popups.Count;
+				PopupControlBase popup = popups[ count - 1 ] as PopupControlBase;
+
+				if ( null != popup && null != popup.MenuAgent )
+					popup.MenuAgent.ClosePopup( false );
+
+				// A popup that did not unregister itself is dropped, so the loop always ends.
+				if ( popups.Count == count )
+					popups.RemoveAt( count - 1 );
+			}
+
+			this.keepToolbarCapture = false;
+		}
+
+		internal void Close()
+		{
+			this.CloseUpAll();
+		}
+
+		internal void CloseAnyVisiblePopup()
+		{
+			this.CloseUpAll();
+		}
+
+		internal void DismissAllPopups()
+		{
+			this.CloseUpAll();
+		}
+
+		internal void DismissAllRecentlyUsedMenus()
+		{
+			this.CloseUpAll();
+		}
+
+		internal void HideAllPopups()
+		{
+			this.CloseUpAll();
+		}
+
+		/// <summary>
+		/// Forgets the popups of a previous layout once a layout is loaded.
+		/// </summary>
+		internal void Initialize()
+		{
+			this.CloseUpAll();
+		}
+
+		internal void DontReleaseMouseCaptureInPopupClosing()
+		{
+			this.keepToolbarCapture = true;
+		}
+
+		internal void OnBeforeControlContainerPopupToolDropdown( MenuAgentBase controlAgent, PopupToolBase popupTool )
+		{
+			this.OpenPopup( controlAgent, popupTool );
+		}
+
+		internal void OnControlContainerPopupToolCloseup( MenuAgentBase controlAgent, PopupToolBase popupTool )
+		{
+			this.ClosePopup( controlAgent, popupTool );
 		}
 		/// <summary>
 		/// Edit modes are exited first so an active editor is not left open over a menu that is
@@ -58,6 +135,8 @@ namespace Infragistics.Win.UltraWinToolbars
 			// capture when the popup is tracked.
 			toolbarsManager.PopupControls.Add( controlAgent.PopupControl );
 
+			this.keepToolbarCapture = false;
+
 			if(menuPopDownOwner != null)
 				menuPopDownOwner.DirtyUIElement();
 		}
@@ -76,7 +155,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			
 			if ( null != menuPopDownOwner )
 			{
-				if ( menuPopDownOwner.OwnerIsToolbar )
+				if ( menuPopDownOwner.OwnerIsToolbar && !this.keepToolbarCapture )
 				{
 					if ( null != menuPopDownOwner.AttachedParentTool )
 					{

@@ -15,6 +15,11 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// </summary>
 	public class PopupMenuControlUIElement : ControlUIElementBase
 	{
+		internal PopupMenuControlUIElement( PopupControlBase popupControl ) : base( popupControl, popupControl )
+		{
+			this.PrimaryContext = popupControl;
+		}
+
 		/// <summary>
 		/// Returns a solid border if Office2000 style, otherwise a soft raised border.
 		/// </summary>

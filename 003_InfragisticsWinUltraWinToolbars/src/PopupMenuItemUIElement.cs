@@ -45,7 +45,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					return Border3DSide.All;
 				else if( ! this.MenuItem.RecentlyUsed && ! this.ToolbarsManager.AlwaysShowFullMenus && this.ToolbarsManager.Style == ToolbarStyle.Office2000 )
 				{
-					Border3DSide theBorders = Border3DSide.None;
+					Border3DSide theBorders = 0;
 
 					if ( this.ShouldDrawBotomBorder( true ) )
 						theBorders |= Border3DSide.Top;
@@ -58,7 +58,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				else if( this.MenuItem.DrawAsActive && this.ToolbarsManager.Style == ToolbarStyle.Office2003 )
 					return Border3DSide.All;
 				else
-					return Border3DSide.None;
+					return 0;
 			}
 		}
 
@@ -173,7 +173,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				// The appearance is resolved with active false here, which differs from
 				// InitAppearance.
-				this.MenuItem.InitAppearanceInternal( ref appearance, ref requestedProps, false );
+				this.MenuItem.ResolveItemAppearance( ref appearance, ref requestedProps, false );
 				bool drawImageAreaBackColor = false;
 
 				if( this.MenuItem.DisplayImage && appearance.Image != null )
@@ -214,7 +214,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( this.ToolbarsManager.IsToolBeingDragged() &&
 				! ReferenceEquals( this.ToolbarsManager.ToolBeingDragged, this.MenuItem.Tool ) )
 			{
-				VisibleToolInfo vti = this.ToolbarsManager.ToolDragPointInfo.VToolContainingInsertionPoint;
+				DragTarget vti = this.ToolbarsManager.ToolDragPointInfo.VToolContainingInsertionPoint;
 				if ( null != vti && ReferenceEquals(vti.UIElement, this) )
 					UltraToolbarsManager.DrawGripHandle(false, this.ToolbarsManager.ToolDragPointInfo.DrawInsertionPointAtFarEnd, this, ref drawParams);
 			}
@@ -255,7 +255,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <param name="requestedProps">Flags indicated members of the appearance that should be resolved.</param>
 		protected override void InitAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
 		{
-			this.MenuItem.InitAppearanceInternal( ref appearance, ref requestedProps, this.MenuItem.DrawAsActive );
+			this.MenuItem.ResolveItemAppearance( ref appearance, ref requestedProps, this.MenuItem.DrawAsActive );
 		}
 			#endregion //InitAppearance
 		
@@ -297,7 +297,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( this.ToolbarsManager.IsToolBeingDragged() &&
 				 !ReferenceEquals( this.ToolbarsManager.ToolBeingDragged, this.MenuItem.Tool ) )
 			{
-				VisibleToolInfo vti = this.ToolbarsManager.ToolDragPointInfo.VToolContainingInsertionPoint;
+				DragTarget vti = this.ToolbarsManager.ToolDragPointInfo.VToolContainingInsertionPoint;
 				if ( null != vti && ReferenceEquals(vti.UIElement, this) )
 					UltraToolbarsManager.DrawGripHandle(false, this.ToolbarsManager.ToolDragPointInfo.DrawInsertionPointAtFarEnd, this, ref drawParams);
 			}
@@ -472,7 +472,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			return this.MenuItem.Tool != null &&
 				this.MenuItem.Tool.CanSetToolWidth &&
 				this.MenuItem.IsBeingCustomized &&
-				UltraToolbarsManager.IsRectangleVerySmallInAnyDimension( ToolOptions.MinSizeDefinedByToolbarsManager, this.Rect, point );
+				UltraToolbarsManager.PointInAdjustableArea( ToolOptions.Left | ToolOptions.Right, this.Rect, point );
 		}
 
 
@@ -816,7 +816,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				AppearanceData appearance = new AppearanceData();				
 				AppearancePropFlags requestedProps = AppearancePropFlags.Image | AppearancePropFlags.ImageBackColor;
 
-				this.MenuItem.InitAppearanceInternal( ref appearance, ref requestedProps, this.MenuItem.DrawAsActive );
+				this.MenuItem.ResolveItemAppearance( ref appearance, ref requestedProps, this.MenuItem.DrawAsActive );
 				Image image = null;
 				if ( appearance.Image != null )
 				{
@@ -1024,7 +1024,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				AppearanceData appearance = new AppearanceData();
 				AppearancePropFlags requestedProps = AppearancePropFlags.FontData | AppearancePropFlags.TextHAlign;
 				
-				this.MenuItem.InitAppearanceInternal( ref appearance, ref requestedProps, this.MenuItem.DrawAsActive );
+				this.MenuItem.ResolveItemAppearance( ref appearance, ref requestedProps, this.MenuItem.DrawAsActive );
 
                 Size descriptionSize = ToolbarsManager.MeasureTextSize(appearance, null, this.MenuItem.ShortcutText);
 							
@@ -1046,7 +1046,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				AppearanceData appearance = new AppearanceData();
 				AppearancePropFlags requestedProps = AppearancePropFlags.ForeColor | AppearancePropFlags.ForeColorDisabled;
 				
-				this.MenuItem.InitAppearanceInternal( ref appearance, ref requestedProps, this.MenuItem.DrawAsActive );
+				this.MenuItem.ResolveItemAppearance( ref appearance, ref requestedProps, this.MenuItem.DrawAsActive );
 
 				// get or create the arrow ui element
 			

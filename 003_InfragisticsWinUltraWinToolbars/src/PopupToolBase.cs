@@ -92,7 +92,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					// the arrow width follows the large or small image setting.
 					arrowElementSize = ToolbarsManager.GetArrowImage( 
 						ArrowUIElement.ArrowOrientation.Down, 
-						ToolbarsManager.UseLargeImagesOnToolbarResolved ? ArrowUIElement.ArrowSize.Large : ArrowUIElement.ArrowSize.Small ).Size;
+						ToolbarsManager.UseLargeImagesOnToolbarResolved ? ArrowUIElement.ArrowSize.ExtraLarge : ArrowUIElement.ArrowSize.Small ).Size;
 				}
 
 				// Segmented arrows and image-bearing instances are measured the way a ButtonTool
@@ -356,7 +356,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					// When a submenu was opened from a menu by click or Enter and no item has the
 					// focus, the first navigable item is activated. The recently-used filter is
 					// honoured.
-					MenuItemBase nav = this.MenuAgent.MenuItems.GetNextItem(null, true, this.MenuAgent.HideNonRecentlyUsedItems, false);
+					MenuItemBase nav = this.MenuAgent.MenuItems.FindNextItem(null, true, this.MenuAgent.HideNonRecentlyUsedItems, false);
 
 					if (nav != null)
 						nav.Activate();
@@ -754,7 +754,7 @@ namespace Infragistics.Win.UltraWinToolbars
         internal void SetDropDownOpen( bool showAnimations )
 		{
 			if ( this.popupHelper != null )
-				this.popupHelper.CloseImmediately( showAnimations );
+				this.popupHelper.ClosePopup( showAnimations );
 		}
 
 		#endregion // SetDropDownOpen
@@ -834,7 +834,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				// On a Control-type toolbar the drop-down is parented to the manager's dock
 				// container rather than to the toolbar's own control.
-				if ( this.OwningToolbar.ToolbarType == ToolbarType.Control )
+				if ( this.OwningToolbar.ToolbarType == ToolbarItemState.Standard )
 					topControl  = ToolbarsManager.DockWithinContainer;
 				else
 					topControl  = uiElement.Control;
@@ -869,7 +869,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				((PopupToolHostBase)this.popupHelper).SetSourceControl( searchControl );
 
 			// perform actual drop down
-			this.popupHelper.DisplaySubMenu( topControl, location, exclusionRect, position, bDefaultSelectFirstTool, searchTool, createMenusOnLoad, userInitiated ); 
+			this.popupHelper.ShowPopup( topControl, location, exclusionRect, position, bDefaultSelectFirstTool, searchTool, createMenusOnLoad, userInitiated ); 
 		}
 
 		#endregion // ShowDropDownAt

@@ -312,7 +312,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if (this.Tool.OwningToolbar.QuickCustomizeTool != null &&
 						this.Tool.OwningToolbar.QuickCustomizeTool.IsOpen)
 					{
-						this.Tool.OwningToolbar.QuickCustomizeTool.MenuAgent.CloseMenu(true);
+						this.Tool.OwningToolbar.QuickCustomizeTool.MenuAgent.ClosePopup(true);
 						doNotSetFocus = true;
 					}
 					else
@@ -549,7 +549,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					// Here the arrow size follows the large-image setting. The text layout above
 					// always uses the small arrow.
-					ArrowUIElement.ArrowSize arrowSizeResolved = this.ToolbarsManager.UseLargeImagesOnToolbarResolved ? ArrowUIElement.ArrowSize.Large : ArrowUIElement.ArrowSize.Small;
+					ArrowUIElement.ArrowSize arrowSizeResolved = this.ToolbarsManager.UseLargeImagesOnToolbarResolved ? ArrowUIElement.ArrowSize.ExtraLarge : ArrowUIElement.ArrowSize.Small;
 					imageSize = ToolbarsManager.GetArrowImage(ArrowUIElement.ArrowOrientation.Down, arrowSizeResolved).Size;
 
 					ddbuttonRect = rect;
@@ -796,7 +796,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     if (this.Tool.OwningToolbar.Equals(this.ToolbarsManager.ToolbarWithCapture) ||
                         this.Tool.OwningToolbar.ToolbarType == ToolbarItemState.Popup)
                     {
-                        this.PopupTool.MenuAgent.CloseMenu(false);
+                        this.PopupTool.MenuAgent.ClosePopup(false);
                     }
                 }
             }

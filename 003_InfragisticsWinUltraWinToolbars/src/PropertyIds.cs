@@ -157,6 +157,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		AppearancesSmall,
 		AppearancesLarge,
 		DisplayCheckmark,
-		ShowInCustomizer
+		ShowInCustomizer,
+		Tag
 	}
 }

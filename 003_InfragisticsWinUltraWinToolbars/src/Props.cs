@@ -1013,7 +1013,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			base.GetObjectData( info, context );
 
-			// ShouldSerializeIsFirstInGroup is defined in another part of this partial class.
 			if ( this.ShouldSerializeIsFirstInGroup() )
 				Utils.SerializeProperty( info, "IsFirstInGroup", this.isFirstInGroup );
 
@@ -1075,6 +1074,14 @@ namespace Infragistics.Win.UltraWinToolbars
 					this.NotifyPropChange( PropertyIds.IsFirstInGroup );
 				}
 			}
+		}
+
+		/// <summary>
+		/// Returns true if the <see cref="IsFirstInGroup"/> property differs from its default (false).
+		/// </summary>
+		protected internal bool ShouldSerializeIsFirstInGroup()
+		{
+			return this.isFirstInGroup;
 		}
 
 		/// <summary>

@@ -123,7 +123,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( null != this.addRemoveButtonsMenu )
 			{
 				if ( this.addRemoveButtonsMenu.IsOpen )
-					this.addRemoveButtonsMenu.CloseMenu( false );
+					this.addRemoveButtonsMenu.ClosePopup( false );
 
 				this.ToolbarsManager.DropdownCloseupManager.CloseUp( this.addRemoveButtonsMenu );
 			}
@@ -144,7 +144,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( null != this.toolbarPickerMenu )
 			{
 				if ( this.toolbarPickerMenu.IsOpen )
-					this.toolbarPickerMenu.CloseMenu( false );
+					this.toolbarPickerMenu.ClosePopup( false );
 
 				this.ToolbarsManager.DropdownCloseupManager.CloseUp( this.toolbarPickerMenu );
 			}
@@ -176,7 +176,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( null == this.addRemoveButtonsMenu )
 				this.addRemoveButtonsMenu = new AddRemoveButtonsMenuAgent( this );
 			else
-				this.addRemoveButtonsMenu.MenuItems.ClearTools( );
+				this.addRemoveButtonsMenu.MenuItems.Clear( );
 
 			this.addRemoveButtonsToolbar = toolbar;
 
@@ -190,16 +190,16 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( toolbar.IsVertical ? !tool.IsVisibleOnVerticalToolbars : !tool.IsVisibleOnToolbars )
 					continue;
 
-				this.addRemoveButtonsMenu.MenuItems.AddTool( new CustomizationToolAdapter( tool ) );
+				this.addRemoveButtonsMenu.MenuItems.Add( new CustomizationToolAdapter( tool ) );
 			}
 
 			// Always follows the tool list. Office2000 also adds a customize item at the end.
-			this.addRemoveButtonsMenu.MenuItems.AddTool( new AddRemoveButtonsMenuItem2( toolbar, this.addRemoveButtonsMenu ) );
+			this.addRemoveButtonsMenu.MenuItems.Add( new AddRemoveButtonsMenuItem2( toolbar, this.addRemoveButtonsMenu ) );
 
 			if ( this.ToolbarsManager.Style == ToolbarStyle.Office2000 )
-				this.addRemoveButtonsMenu.MenuItems.AddTool( new CustomizeMenuItem( this.addRemoveButtonsMenu ) );
+				this.addRemoveButtonsMenu.MenuItems.Add( new CustomizeMenuItem( this.addRemoveButtonsMenu ) );
 
-			this.addRemoveButtonsMenu.ShowDropDown( owner, location, exclusionRect, position, selectFirstItem, isKeyboard, isCascaded, autoOpen );
+			this.addRemoveButtonsMenu.ShowPopup( owner, location, exclusionRect, position, selectFirstItem, isKeyboard, isCascaded, autoOpen );
 		}
 		#endregion //ShowAddRemoveButtonsMenu
 
@@ -216,18 +216,18 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( null == this.toolbarPickerMenu )
 				this.toolbarPickerMenu = new ToolbarPickerMenuAgent( this );
 			else
-				this.toolbarPickerMenu.MenuItems.ClearTools( );
+				this.toolbarPickerMenu.MenuItems.Clear( );
 
 			// CreateMenuAgent makes a QuickCustomizeMenuAgent. Its root toolbars come first in the
 			// list, then the customize item.
 			QuickCustomizeMenuAgent quickCustomizeAgent = this.MenuAgent as QuickCustomizeMenuAgent;
 
 			foreach ( UltraToolbar rootToolbar in quickCustomizeAgent.RootToolbars )
-				this.toolbarPickerMenu.MenuItems.AddTool( new RootToolbarMenuItem( this, rootToolbar ) );
+				this.toolbarPickerMenu.MenuItems.Add( new RootToolbarMenuItem( this, rootToolbar ) );
 
-			this.toolbarPickerMenu.MenuItems.AddTool( new CustomizeMenuItem( this.toolbarPickerMenu ) );
+			this.toolbarPickerMenu.MenuItems.Add( new CustomizeMenuItem( this.toolbarPickerMenu ) );
 
-			this.toolbarPickerMenu.ShowDropDown( owner, location, exclusionRect, position, selectFirstItem, isKeyboard, isCascaded, autoOpen );
+			this.toolbarPickerMenu.ShowPopup( owner, location, exclusionRect, position, selectFirstItem, isKeyboard, isCascaded, autoOpen );
 		}
 		#endregion //ShowToolbarPickerMenu
 
@@ -254,7 +254,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			QuickCustomizeMenuAgent agent = new QuickCustomizeMenuAgent( this );
 			// The menu starts with only the add/remove item. RefreshDropDownContents re-adds it
 			// after dirtying the items.
-			agent.MenuItems.AddTool( new AddRemoveButtonsMenuItem( this ) );
+			agent.MenuItems.Add( new AddRemoveButtonsMenuItem( this ) );
 			return agent;
 		}
 
@@ -331,7 +331,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			this.MenuAgent.DirtyMenuItems( );
 
-            this.MenuAgent.MenuItems.AddTool(new AddRemoveButtonsMenuItem(this));
+            this.MenuAgent.MenuItems.Add(new AddRemoveButtonsMenuItem(this));
 		}
 		#endregion // RefreshDropDownContents
 

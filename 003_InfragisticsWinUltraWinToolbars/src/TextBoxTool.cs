@@ -87,7 +87,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						this.editAppearanceHolder = new AppearanceHolder();
 						// add the listener
 						//
-						this.editAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.editAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					// The collection is refreshed on every read so the holder follows the
@@ -111,7 +111,7 @@ namespace Infragistics.Win.UltraWinToolbars
 							this.editAppearanceHolder = new AppearanceHolder();
 							// add the listener
 							//
-							this.editAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+							this.editAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 						}
 
 						if (this.owningTool.ToolbarsManager != null )
@@ -130,6 +130,21 @@ namespace Infragistics.Win.UltraWinToolbars
 				get
 				{
 					return this.editAppearanceHolder != null && this.editAppearanceHolder.HasAppearance;
+				}
+			}
+
+			internal bool ShouldSerializeEditAppearance()
+			{
+				return this.HasEditAppearance && this.editAppearanceHolder.ShouldSerialize();
+			}
+
+			internal void ResetEditAppearance()
+			{
+				// Without an appearance there is nothing to reset and no notification is raised.
+				if ( this.HasEditAppearance )
+				{
+					this.editAppearanceHolder.Reset();
+					this.owningTool.NotifyPropertyChanged( PropertyIds.EditAppearance );
 				}
 			}
 
@@ -469,6 +484,17 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get {return this.ExtraSharedProps.Locked;}
 			set {this.ExtraSharedProps.Locked = value;}
+		}
+
+		/// <summary>
+		/// <b>IMPORTANT:</b> This method or property is intended for use during 
+		/// de-serialization, when generating code and is not intended to be 
+		/// called directly from your code.
+		/// </summary>
+		/// <returns>True if the the value has changed.</returns>
+		protected internal bool ShouldSerializeLocked() 
+		{
+			return this.IsRootTool && this.ExtraSharedProps.Locked;
 		}
 
 		/// <summary>
@@ -1115,7 +1141,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// -------------------------------------------------------
 				// editAppearance
 				if (null != this.ExtraSharedProps.editAppearanceHolder)
-					this.ExtraSharedProps.editAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+					this.ExtraSharedProps.editAppearanceHolder.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 				// -------------------------------------------------------
 
 
@@ -1276,7 +1302,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			// TextBox tool has an edit area on top and bottom toolbars
 			//
-			if ( phase == ToolBase.AppearanceResolutionPhase.Instance && !this.IsVertical )
+			if ( phase == ToolBase.AppearanceResolutionPhase.Tool && !this.IsVertical )
 			{
 				// The edit appearance is merged only during the Instance phase and only on
 				// horizontal toolbars, because on a vertical toolbar the tool is drawn as a button

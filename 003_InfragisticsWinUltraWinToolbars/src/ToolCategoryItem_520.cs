@@ -42,6 +42,14 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			return text;
 		}
+
+		/// <summary>
+		/// Orders the items alphabetically by their text, as sorted lists show them.
+		/// </summary>
+		int IComparable.CompareTo( object obj )
+		{
+			return string.Compare( this.ToString(), null == obj ? null : obj.ToString(), StringComparison.CurrentCultureIgnoreCase );
+		}
 		#endregion Methods
 
 		#region Properties

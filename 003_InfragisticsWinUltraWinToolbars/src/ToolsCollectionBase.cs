@@ -676,7 +676,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						// original-tools snapshot.
 						if ( insertAtIndex > -1 )
 						{
-							toolClone.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+							toolClone.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 							this.InternalInsert( insertAtIndex, toolClone );
 							addedAtIndex = insertAtIndex;
@@ -717,7 +717,7 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 tool = enumerator.Current;
 
-				tool.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				tool.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				tool.Dispose();
 			}
 
@@ -1005,7 +1005,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( !this.owner.CanCreateTool( tool.GetType(), this ) )
 				throw new ArgumentException(ResourceStrings.GetString("LE_V2_Exception_82"));
 
-			tool.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+			tool.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 			this.EnsureOriginalTools( );
 
@@ -1082,7 +1082,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			this.RemoveFromOriginalTools( tool );
 
-			tool.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+			tool.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 
 			if ( notify && !this.internalAccessOnly )
 				this.NotifyPropChange( PropertyIds.Tools );
@@ -1109,7 +1109,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				ToolBase tool = enumerator.Current;
                 tool.Initialize(this);
-				tool.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				tool.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 			}
 
 			// If there are any tools that are hidden due to mdi merge when this
@@ -1133,7 +1133,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						tool.SharedProps.SetRootTool( childTool );
 					}
 
-					tool.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					tool.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 			}
         }
@@ -1360,7 +1360,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						cloneTool = new MdiMergePlaceholderTool( tool.Key );
 					}
 
-					tool.SubObjectPropChanged += new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					tool.SubObjectPropChanged += new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 					origList.Add( cloneTool );
 
 					// The merge entry rides on Tag until the tool is inserted, since
@@ -1809,7 +1809,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				for ( int i = 0; i < removedTools.Count; i++ )
 				{
 					ToolBase removedTool = removedTools[ i ] as ToolBase;
-					removedTool.SubObjectPropChanged -= new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+					removedTool.SubObjectPropChanged -= new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 				}
 			}
 			finally

@@ -820,6 +820,14 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.IsMainMenuBar = false;
 		}
 
+		/// <summary>
+		/// Returns true if <see cref="IsMainMenuBar"/> differs from its default (false).
+		/// </summary>
+		protected bool ShouldSerializeIsMainMenuBar()
+		{
+			return this.isMainMenuBar;
+		}
+
 		#endregion IsMainMenuBar
 
 		#region IsStockToolbar

@@ -95,7 +95,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// every case the pending toolbar is forgotten.
 			if ( toolbarWithPendingPress != null && ToolbarsManager.IsToolbarDragSource( toolbarWithPendingPress ) )
 			{
-				ToolbarsManager.ForceUnPress();
+				ToolbarsManager.EndToolbarDrag();
 			}
 
 			toolbarWithPendingPress = null;
@@ -156,9 +156,9 @@ namespace Infragistics.Win.UltraWinToolbars
 				// Movement counts toward the pending press only while this element holds capture;
 				// once capture is lost the press is released.
 				if ( this.ControlElement.ElementWithMouseCapture == this  )
-					ToolbarsManager.mouseMovedWhilePending( );
+					ToolbarsManager.UpdateToolbarDrag( );
 				else
-					ToolbarsManager.ForceUnPress();
+					ToolbarsManager.EndToolbarDrag();
 			}
 			else
 				toolbarWithPendingPress = null;
@@ -172,7 +172,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( toolbarWithPendingPress != null &&
 				 ToolbarsManager.IsToolbarDragSource( toolbarWithPendingPress ) )
 			{
-				ToolbarsManager.ForceUnPress();
+				ToolbarsManager.EndToolbarDrag();
 			}
 			
 			toolbarWithPendingPress = null;

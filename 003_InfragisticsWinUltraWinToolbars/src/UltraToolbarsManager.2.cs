@@ -265,7 +265,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         #region PropertyChange
 
-        protected override void OnPropertyChanged(Infragistics.Shared.PropertyChangedEventArgs e)
+        protected override void OnPropertyChanged(Infragistics.Win.PropertyChangedEventArgs e)
         {
             if ( e.ChangeInfo.Source == this )
             {
@@ -1647,13 +1647,13 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				if ( this.optionSetsCollection == null )
+				if ( this.optionSets == null )
 				{
-					this.optionSetsCollection = new OptionSetsCollection( this );
-					this.optionSetsCollection.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+					this.optionSets = new OptionSetsCollection( this );
+					this.optionSets.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 				}
 
-				return this.optionSetsCollection;
+				return this.optionSets;
 			}
 		}
 
@@ -1666,7 +1666,7 @@ namespace Infragistics.Win.UltraWinToolbars
         [EditorBrowsable(EditorBrowsableState.Never)]
         protected bool ShouldSerializeOptionSets()
         {
-            if ( this.optionSetsCollection != null && this.optionSetsCollection.Count > 0 )
+            if ( this.optionSets != null && this.optionSets.Count > 0 )
                 return true;
 
             return false;
@@ -1680,17 +1680,17 @@ namespace Infragistics.Win.UltraWinToolbars
         [EditorBrowsable(EditorBrowsableState.Never)]
         public virtual void ResetOptionSets()
         {
-            if ( null != this.optionSetsCollection )
+            if ( null != this.optionSets )
             {
 				// In design mode with option sets present there, inherited option sets are kept
 				// and only the rest are removed. Otherwise the whole collection is cleared.
 				if ( this.DesignMode && this.hasOptionSetsInDesign )
 				{
-					for ( int i = 0; i < this.optionSetsCollection.Count; i++ )
+					for ( int i = 0; i < this.optionSets.Count; i++ )
 					{
-						if ( !this.optionSetsCollection[i].Inherited )
+						if ( !this.optionSets[i].Inherited )
 						{
-							this.optionSetsCollection.RemoveAt( i );
+							this.optionSets.RemoveAt( i );
 							// The index steps back after a removal, so the item that shifted into
 							// slot i is still checked. For example, removing index 1 from three
 							// non-inherited sets leaves the old index 2 at index 1, and it is
@@ -1702,7 +1702,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					return;
 				}
 
-				this.optionSetsCollection.Clear( );
+				this.optionSets.Clear( );
             }
         }
 

@@ -240,7 +240,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 if (this.toolbarList == null)
                 {
                     this.toolbarList = new ToolbarsCollection(this);
-                    this.toolbarList.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.toolbarList.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
                 return this.toolbarList;
             }
@@ -285,7 +285,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 if (this.toolbarOptions == null)
                 {
                     this.toolbarOptions = new ToolbarSettings(this);
-                    this.toolbarOptions.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.toolbarOptions.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
                 return this.toolbarOptions;
             }
@@ -313,7 +313,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 if (this.rootTools == null)
                 {
                     this.rootTools = new RootToolsCollection(this);
-                    this.rootTools.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                    this.rootTools.SubObjectPropChanged += new SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
                 }
                 return this.rootTools;
             }
@@ -470,7 +470,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     permission.Assert();
                     // Toolbars[0] is used below, so at least one toolbar must exist. Otherwise the
                     // catch block swallows the exception.
-                    IntPtr hwnd = NativeWindowMethods.GetParent(this.GetOwnerForm().Handle, false);
+                    IntPtr hwnd = NativeWindowMethods.GetParent(this.GetOwnerForm().Handle);
                     if (hwnd != IntPtr.Zero)
                     {
                         SystemMenuHandler w = new SystemMenuHandler(this.Toolbars[0], hwnd);
@@ -708,7 +708,7 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 if (this.suspendCount < 1)
                 {
-                    Size size = this.MeasureTextSize(new AppearanceData(), this.defaultFont, "Wy");
+                    Size size = this.MeasureTextSize(new AppearanceData(), UltraToolbarsManager.defaultFont, "Wy");
                     this.suspendCount = size.Height;
                 }
                 int num = this.suspendCount;
@@ -765,13 +765,13 @@ namespace Infragistics.Win.UltraWinToolbars
             }
         }
 
-        internal FontNameEditor FontEditor
+        internal Infragistics.Win.FontNameEditor FontEditor
         {
             get
             {
                 if (this.fontNameEditor == null)
                 {
-                    this.fontNameEditor = new FontNameEditor();
+                    this.fontNameEditor = new Infragistics.Win.FontNameEditor();
                     this.HookEditorEvents(this.fontNameEditor);
                     this.fontNameEditor.ShowFontNamesInFont = this.ShowFontNamesInFont;
                 }
@@ -1197,7 +1197,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 }
                 if (this.customizeDialog != null)
                 {
-                    this.customizeDialog.UpdateListener(value, Control.MousePosition);
+                    this.customizeDialog.ActivateTool(value, Control.MousePosition);
                 }
             }
         }
@@ -1458,7 +1458,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     {
                         if (this.dockAreas[j] != null)
                         {
-                            this.dockAreas[j].InitializeCachedMetricsForCustomization();
+                            this.dockAreas[j].ResetToolbarLayouts();
                         }
                     }
                     // This is set only after the metrics are cached. If an exception is thrown
@@ -1495,14 +1495,14 @@ namespace Infragistics.Win.UltraWinToolbars
                             // The mouse hook and activation handler are attached only for the
                             // dialog's lifetime. The inner finally block removes both even if
                             // ShowDialog throws.
-                            this.MouseHook += new MouseHookEventHandler(this.OnApplicationMouseHook);
+                            UltraToolbarsManager.MouseHook += new MouseHookEventHandler(this.OnApplicationMouseHook);
                             this.customizeDialog.ShowDialog(this.GetContainerControl());
                             this.RaiseToolbarEvent(ToolbarEventIds.AfterCustomizeDialogClosed, new EventArgs());
                         }
                         finally
                         {
                             DropDownManager.ActivationChanged -= new DropDownManager.ActivationChangedEventHandler(this.CustomizeDialog_OutsideDropDownActivationChanged);
-                            this.MouseHook -= new MouseHookEventHandler(this.OnApplicationMouseHook);
+                            UltraToolbarsManager.MouseHook -= new MouseHookEventHandler(this.OnApplicationMouseHook);
                         }
                     }
                 }
@@ -1521,7 +1521,7 @@ namespace Infragistics.Win.UltraWinToolbars
                         {
                             if (this.dockAreas[j] != null)
                             {
-                                this.dockAreas[j].DisposeOfCachedMetricsForCustomization();
+                                this.dockAreas[j].CompactDockRows();
                             }
                         }
                     }

@@ -1337,8 +1337,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			// Left and right edges give the east-west cursor; every other result gives
 			// north-south.
-			if ( this.GetResizeEdge(element, point) == ToolOptions.Left ||
-				this.GetResizeEdge(element, point) == ToolOptions.Right )
+			if ( UltraToolbarsManager.GetResizeEdge(element, point) == ToolOptions.Left ||
+				UltraToolbarsManager.GetResizeEdge(element, point) == ToolOptions.Right )
 				return this.CustomizeToolResizeCursorEW;
 
 			return this.CustomizeToolResizeCursorNS;

@@ -127,7 +127,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// offset, and the drag start is reset to the current point.
 				location = Control.MousePosition;
 				this.dragStartPoint = location;
-				location.Offset( -this.toolbarDragOffset.X, -this.toolbarDragOffset.Y );
+				location.Offset( -this.dragOffset.X, -this.dragOffset.Y );
 			}
 			else
 			{
@@ -832,7 +832,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				return;
 
 			this.SetToolbarCapture( true );
-			this.customizeDialog.OnToolDragStarted();
+			this.customizeDialog.ClearDialogButtons();
 			this.draggedTool = tool;
 			this.clickPoint = Control.MousePosition;
 			this.isPopupOpen = true;
@@ -1074,7 +1074,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.draggedTool = null;
 			this.selectionState = null;
 			this.SetToolbarCapture( false );
-			this.customizeDialog.OnToolDragEnded();
+			this.customizeDialog.RestoreDialogButtons();
 			this.DirtyChildElements();
 		}
 
@@ -1090,7 +1090,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.lastToolbar = null;
 			this.ActivateOwnerForm();
 			this.ActivateTool( null, true, true );
-			this.toolbarDragOffset = offset;
+			this.dragOffset = offset;
 			this.activeToolbar = toolbar;
 			this.dragStartPoint = Control.MousePosition;
 			this.lastDragPosition = this.dragStartPoint;

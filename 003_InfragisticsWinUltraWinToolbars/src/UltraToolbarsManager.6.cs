@@ -353,12 +353,12 @@ namespace Infragistics.Win.UltraWinToolbars
 					{
 						// 11 = WM_SETREDRAW
 						if (!this.isToolbarsLocked)
-							NativeWindowMethods.SendMessage(fo.Handle, 11, NativeWindowMethods.WParamFalse, IntPtr.Zero);
+							NativeWindowMethods.SendMessage(fo.Handle, 11, NativeWindowMethods.FalseValue, IntPtr.Zero);
 
 						NativeWindowMethods.SetMenu(fo.Handle, IntPtr.Zero);
 						if (!this.isToolbarsLocked)
 						{
-							NativeWindowMethods.SendMessage(fo.Handle, 11, NativeWindowMethods.WParamTrue, IntPtr.Zero);
+							NativeWindowMethods.SendMessage(fo.Handle, 11, NativeWindowMethods.TrueValue, IntPtr.Zero);
 							NativeWindowMethods.RedrawWindow(fo.Handle, IntPtr.Zero, IntPtr.Zero, 1671u);
 						}
 					}

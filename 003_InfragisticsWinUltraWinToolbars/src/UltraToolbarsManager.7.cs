@@ -598,7 +598,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						RegistryPermission perm = new RegistryPermission( RegistryPermissionAccess.AllAccess, Registry.CurrentUser.Name );
 						perm.Assert( );
 
-						RegistryKey key = Registry.CurrentUser.CreateSubKey( this.registryKeyPath );
+						RegistryKey key = Registry.CurrentUser.CreateSubKey( UltraToolbarsManager.registryKeyPath );
 
 						if ( null != key )
 							suppressDialog = Convert.ToBoolean( key.GetValue( "SuppressDockWithinContainerResolutionDialog", false ) );
@@ -671,7 +671,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// A mouse down outside the open tool context menu closes it. A mouse down inside
 				// it is left to the menu at line 628.
 				if ( ! contextMenu.RectangleToScreen( contextMenu.ClientRectangle ).Contains( e.Point ) )
-					this.CustomizeDialog.CloseToolContextMenu( );
+					this.CustomizeDialog.CloseContextMenu( );
 			}
 
 			if ( messageType == DockSlot.MouseDown &&
@@ -687,7 +687,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( this.customizeDialog.Handle == hwnd || dialogBounds.Contains( e.Point ) )
 					return;
 
-				if ( this.customizeDialog.ContainsScreenPoint( e.Point ) )
+				if ( this.customizeDialog.IsPointInActiveDialog( e.Point ) )
 					return;
 			}
 
@@ -750,7 +750,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						switch ( messageType )
 						{
 							case DockSlot.MouseDown:
-								this.CustomizeDialog.SelectToolbar( toolbarElement.Toolbar );
+								this.CustomizeDialog.SelectToolbarInList( toolbarElement.Toolbar );
 								break;
 							case DockSlot.DoubleClick:
 								toolbarElement.ShowCustomizeProperties( );
@@ -1202,7 +1202,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				}
 				catch ( Exception ex )
 				{
-					throw new ApplicationException( ResourceStrings.GetString( ResourceStrings.GetString( "LE_V2_Exception_109" ) ), ex );
+					throw new ApplicationException( ResourceStrings.GetString( "LE_V2_Exception_109" ), ex );
 				}
 			}
 			else
@@ -1216,7 +1216,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				}
 				catch ( Exception ex )
 				{
-					throw new ApplicationException( ResourceStrings.GetString( ResourceStrings.GetString( "LE_V2_Exception_109" ) ), ex );
+					throw new ApplicationException( ResourceStrings.GetString( "LE_V2_Exception_109" ), ex );
 				}
 			}
 		}

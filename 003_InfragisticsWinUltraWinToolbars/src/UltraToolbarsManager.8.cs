@@ -566,15 +566,15 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		/// <summary>
 		/// Throws NotSupportedException when another manager already uses this container, checking
-		/// the components in buf first and then, if none matched, those of the designer host.
+		/// the components in the container first and then, if none matched, those of the designer host.
 		/// </summary>
 		private void ValidateSingleManagerPerContainer( Control dockWithinContainer  )
 		{
 			bool dockWithinContainerIsInUse = false;
 
-			if (this.buf != null)
+			if (this.components != null)
 			{
-				foreach (IComponent component in this.buf.Components)
+				foreach (IComponent component in this.components.Components)
 				{
 					UltraToolbarsManager toolbarsManager = component as UltraToolbarsManager;
 

@@ -210,7 +210,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			#region Member Variables
 	
 			// Cached so that the delegate is not garbage collected
-			private NativeMethods.HookProcedure hookProcedure;
+			private NativeWindowMethods.HookProc hookProcedure;
 
 			private bool		hookFailed = false;
 			private IntPtr		hookHandle = IntPtr.Zero;
@@ -224,7 +224,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			/// </summary>
 			internal MouseHook2()
 			{
-				this.hookProcedure = new NativeMethods.HookProcedure(this.HookCallback);
+				this.hookProcedure = new NativeWindowMethods.HookProc(this.HookCallback);
 			}
 
 			#endregion Constructors
@@ -248,7 +248,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					permission.Assert();
 
 					// Set the hook
-					this.hookHandle = NativeMethods.SetWindowsHookEx(WH_MOUSE, this.hookProcedure, IntPtr.Zero, AppDomain.GetCurrentThreadId());
+					this.hookHandle = NativeWindowMethods.SetWindowsHookEx(WH_MOUSE, this.hookProcedure, 0, AppDomain.GetCurrentThreadId());
 					CodeAccessPermission.RevertAssert();
 				}
 				catch 
@@ -275,7 +275,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					SecurityPermission permission = new SecurityPermission(SecurityPermissionFlag.UnmanagedCode);
 					permission.Assert();
-					NativeMethods.UnhookWindowsHookEx(this.hookHandle);
+					NativeWindowMethods.UnhookWindowsHookEx(this.hookHandle);
 					// The handle is cleared so a later Install can set the hook again.
 					this.hookHandle = IntPtr.Zero;
 					CodeAccessPermission.RevertAssert();
@@ -299,10 +299,10 @@ namespace Infragistics.Win.UltraWinToolbars
 			private int HookCallback(int nCode, IntPtr wParam, IntPtr lParam)
 			{
 				// Get the mouse hook structure
-				NativeMethods.MouseHookData data = (NativeMethods.MouseHookData)Marshal.PtrToStructure(lParam, typeof(NativeMethods.MouseHookData));
+				NativeWindowMethods.MouseHookStruct data = (NativeWindowMethods.MouseHookStruct)Marshal.PtrToStructure(lParam, typeof(NativeWindowMethods.MouseHookStruct));
 
 				// Create an event args
-				MouseHookEventArgs e = new MouseHookEventArgs(nCode, wParam.ToInt32(), data.pt.Point, data.hwnd, data.wHitTestCode);
+				MouseHookEventArgs e = new MouseHookEventArgs(nCode, wParam.ToInt32(), data.CursorPoint.Point, data.WindowHandle, data.HitTestCode);
 
 				// Invoke the event
 				UltraToolbarsManager.OnMouseHookEvent(e);
@@ -312,7 +312,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					return 1;
 
 				// Pass the message to the rest of the hooks
-				return NativeMethods.CallNextHookEx(this.hookHandle, nCode, wParam, lParam);
+				return NativeWindowMethods.CallNextHookEx(this.hookHandle, nCode, wParam, lParam);
 			}
 	
 			#endregion HookCallback
@@ -505,7 +505,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				NotifyPropChange(PropertyIds.Tools, propChangeInfo);
 			} 
 				// OptionSetsCollection
-			else if (propChangeInfo.Source == buy)
+			else if (propChangeInfo.Source == this.optionSets)
 			{
 				NotifyPropChange(PropertyIds.OptionSets, propChangeInfo);
 			}
@@ -888,11 +888,11 @@ namespace Infragistics.Win.UltraWinToolbars
 					}			
 				}	
 
-				if ( this.buy != null && this.buy.Count > 0 )
+				if ( this.optionSets != null && this.optionSets.Count > 0 )
 				{
 					this.hasOptionSetsInDesign = true;
 
-					OptionSetsCollection.OptionSetEnumerator optionSetEnumerator = this.buy.GetEnumerator();
+					OptionSetsCollection.OptionSetEnumerator optionSetEnumerator = this.optionSets.GetEnumerator();
 
 					while ( optionSetEnumerator.MoveNext() ) 
 					{
@@ -1369,7 +1369,7 @@ namespace Infragistics.Win.UltraWinToolbars
 									SecurityPermission permission = new SecurityPermission( SecurityPermissionFlag.UnmanagedCode );
 									permission.Assert();
 
-									IntPtr parent = NativeMethods.GetParent( m.HWnd );
+									IntPtr parent = NativeWindowMethods.GetParent( m.HWnd );
 
 									// Nothing to do when the active child is activated again
 									if ( m.Msg == WM_MDIACTIVATE 
@@ -1383,15 +1383,15 @@ namespace Infragistics.Win.UltraWinToolbars
 									this.manager.ProcessingSysCommand = true;
 
 									// Suspend the redrawing of the parent while the message is processed
-									NativeMethods.SendMessage( parent, WM_SETREDRAW, NativeMethods.BoolFalse, IntPtr.Zero );
+									NativeWindowMethods.SendMessage( parent, WM_SETREDRAW, NativeWindowMethods.FalseValue, IntPtr.Zero );
 									this.manager.PrepareForMdiSysCommand();
 									CodeAccessPermission.RevertAssert();
 
 									base.WndProc( ref m );
 
 									permission.Assert();
-									NativeMethods.SendMessage( parent, WM_SETREDRAW, NativeMethods.BoolTrue, IntPtr.Zero );
-									NativeMethods.RedrawWindow( parent, IntPtr.Zero, IntPtr.Zero, RedrawFlags );
+									NativeWindowMethods.SendMessage( parent, WM_SETREDRAW, NativeWindowMethods.TrueValue, IntPtr.Zero );
+									NativeWindowMethods.RedrawWindow( parent, IntPtr.Zero, IntPtr.Zero, RedrawFlags );
 									// Returning here skips the final base.WndProc, because the
 									// message was already passed on above.
 									return;
@@ -1415,7 +1415,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						// When a main menu bar exists, the menu handle passed with WM_MDISETMENU
 						// is destroyed before the message is passed on.
 						if ( m.WParam != IntPtr.Zero && null != this.manager.MainMenuBar )
-							NativeMethods.DestroyMenu( m.WParam );
+							NativeWindowMethods.DestroyMenu( m.WParam );
 
 						break;
 					}
@@ -1457,6 +1457,43 @@ namespace Infragistics.Win.UltraWinToolbars
 			Kind23 = 23,
 			Kind24 = 24,
 			Kind25 = 25,
+
+			// The images loaded by LoadToolImage, and the names their callers use for them.
+			DefaultForm = Kind0,
+			SystemMenu = DefaultForm,
+			CloseWindow = Kind1,
+			CloseButton = CloseWindow,
+			RestoreWindow = Kind2,
+			RestoreButton = RestoreWindow,
+			MaximizeWindow = Kind3,
+			MaximizeButton = MaximizeWindow,
+			MinimizeWindow = Kind4,
+			MinimizeButton = MinimizeWindow,
+			ChevronLarge = Kind5,
+			LargeAlternateImage = ChevronLarge,
+			ChevronLargeVertical = Kind6,
+			LargeImage = ChevronLargeVertical,
+			ChevronSmall = Kind7,
+			SmallAlternateImage = ChevronSmall,
+			ChevronSmallVertical = Kind8,
+			SmallImage = ChevronSmallVertical,
+			ArrowSmallRight = Kind9,
+			ArrowSmallDown = Kind10,
+			ArrowSmallLeft = Kind11,
+			ArrowSmallUp = Kind12,
+			ArrowMediumRight = Kind13,
+			ArrowMediumDown = Kind14,
+			ArrowMediumLeft = Kind15,
+			ArrowMediumUp = Kind16,
+			ArrowExtraLargeRight = Kind17,
+			ArrowExtraLargeDown = Kind18,
+			ArrowExtraLargeLeft = Kind19,
+			ArrowExtraLargeUp = Kind20,
+			CheckMark = Kind21,
+			CheckMarkBitmap = CheckMark,
+			DefaultButtonImage = Kind22,
+			DefaultVerticalTextboxToolImage = Kind23,
+			PopupColorPicker = Kind24,
 		}
 
 		internal enum DockSlot : int
@@ -1465,6 +1502,15 @@ namespace Infragistics.Win.UltraWinToolbars
 			Slot1 = 1,
 			Slot2 = 2,
 			Slot3 = 3,
+
+			// The kinds of mouse message that ClassifyMouseMessage returns.
+			ButtonDown = Slot0,
+			MouseDown = ButtonDown,
+			ButtonUp = Slot1,
+			MouseUp = ButtonUp,
+			MouseMoved = Slot2,
+			MouseMove = MouseMoved,
+			DoubleClick = Slot3,
 		}
 
 		#endregion Enums

@@ -239,7 +239,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			
 			// initialize the tool collections
 			//
-			this.OptionSets.InitializeProperly( this );
+			this.OptionSets.RestoreDeserializedOptionSets( this );
 			this.Tools.Attach( this );
 			this.MergedTools.Attach( this );
 			this.Toolbars.InitializeProperly( this );
@@ -510,7 +510,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				}
 				catch ( Exception e )
 				{
-					throw new ApplicationException(Infragistics.Shared.ResourceStrings.GetString(Infragistics.Shared.ResourceStrings.GetString("LE_V2_Exception_108")), e );				
+					throw new ApplicationException(Infragistics.Shared.ResourceStrings.GetString("LE_V2_Exception_108"), e );				
 				}
 
 				if (streamer != null)
@@ -620,7 +620,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					ToolBase parentTool   = parentToolsList[ parentToolPos ] as ToolBase;
 
-					MenuMergeType mergeType = GetMenuMergeType( parentTool, childTool );
+					MenuMergeType mergeType = GetMergeType( parentTool, childTool );
 
 					if ( parentTool is PopupMenuTool )
 					{
@@ -716,7 +716,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// now merge with the tools left in the merged collection from the previous
 			// merge, in key order
 			//
-			ArrayList mergedToolsRemaining = this.MergedTools.GetAllSortable( );
+			ArrayList mergedToolsRemaining = new ArrayList( this.MergedTools.All );
 			
 			if ( mergedToolsRemaining.Count > 1 )
 				mergedToolsRemaining.Sort( comparer );
@@ -974,7 +974,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					if ( null != childUnderlyingTool )
 					{
-						MenuMergeType mergeType = GetMenuMergeType( childUnderlyingTool, parentPopupTool );
+						MenuMergeType mergeType = GetMergeType( childUnderlyingTool, parentPopupTool );
 						if ( MenuMergeType.MergeItems == mergeType )
 						{
 							parentPopupTool.SetUnderlyingTool( childUnderlyingTool );
@@ -1061,7 +1061,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					string newName = string.Format("_{0}{1}{2}",
 						this.hostControl.Name,
-						this.dockAreaNameSuffix,
+						UltraToolbarsManager.dockAreaNameSuffix,
 						this.dockAreas[i].Dock.ToString());
 
 					this.dockAreas[i].Site.Name = newName;
@@ -1228,13 +1228,13 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		private void OnEditorAfterCloseUp(object sender, System.EventArgs e)
 		{
-			System.Drawing.Point pt = this.DropDownManager.ResumeAutoCloseUp();
+			System.Drawing.Point pt = DropDownManager.ResumeAutoCloseUp();
 
 			EmbeddableEditorBase editor = sender as EmbeddableEditorBase;
 
 			if (editor == null)
 			{
-				this.DropDownManager.CloseDropDown((Control)null);
+				DropDownManager.CloseDropDown((Control)null);
 				return;
 			}
 
@@ -1288,7 +1288,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			ToolBase tool = editor.ElementBeingEdited.GetContext( typeof ( ToolBase ) ) as ToolBase;
 
 			if (closeDropDown)
-				this.DropDownManager.CloseDropDown( (Control)null );
+				DropDownManager.CloseDropDown( (Control)null );
 
 			if ( tool == null )
 				return;
@@ -1307,7 +1307,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( tool == null )
 				return;
 			
-			this.DropDownManager.SuspendAutoCloseUp();
+			DropDownManager.SuspendAutoCloseUp();
             
 			this.RaiseToolbarEvent(ToolbarEventIds.AfterToolDropdown, new ToolDropdownEventArgs(tool, null));
 		}

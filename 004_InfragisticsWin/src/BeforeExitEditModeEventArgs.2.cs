@@ -389,7 +389,12 @@ namespace Infragistics.Win
 		/// The area of an editor that is occupied by custom elements added to the
 		/// editor using <see cref="EmbeddableOwnerBase.CustomEditorElement"/>.
 		/// </summary>
-		Custom = 8
+		Custom = 8,
+
+		/// <summary>
+		/// The items of an option set: the Custom area, resolved with the custom area name "ItemAppearance".
+		/// </summary>
+		ItemAppearance = Custom
 	}
 
 	/// <summary>

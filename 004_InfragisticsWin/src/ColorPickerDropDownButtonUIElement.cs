@@ -28,7 +28,7 @@ namespace Infragistics.Win
 		{
 			// Lets the owning color picker element resolve the button area's appearance first; the
 			// base resolution is not called from here.
-			this.EmbeddableColorPickerUIElement.InitEditElementAppearance( EmbeddableEditorArea.Button, ref appearance, ref requestedProps );
+			this.EmbeddableColorPickerUIElement.ResolveAppearance( EmbeddableEditorArea.Button, ref appearance, ref requestedProps );
 
 			// Default the back color to the control color so the button doesn't appear white.
 			// 

@@ -77,7 +77,7 @@ namespace Infragistics.Win
 			/// </summary>	
 			protected override void OnCheckStateChange()
 			{
-				this.CheckUIElement.CheckEditor.AbortSelectTextIfInitializing();
+				this.CheckUIElement.CheckEditor.UpdateCheckState();
 			}
 
 			/// <summary>

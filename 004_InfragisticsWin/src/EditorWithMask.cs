@@ -353,6 +353,21 @@ namespace Infragistics.Win
 
 		#endregion //OnOwnerKeyUp
 
+		#region WantsOwnerKeyEvents
+
+		/// <summary>
+		/// Returns true: the editor handles the owner's key events while in edit mode.
+		/// </summary>
+		protected override bool WantsOwnerKeyEvents
+		{
+			get
+			{
+				return true;
+			}
+		}
+
+		#endregion //WantsOwnerKeyEvents
+
 		#region OnDispose (virtual)
 
 		/// <summary>
@@ -2949,7 +2964,7 @@ namespace Infragistics.Win
 
 			newOwnerContext.AssureSettingsUpdated() ;
 
-			return newOwnerContext.GetDisplayText();
+			return newOwnerContext.GetDisplayText(valueToConvert);
         }
         #endregion DataValueToText
 
@@ -3027,7 +3042,7 @@ namespace Infragistics.Win
 					char promptChar;
 
 					// get the promptchar
-					owner.GetPadChar( ownerContext, out promptChar );
+					owner.GetPromptChar( ownerContext, out promptChar );
 
 					string maskToUse;
 					MaskMode outputMode, rawDataMode, clipMode;

@@ -283,10 +283,10 @@ namespace Infragistics.Win
 				if ( !this.IsValid )
 					throw new Exception( Shared.SR.GetString("LE_Exception_140") );
 
-				// Call the ValueToDataValue method whenever Value is read.
+				// The edited value is given back in the owner's data type.
 				// 
 				if ( null != this.editorValue )
-					this.ValueToDataValue( this.editorValue,
+					return this.ValueToDataValue( this.editorValue,
 						this.ElementBeingEdited.Owner,
 						this.ElementBeingEdited.OwnerContext );
 

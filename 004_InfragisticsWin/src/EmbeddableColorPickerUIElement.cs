@@ -53,7 +53,7 @@ namespace Infragistics.Win
             // The font comes from a fresh, empty AppearanceData over the control font and is
             // disposed after measuring. The control's own font is used only when no font is
             // returned.
-            System.Drawing.Font font = appEditor.FontData.GetFont( this.Control.Font) ;
+            System.Drawing.Font font = appEditor.FontData.CreateFont( this.Control.Font) ;
             System.Drawing.Size minSize= new System.Drawing.Size(0,0);
 
             if ( null != font )

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
-using Infragistics.Win.UIElementFocusInspectors;
 
 namespace Infragistics.Win
 {
@@ -203,7 +202,7 @@ namespace Infragistics.Win
 			{
 				// The appearance font is applied on top of the host control's font, so any
 				// attributes left unresolved inherit from the host.
-				Font f = appearanceData.FontData.ApplyTo( ctl.Font );
+				Font f = appearanceData.FontData.CreateFont( ctl.Font );
 
 				if ( null != f )
 					this.Font = f;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.ComponentModel;
-using Infragistics.Win.UIElementFocusInspectors;
 
 namespace Infragistics.Win
 {
@@ -59,11 +58,11 @@ namespace Infragistics.Win
 			//
 			switch ( msg.Msg )
 			{
-				case ( Win32.WM_KEYDOWN ):
-				case ( Win32.WM_KEYUP ):
-				case ( Win32.WM_CHAR ):
+				case ( UnsafeNativeMethods.WM_KEYDOWN ):
+				case ( UnsafeNativeMethods.WM_KEYUP ):
+				case ( UnsafeNativeMethods.WM_CHAR ):
 				{
-					if ( msg.Msg == Win32.WM_KEYDOWN )
+					if ( msg.Msg == UnsafeNativeMethods.WM_KEYDOWN )
 					{
 						this.charKey = '\0';
 
@@ -117,7 +116,7 @@ namespace Infragistics.Win
 
 					// Added WM_CHAR handling in additon to WM_KEYDOWN and WM_KEYUP
 					//
-					if ( msg.Msg == Win32.WM_CHAR )
+					if ( msg.Msg == UnsafeNativeMethods.WM_CHAR )
 					{
 						// A detached box swallows Tab, Escape and Enter characters instead of
 						// inserting them.
@@ -160,7 +159,7 @@ namespace Infragistics.Win
 						return true;
 					}
 
-					if ( msg.Msg == Win32.WM_KEYUP )
+					if ( msg.Msg == UnsafeNativeMethods.WM_KEYUP )
 					{
                         this.charKey = '\0';
 

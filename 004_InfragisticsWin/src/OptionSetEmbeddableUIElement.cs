@@ -357,7 +357,7 @@ namespace Infragistics.Win
 
 				optBtn.TextIndentation = this.OptionSetEditor.TextIndentation;
 
-				Font itemFont = appearance.FontData.GetFont( this.Control.Font );
+				Font itemFont = appearance.FontData.CreateFont( this.Control.Font );
 				// A font from the appearance is disposed after measuring; with none, the control
 				// font is used and left alone.
 				if ( null != itemFont )

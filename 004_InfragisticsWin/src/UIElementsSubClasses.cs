@@ -1558,9 +1558,9 @@ namespace Infragistics.Win {
         /// </summary>
         protected override void OnCheckStateChange()
 		{
-			// Since we don't really render anything in the value area, we dirty the value area element 
-			// on check state change ourselves.
-			this.CheckUIElement.CheckEditor.DirtyValueAreaElement();
+			// The editor takes the new state from the button and dirties its element, since nothing
+			// is rendered in the value area itself.
+			this.CheckUIElement.CheckEditor.UpdateCheckState();
 		}
 		#endregion // OnCheckStateChange
 

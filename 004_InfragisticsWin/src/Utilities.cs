@@ -302,7 +302,17 @@ namespace Infragistics.Win
             StringBuilder sb = new StringBuilder(256);
 
 			// The scan code goes into bits 16-23 of the lParam that GetKeyNameText expects.
-			long lp = (long)SafeNativeMethods.MapVirtualKey( (uint)nKey, 0 );
+			long lp;
+			try
+			{
+				lp = (long)UnsafeNativeMethods.MapVirtualKey( (uint)nKey, 0 );
+			}
+			catch ( TypeLoadException )
+			{
+				// Where the system has no user32 key names (Mono), GetKeyName falls back to the
+				// enum name.
+				return string.Empty;
+			}
 			lp <<= 16;
 
 			//playing around in this area is a _bad_idea_ and may lead
@@ -319,7 +329,7 @@ namespace Infragistics.Win
 				lp |= 1L << 24;
 			}
 
-			SafeNativeMethods.GetKeyNameText( (int)lp, sb, (int)256 );
+			UnsafeNativeMethods.GetKeyNameText( (int)lp, sb, (int)256 );
 
 			return sb.ToString();
 		}
@@ -357,7 +367,7 @@ namespace Infragistics.Win
 
                     // Copy the source to the target (SRCCOPY raster operation)
                     //
-                    SafeNativeMethods.BitBlt(
+                    UnsafeNativeMethods.BitBlt(
                         hDCTarget,
                         destLocation.X, destLocation.Y,
                         sourceRect.Width, sourceRect.Height,

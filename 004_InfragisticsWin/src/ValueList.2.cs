@@ -366,7 +366,7 @@ namespace Infragistics.Win
 				// falls back to.
 				this.ValueListOwner.ResolveValueListAppearance( ref appearanceData, requestedProps );
 
-				this.Font = appearanceData.FontData.AdjustFont( this.Font );
+				this.Font = appearanceData.FontData.CreateFont( this.Font ) ?? this.Font;
 			}
 
 			this.Visible = false;

@@ -408,7 +408,7 @@ namespace Infragistics.Win
 
 					// Only a FontData change is applied to an existing drop-down, so its font
 					// follows the appearance.
-					this.DropDown.Font = appData.FontData.ApplyFont( this.DropDown.Font );
+					this.DropDown.Font = appData.FontData.CreateFont( this.DropDown.Font ) ?? this.DropDown.Font;
 				}
 			}
 

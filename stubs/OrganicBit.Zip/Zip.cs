@@ -25,16 +25,41 @@ namespace OrganicBit.Zip
 	}
 
 	/// <summary>
+	/// An open archive and the data stream of its current entry.
+	/// </summary>
+	public abstract class ZipBase
+	{
+		protected readonly ZipArchive archive;
+		protected Stream courant;
+
+		protected ZipBase(ZipArchive archive)
+		{
+			this.archive = archive;
+		}
+
+		public void Close()
+		{
+			FermerEntree();
+			archive.Dispose();
+		}
+
+		protected void FermerEntree()
+		{
+			if (courant != null)
+			{
+				courant.Dispose();
+				courant = null;
+			}
+		}
+	}
+
+	/// <summary>
 	/// Writes an archive: AddEntry starts an entry, Write fills it, Close ends the archive.
 	/// </summary>
-	public class ZipWriter
+	public class ZipWriter : ZipBase
 	{
-		private readonly ZipArchive archive;
-		private Stream courant;
-
-		public ZipWriter(string fileName)
+		public ZipWriter(string fileName) : base(new ZipArchive(File.Create(fileName), ZipArchiveMode.Create))
 		{
-			archive = new ZipArchive(File.Create(fileName), ZipArchiveMode.Create);
 		}
 
 		public void AddEntry(ZipEntry entry)
@@ -49,35 +74,17 @@ namespace OrganicBit.Zip
 		{
 			courant.Write(buffer, index, count);
 		}
-
-		public void Close()
-		{
-			FermerEntree();
-			archive.Dispose();
-		}
-
-		private void FermerEntree()
-		{
-			if (courant != null)
-			{
-				courant.Dispose();
-				courant = null;
-			}
-		}
 	}
 
 	/// <summary>
 	/// Reads an archive entry by entry: MoveNext goes to the next one, Read reads its data.
 	/// </summary>
-	public class ZipReader
+	public class ZipReader : ZipBase
 	{
-		private readonly ZipArchive archive;
-		private int index = -1;
-		private Stream courant;
+		private int numero = -1;
 
-		public ZipReader(string fileName)
+		public ZipReader(string fileName) : base(new ZipArchive(File.OpenRead(fileName), ZipArchiveMode.Read))
 		{
-			archive = new ZipArchive(File.OpenRead(fileName), ZipArchiveMode.Read);
 		}
 
 		public ZipEntry Current { get; private set; }
@@ -85,12 +92,12 @@ namespace OrganicBit.Zip
 		public bool MoveNext()
 		{
 			FermerEntree();
-			if (++index >= archive.Entries.Count)
+			if (++numero >= archive.Entries.Count)
 			{
 				Current = null;
 				return false;
 			}
-			ZipArchiveEntry e = archive.Entries[index];
+			ZipArchiveEntry e = archive.Entries[numero];
 			Current = new ZipEntry(e.FullName);
 			Current.ModifiedTime = e.LastWriteTime.LocalDateTime;
 			courant = e.Open();
@@ -100,21 +107,6 @@ namespace OrganicBit.Zip
 		public int Read(byte[] buffer, int index, int count)
 		{
 			return courant == null ? 0 : courant.Read(buffer, index, count);
-		}
-
-		public void Close()
-		{
-			FermerEntree();
-			archive.Dispose();
-		}
-
-		private void FermerEntree()
-		{
-			if (courant != null)
-			{
-				courant.Dispose();
-				courant = null;
-			}
 		}
 	}
 }

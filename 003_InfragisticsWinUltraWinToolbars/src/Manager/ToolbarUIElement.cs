@@ -36,6 +36,9 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			this.toolbar = toolbar;
 			this.dockArea = dockArea;
+
+			// Searches by context (for example FindDescendantUIElement) find the toolbar's element.
+			this.PrimaryContext = toolbar;
 		}
 
 		#endregion Constructor
@@ -46,14 +49,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Returns the toolbar drawn by the element.
 		/// </summary>
 		public UltraToolbar Toolbar
-		{
-			get { return this.toolbar; }
-		}
-
-		/// <summary>
-		/// Returns the toolbar, so that searches by context find the element of a toolbar.
-		/// </summary>
-		public override object PrimaryContext
 		{
 			get { return this.toolbar; }
 		}
@@ -89,6 +84,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( this.toolbar != toolbar )
 			{
 				this.toolbar = toolbar;
+				this.PrimaryContext = toolbar;
 				this.DirtyChildElements();
 			}
 		}
@@ -280,6 +276,13 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			foreach ( UltraToolbar.ToolRow row in layout.GetRows() )
 			{
+				// The separator between two groups of tools is drawn above the group's first row.
+				if ( row.NeedsHorizontalSeparator )
+				{
+					this.separators.Add( new Rectangle( toolArea.Left + 1, y + UltraToolbar.horizontalSeparatorHeight / 2 - 1, toolArea.Width - 2, 0 ) );
+					y += UltraToolbar.horizontalSeparatorHeight;
+				}
+
 				int x = toolArea.Left;
 				bool firstTool = true;
 
@@ -305,12 +308,6 @@ namespace Infragistics.Win.UltraWinToolbars
 				}
 
 				y += row.Size.Height;
-
-				if ( row.NeedsHorizontalSeparator )
-				{
-					this.separators.Add( new Rectangle( toolArea.Left + 1, y + UltraToolbar.horizontalSeparatorHeight / 2 - 1, toolArea.Width - 2, 0 ) );
-					y += UltraToolbar.horizontalSeparatorHeight;
-				}
 			}
 		}
 
@@ -321,19 +318,17 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			UIElement previous = null;
 
-			if ( null != existing )
+			// Elements already taken from the old list are left there as null entries.
+			for ( int i = 0; null != existing && i < existing.Count; i++ )
 			{
-				foreach ( UIElement element in existing )
-				{
-					if ( element.GetContext( typeof( ToolBase ) ) == tool )
-					{
-						previous = element;
-						break;
-					}
-				}
+				UIElement element = existing[ i ] as UIElement;
 
-				if ( null != previous )
-					existing.Remove( previous );
+				if ( null != element && element.GetContext( typeof( ToolBase ) ) == tool )
+				{
+					previous = element;
+					existing[ i ] = null;
+					break;
+				}
 			}
 
 			UIElement toolElement = vertical
@@ -477,7 +472,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Starts moving the toolbar with the left button, unless the toolbars are locked.
 		/// </summary>
-		protected internal override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
+		protected override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
 		{
 			UltraToolbar tb = this.Toolbar;
 			UltraToolbarsManager manager = tb.ToolbarsManager;
@@ -526,7 +521,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					image.Width, image.Height );
 			}
 
-			protected internal override void OnClick()
+			protected override void OnClick()
 			{
 				UltraToolbar tb = ((ToolbarUIElement)this.Parent.Parent).Toolbar;
 

@@ -196,10 +196,11 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( null == toolbar )
 				throw new ArgumentNullException( "toolbar" );
 
+			// The base collection refuses an empty or repeated key before anything is hooked.
+			int index = this.InternalAdd( toolbar );
+
 			toolbar.InitializeSubObjects( this );
 			toolbar.SubObjectPropChanged += this.SubObjectPropChangeHandler;
-
-			int index = this.InternalAdd( toolbar );
 
 			UltraToolbarsManager manager = this.toolbarsManager;
 
@@ -302,12 +303,19 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 
 		/// <summary>
-		/// Checks the tools of each toolbar against the manager's tools.
+		/// Shows the toolbars of a layout the manager has just loaded: each visible toolbar is docked
+		/// at its position, or gets its floating window.
 		/// </summary>
 		internal void InitializeTools()
 		{
+			if ( null == this.toolbarsManager || !this.toolbarsManager.Initialized )
+				return;
+
 			foreach ( UltraToolbar toolbar in this.All )
-				toolbar.ValidateToolsAgainstManager();
+			{
+				if ( toolbar.VisibleResolved )
+					this.toolbarsManager.DockToolbar( toolbar );
+			}
 		}
 
 		#endregion Internal Methods

@@ -350,6 +350,26 @@ namespace Infragistics.Win
 			bool includeEditElements, bool reserveSpaceForEditElements, bool drawOuterBorders, bool isToolTip, EmbeddableUIElementBase previousElement );
 
 		/// <summary>
+		/// Returns the element that displays the owner's value with its edit elements and outer borders, reusing
+		/// previousElement where it can.
+		/// </summary>
+		public EmbeddableUIElementBase GetEmbeddableElement( UIElement parentElement, EmbeddableEditorOwnerBase owner, object ownerContext,
+			EmbeddableUIElementBase previousElement )
+		{
+			return this.GetEmbeddableElement( parentElement, owner, ownerContext, true, false, true, false, previousElement );
+		}
+
+		/// <summary>
+		/// Returns the element that displays the owner's value, not for a tool tip, reusing previousElement where it can.
+		/// </summary>
+		public EmbeddableUIElementBase GetEmbeddableElement( UIElement parentElement, EmbeddableEditorOwnerBase owner, object ownerContext,
+			bool includeEditElements, bool reserveSpaceForEditElements, bool drawOuterBorders, EmbeddableUIElementBase previousElement )
+		{
+			return this.GetEmbeddableElement( parentElement, owner, ownerContext, includeEditElements, reserveSpaceForEditElements,
+				drawOuterBorders, false, previousElement );
+		}
+
+		/// <summary>
 		/// Returns the size that the editor needs to display the owner's value.
 		/// </summary>
 		public abstract Size GetSize( EmbeddableEditorOwnerBase owner, object ownerContext, bool valueOnly, bool full, bool includeBorders );
@@ -516,8 +536,6 @@ namespace Infragistics.Win
 
 				this.HookOwnerKeyEvents( true );
 
-				embeddableElement.Owner.OnEnterEditor( this );
-
 				this.OnAfterEnterEditMode();
 			}
 			finally
@@ -555,14 +573,9 @@ namespace Infragistics.Win
 				if ( cancel && !forceExit )
 					return false;
 
-				EmbeddableUIElementBase element = this.elementBeingEdited;
-
 				this.HookOwnerKeyEvents( false );
 
 				this.elementBeingEdited = null;
-
-				if ( null != element.Owner )
-					element.Owner.OnLeaveEditor( this );
 
 				this.OnAfterExitEditMode();
 			}

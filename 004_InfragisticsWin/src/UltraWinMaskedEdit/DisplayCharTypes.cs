@@ -69,6 +69,15 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			return this.GetDisplayChar();
 		}
 
+		/// <summary>
+		/// Initializes copy from this character and returns it.
+		/// </summary>
+		internal DisplayCharBase InitializeCopyOf( DisplayCharBase copy )
+		{
+			this.InitializeCopy( copy );
+			return copy;
+		}
+
 		internal char DrawnChar
 		{
 			get { return this.GetCharAtFocus(); }
@@ -94,9 +103,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 		internal override DisplayCharBase Copy( SectionBase section )
 		{
-			LiteralBase copy = new LiteralBase( this.Literal, section );
-			this.InitializeCopy( copy );
-			return copy;
+			return this.InitializeCopyOf( new LiteralBase( this.Literal, section ) );
 		}
 	}
 
@@ -110,8 +117,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		{
 			DecimalSeparatorChar copy = new DecimalSeparatorChar( this.Literal );
 			copy.SetSection( section );
-			this.InitializeCopy( copy );
-			return copy;
+			return this.InitializeCopyOf( copy );
 		}
 	}
 
@@ -226,9 +232,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 		internal override DisplayCharBase Copy( SectionBase section )
 		{
-			CharDispChar copy = new CharDispChar( section );
-			this.InitializeCopy( copy );
-			return copy;
+			return this.InitializeCopyOf( new CharDispChar( section ) );
 		}
 	}
 
@@ -247,9 +251,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 		internal override DisplayCharBase Copy( SectionBase section )
 		{
-			DisplayCharLiteral copy = new DisplayCharLiteral( section );
-			this.InitializeCopy( copy );
-			return copy;
+			return this.InitializeCopyOf( new DisplayCharLiteral( section ) );
 		}
 	}
 
@@ -266,9 +268,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 		internal override DisplayCharBase Copy( SectionBase section )
 		{
-			CaseDigitBase copy = new CaseDigitBase( section );
-			this.InitializeCopy( copy );
-			return copy;
+			return this.InitializeCopyOf( new CaseDigitBase( section ) );
 		}
 	}
 
@@ -285,9 +285,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 		internal override DisplayCharBase Copy( SectionBase section )
 		{
-			CaseLetterBase copy = new CaseLetterBase( section );
-			this.InitializeCopy( copy );
-			return copy;
+			return this.InitializeCopyOf( new CaseLetterBase( section ) );
 		}
 	}
 
@@ -304,9 +302,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 		internal override DisplayCharBase Copy( SectionBase section )
 		{
-			CaseLetterDigitBase copy = new CaseLetterDigitBase( section );
-			this.InitializeCopy( copy );
-			return copy;
+			return this.InitializeCopyOf( new CaseLetterDigitBase( section ) );
 		}
 	}
 
@@ -330,9 +326,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 		internal override DisplayCharBase Copy( SectionBase section )
 		{
-			CaseAnyCharBase copy = new CaseAnyCharBase( section );
-			this.InitializeCopy( copy );
-			return copy;
+			return this.InitializeCopyOf( new CaseAnyCharBase( section ) );
 		}
 	}
 

@@ -60,7 +60,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			// Each added character is subscribed so that its changes bubble up; InternalClear
 			// unsubscribes them.
 			displayChar.SubObjectPropChanged +=
-				new PropChangeEventHandler( this.SubObjectPropChangeHandler );
+				new SubObjectPropChangeEventHandler( this.SubObjectPropChangeHandler );
 		}
 
 		#endregion

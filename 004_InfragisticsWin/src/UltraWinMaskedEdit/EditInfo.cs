@@ -541,15 +541,8 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 		private bool Backspace()
 		{
-			if ( this.ReadOnly )
-				return false;
-
-			if ( this.selectionLength > 0 )
-			{
-				this.ClearSelection();
-				this.OnTextChanged();
-				return true;
-			}
+			if ( this.ReadOnly || this.selectionLength > 0 )
+				return this.Clear();
 
 			DisplayCharBase displayChar = this.CharAt( this.caretPosition - 1 );
 

@@ -408,6 +408,16 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			}
 		}
 
+		/// <summary>
+		/// Called after a value is set: the digits the value did not reach become '0', and the listeners
+		/// are notified.
+		/// </summary>
+		internal void RaiseValueChanged()
+		{
+			this.FillEmptyTrailingPlaceholders();
+			this.NotifyPropChange( PropertyIds.Value );
+		}
+
 		#region Abstract_Property_Impl_Section
 		public override Orientation Orientation
 		{

@@ -308,12 +308,10 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		}
 
 		/// <summary>
-		/// Returns the owner's value as text in the display mode, or the owner's null text.
+		/// Returns the value as text in the display mode, or the owner's null text.
 		/// </summary>
-		internal string GetDisplayText()
+		internal string GetDisplayText( object value )
 		{
-			object value = this.owner.GetValue( this.context );
-
 			if ( null == value || value is DBNull )
 			{
 				string nullText;

@@ -276,14 +276,6 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			return false;
 		}
 
-		/// <summary>
-		/// Notifies the listeners that the value held by the section changed.
-		/// </summary>
-		internal void RaiseValueChanged()
-		{
-			this.NotifyPropChange( PropertyIds.Value );
-		}
-
 		#endregion
 
 		#region Copy

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using Infragistics.Shared;
 
 namespace Infragistics.Win.UltraWinProgressBar
 {
@@ -169,7 +170,7 @@ namespace Infragistics.Win.UltraWinProgressBar
 		{
 			// handle the display area
 			//
-			if ( area == EmbeddableEditorArea.Display )
+			if ( area == EmbeddableEditorArea.Default )
 			{
 				UltraProgressBar.ResolveAppearance( this.progress, ref appearance, ref requestedProps );
 				return true;

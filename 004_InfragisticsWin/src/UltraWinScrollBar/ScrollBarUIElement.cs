@@ -285,14 +285,14 @@ namespace Infragistics.Win.UltraWinScrollBar
 				// instead.
 				if ( ! bothArrows )
 					return;
-				ui = this.ExtractArrowUIElement( System.Windows.Forms.ScrollButton.Max, oldElements);
+				ui = this.ExtractArrowUIElement( System.Windows.Forms.ScrollButton.Down, oldElements);
 				ui.Rect = new Rectangle( scrollRect.Location, buttonSize );
 				scrollRect.Y += buttonSize.Height;
 				scrollRect.Height -= buttonSize.Height;
 				this.ChildElements.Add( ui );
 				if ( minMaxVisible )
 				{
-					minMaxButtonElement = this.ExtractMinMaxButtonElement( System.Windows.Forms.ScrollButton.Max, oldElements);
+					minMaxButtonElement = this.ExtractMinMaxButtonElement( System.Windows.Forms.ScrollButton.Down, oldElements);
 					minMaxButtonElement.Rect = new Rectangle( scrollRect.Location, buttonSize );
 					scrollRect.Y += buttonSize.Height;
 					scrollRect.Height -= buttonSize.Height;
@@ -355,7 +355,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 				if ( minMaxVisible)
 				{
 					// Allocate max button rect
-					minMaxButtonElement = this.ExtractMinMaxButtonElement( System.Windows.Forms.ScrollButton.Max, oldElements);
+					minMaxButtonElement = this.ExtractMinMaxButtonElement( System.Windows.Forms.ScrollButton.Down, oldElements);
 					
 					p.Y = scrollRect.Bottom - buttonSize.Height;
 					minMaxButtonElement.Rect = new Rectangle( p, buttonSize );
@@ -364,7 +364,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 
 				}
 				// Allocate down button rect
-				ui = this.ExtractArrowUIElement( System.Windows.Forms.ScrollButton.Max, oldElements);
+				ui = this.ExtractArrowUIElement( System.Windows.Forms.ScrollButton.Down, oldElements);
 								
 				p.Y = scrollRect.Bottom - buttonSize.Height;
 				ui.Rect = new Rectangle( p, buttonSize );

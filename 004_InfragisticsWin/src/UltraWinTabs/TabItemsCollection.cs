@@ -91,11 +91,11 @@ namespace Infragistics.Win.UltraWinTabs
 			this.NotifyPropChange( TabPropertyIds.Tabs );
 		}
 
-		protected override void InternalRemove( int index )
+		protected override void InternalRemoveAt( int index )
 		{
 			TabItemBase tab = this[ index ];
 
-			base.InternalRemove( index );
+			base.InternalRemoveAt( index );
 
 			tab.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
 			this.NotifyPropChange( TabPropertyIds.Tabs );

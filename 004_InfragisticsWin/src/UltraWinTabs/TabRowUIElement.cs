@@ -153,7 +153,21 @@ namespace Infragistics.Win.UltraWinTabs
 
 		public override UIElementBorderStyle BorderStyle
 		{
-			get { return UIElementBorderStyle.Raised; }
+			get { return UIElementBorderStyle.Solid; }
+		}
+
+		/// <summary>
+		/// The border widths the tab info measured the tab with.
+		/// </summary>
+		public override UIElementBorderWidths GetBorderWidths( UIElementBorderStyle style, Border3DSide sides )
+		{
+			TabInfo tabInfo = this.TabInfo;
+			UIElementBorderWidths borderWidths = new UIElementBorderWidths();
+
+			if ( null != tabInfo && tabInfo.GetBorderWidths( this.Tab, ref borderWidths ) )
+				return borderWidths;
+
+			return base.GetBorderWidths( style, sides );
 		}
 
 		protected override void InitAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )

@@ -39,6 +39,14 @@ namespace Infragistics.Shared
 		}
 
 		/// <summary>
+		/// Returns the item at the given index.
+		/// </summary>
+		protected virtual object GetItem( int index )
+		{
+			return this.List[ index ];
+		}
+
+		/// <summary>
 		/// Returns true when the collection cannot be changed.
 		/// </summary>
 		[Browsable( false )]

@@ -94,7 +94,13 @@ namespace Infragistics.Shared
 			this.Key = null;
 		}
 
-		string IKeyedSubObjectEx.KeyLowercaseInterned
+		/// <summary>
+		/// The key in lower case, interned, so keys that differ only in case are the same string
+		/// instance; null when the object has no key.
+		/// </summary>
+		[Browsable( false )]
+		[DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )]
+		public string KeyLowercaseInterned
 		{
 			get { return this.keyLowercaseInterned; }
 		}

@@ -152,11 +152,11 @@ namespace Infragistics.Shared
 		/// Removes the item at the given index; the item leaves this collection as its primary
 		/// collection.
 		/// </summary>
-		protected override void InternalRemove( int index )
+		protected override void InternalRemoveAt( int index )
 		{
 			KeyedSubObjectBase subObject = this.GetItem( index ) as KeyedSubObjectBase;
 
-			base.InternalRemove( index );
+			base.InternalRemoveAt( index );
 
 			if ( null != subObject && subObject.PrimaryCollection == this )
 				subObject.PrimaryCollection = null;

@@ -15,7 +15,11 @@ namespace Infragistics.Shared
 		private SubObjectPropChangeEventHandler subObjectPropChanged;
 		private SubObjectDisposedEventHandler subObjectDisposed;
 		private SubObjectPropChangeEventHandler subObjectPropChangeHandler;
-		private object tag;
+
+		/// <summary>
+		/// The value of <see cref="Tag"/>.
+		/// </summary>
+		protected object tagValue;
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="SubObjectBase"/> class.
@@ -44,14 +48,6 @@ namespace Infragistics.Shared
 			remove { this.subObjectDisposed -= value; }
 		}
 
-		/// <summary>
-		/// Returns true when something listens to <see cref="SubObjectPropChanged"/>.
-		/// </summary>
-		protected bool HasListeners
-		{
-			get { return null != this.subObjectPropChanged; }
-		}
-
 		#endregion Events
 
 		#region NotifyPropChange
@@ -73,10 +69,20 @@ namespace Infragistics.Shared
 		/// <param name="trigger">The change that caused this one, or null.</param>
 		protected internal void NotifyPropChange( Enum propId, PropChangeInfo trigger )
 		{
+			this.NotifyPropChange( new PropChangeInfo( this, propId, trigger ) );
+		}
+
+		/// <summary>
+		/// Passes a change on to the listeners of this object unchanged, so its source stays the
+		/// object that changed.
+		/// </summary>
+		/// <param name="propChange">The change to pass on.</param>
+		protected internal void NotifyPropChange( PropChangeInfo propChange )
+		{
 			SubObjectPropChangeEventHandler handler = this.subObjectPropChanged;
 
 			if ( null != handler )
-				handler( new PropChangeInfo( this, propId, trigger ) );
+				handler( propChange );
 		}
 
 		#endregion NotifyPropChange
@@ -138,8 +144,8 @@ namespace Infragistics.Shared
 		[Bindable( true )]
 		public object Tag
 		{
-			get { return this.tag; }
-			set { this.tag = value; }
+			get { return this.tagValue; }
+			set { this.tagValue = value; }
 		}
 
 		/// <summary>
@@ -147,7 +153,7 @@ namespace Infragistics.Shared
 		/// </summary>
 		protected virtual bool ShouldSerializeTag()
 		{
-			return null != this.tag && this.tag.GetType().IsSerializable;
+			return null != this.tagValue && this.tagValue.GetType().IsSerializable;
 		}
 
 		/// <summary>
@@ -165,7 +171,7 @@ namespace Infragistics.Shared
 		protected void SerializeTag( SerializationInfo info )
 		{
 			if ( this.ShouldSerializeTag() )
-				Serialization.Utils.SerializeObjectProperty( info, "Tag", this.tag );
+				Serialization.Utils.SerializeObjectProperty( info, "Tag", this.tagValue );
 		}
 
 		/// <summary>
@@ -174,7 +180,7 @@ namespace Infragistics.Shared
 		/// <param name="entry">The "Tag" entry.</param>
 		protected void DeserializeTag( SerializationEntry entry )
 		{
-			this.tag = Serialization.Utils.DeserializeObjectProperty( entry );
+			this.tagValue = Serialization.Utils.DeserializeObjectProperty( entry );
 		}
 
 		#endregion Tag

@@ -159,13 +159,13 @@ namespace Infragistics.Shared
 			int index = this.IndexOf( item );
 
 			if ( index >= 0 )
-				this.InternalRemove( index );
+				this.InternalRemoveAt( index );
 		}
 
 		/// <summary>
 		/// Removes the item at the given index.
 		/// </summary>
-		protected virtual void InternalRemove( int index )
+		protected virtual void InternalRemoveAt( int index )
 		{
 			this.List.RemoveAt( index );
 		}

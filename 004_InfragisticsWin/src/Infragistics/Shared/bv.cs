@@ -121,7 +121,7 @@ namespace Infragistics.Shared
             // customization exists for the key, or when customizations are bypassed.
             if (useCustomSettings)
             {
-                value = global::bu.bgc.GetCustomizedString(key);
+                value = global::ResourceCustomizerHolder.Customizer.GetCustomizedString(key);
             }
 
             if (value == null)

@@ -46,34 +46,59 @@ namespace Infragistics.Shared.Serialization
 		/// <param name="defaultValue">The value returned when the entry cannot be read as the type.</param>
 		public static object DeserializeProperty( SerializationEntry entry, Type type, object defaultValue )
 		{
+			bool isPresent;
+			return DeserializeProperty( entry, type, defaultValue, out isPresent );
+		}
+
+		/// <summary>
+		/// Reads a property value of the given type from an entry, as the overload without
+		/// isPresent does.
+		/// </summary>
+		/// <param name="entry">The entry to read.</param>
+		/// <param name="type">The type of the property.</param>
+		/// <param name="defaultValue">The value returned when the entry cannot be read as the type.</param>
+		/// <param name="isPresent">Set to true when the entry held a value of the type or one converted to it.</param>
+		public static object DeserializeProperty( SerializationEntry entry, Type type, object defaultValue, out bool isPresent )
+		{
 			object value = entry.Value;
+			isPresent = false;
 
 			if ( null == value )
-				return type.IsValueType ? defaultValue : null;
+			{
+				if ( type.IsValueType )
+					return defaultValue;
+
+				isPresent = true;
+				return null;
+			}
 
 			if ( type.IsInstanceOfType( value ) )
+			{
+				isPresent = true;
 				return value;
+			}
 
 			try
 			{
+				object converted = null;
+
 				if ( type.IsEnum )
 				{
 					if ( value is string )
-						return Enum.Parse( type, (string)value, true );
-
-					return Enum.ToObject( type, Convert.ChangeType( value, Enum.GetUnderlyingType( type ), CultureInfo.InvariantCulture ) );
+						converted = Enum.Parse( type, (string)value, true );
+					else
+						converted = Enum.ToObject( type, Convert.ChangeType( value, Enum.GetUnderlyingType( type ), CultureInfo.InvariantCulture ) );
 				}
+				else if ( value is string && TypeDescriptor.GetConverter( type ).CanConvertFrom( typeof( string ) ) )
+					converted = TypeDescriptor.GetConverter( type ).ConvertFromInvariantString( (string)value );
+				else if ( value is IConvertible && typeof( IConvertible ).IsAssignableFrom( type ) )
+					converted = Convert.ChangeType( value, type, CultureInfo.InvariantCulture );
 
-				if ( value is string )
+				if ( type.IsInstanceOfType( converted ) )
 				{
-					TypeConverter converter = TypeDescriptor.GetConverter( type );
-
-					if ( converter.CanConvertFrom( typeof( string ) ) )
-						return converter.ConvertFromInvariantString( (string)value );
+					isPresent = true;
+					return converted;
 				}
-
-				if ( value is IConvertible && typeof( IConvertible ).IsAssignableFrom( type ) )
-					return Convert.ChangeType( value, type, CultureInfo.InvariantCulture );
 			}
 			catch ( Exception )
 			{
