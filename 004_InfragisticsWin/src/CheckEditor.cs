@@ -540,7 +540,7 @@ namespace Infragistics.Win
 						this.checkedAppearanceHolder = new AppearanceHolder();
 						// Hooked once, when the holder is created, so that changes made inside the
 						// appearance reach this editor.
-						this.checkedAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.checkedAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					return this.checkedAppearanceHolder.Appearance; 
@@ -559,7 +559,7 @@ namespace Infragistics.Win
 						if (this.checkedAppearanceHolder == null)
 						{
 							this.checkedAppearanceHolder = new AppearanceHolder();
-							this.checkedAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+							this.checkedAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 						}
 
 						this.checkedAppearanceHolder.Appearance = value;
@@ -590,7 +590,7 @@ namespace Infragistics.Win
 					if (this.hotTrackingAppearanceHolder == null)
 					{
 						this.hotTrackingAppearanceHolder = new AppearanceHolder();
-                        this.hotTrackingAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+                        this.hotTrackingAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					return this.hotTrackingAppearanceHolder.Appearance; 
@@ -607,7 +607,7 @@ namespace Infragistics.Win
 						if (this.hotTrackingAppearanceHolder == null)
 						{
 							this.hotTrackingAppearanceHolder = new AppearanceHolder();
-							this.hotTrackingAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+							this.hotTrackingAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 						}
 
 						this.hotTrackingAppearanceHolder.Appearance = value;
@@ -638,7 +638,7 @@ namespace Infragistics.Win
 					if (this.indeterminateAppearanceHolder == null)
 					{
 						this.indeterminateAppearanceHolder = new AppearanceHolder();
-						this.indeterminateAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+						this.indeterminateAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 					}
 
 					return this.indeterminateAppearanceHolder.Appearance; 
@@ -655,7 +655,7 @@ namespace Infragistics.Win
 						if (this.indeterminateAppearanceHolder == null)
 						{
 							this.indeterminateAppearanceHolder = new AppearanceHolder();
-							this.indeterminateAppearanceHolder.SubObjectPropChanged += new PropChangeEventHandler(this.SubObjectPropChangeHandler);
+							this.indeterminateAppearanceHolder.SubObjectPropChanged += new Infragistics.Shared.SubObjectPropChangeEventHandler(this.SubObjectPropChangeHandler);
 						}
 
 						this.indeterminateAppearanceHolder.Appearance = value;

@@ -77,6 +77,14 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 		}
 
 		/// <summary>
+		/// The editor takes the key downs of its owner (see <see cref="OnOwnerKeyDown"/>).
+		/// </summary>
+		protected override bool WantsOwnerKeyEvents
+		{
+			get { return true; }
+		}
+
+		/// <summary>
 		/// Handles a key down on the owner.
 		/// </summary>
 		/// <param name="sender">The source of the event.</param>
@@ -91,7 +99,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 				{ 
 					// Enter and the key code 187 are passed to the calculator first, so the
 					// pending operation is evaluated before its display value is read.
-					this.UltraCalculatorDropDown.CalcDropDownHost.UltraCalculator.PushButton( e.KeyData );
+					this.UltraCalculatorDropDown.CalcDropDownHost.UltraCalculator.PushButtonForKey( e.KeyData );
                     
 					//Close the drop down UI from the Calculator but don't forcefully close the drop down
 					if ( this.UltraCalculatorDropDown.AutoCloseUpOnEquals )
@@ -113,7 +121,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 				{
 					// Every other key goes to the calculator while it is open; the text box does
 					// not see it.
-					this.UltraCalculatorDropDown.CalcDropDownHost.UltraCalculator.PushButton( e.KeyData );
+					this.UltraCalculatorDropDown.CalcDropDownHost.UltraCalculator.PushButtonForKey( e.KeyData );
 				}
 			}
 			else

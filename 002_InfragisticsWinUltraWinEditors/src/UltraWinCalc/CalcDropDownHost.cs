@@ -140,6 +140,20 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
             get { return this.dropDown; }
         }
 
+        /// <summary>
+        /// The names of the styles, and of the style sets, whose look this host takes.
+        /// </summary>
+        internal StyleNameList StyleResolver
+        {
+            get { return this.styleResolver; }
+        }
+        internal StyleNameList StyleSetResolver
+        {
+            get { return this.styleSetResolver; }
+        }
+        private StyleNameList styleResolver = new StyleNameList();
+        private StyleNameList styleSetResolver = new StyleNameList();
+
         private void InitEvents(UltraCalculatorDropDown dropDown)
         {
             // The calculator is given the drop-down and added as the only child control. Every

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using Infragistics.Win;
 using Infragistics.Shared;
-using Infragistics.Win.UltraWinEditors.Design;
 
 namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 {
@@ -108,6 +107,12 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 			get { return this.DesignMode; }
 		}
 
+		/// <summary>
+		/// The names of the style and of the style set of a calculator that shows its buttons.
+		/// </summary>
+		internal const string STYLE_SHOW_BUTTONS = "UltraCalculator.ShowButtons";
+		internal const string STYLESET_SHOW_BUTTONS = "UltraCalculator.ShowButtons";
+
 		UltraCalculatorDropDown ultraCalculatorDropDown		= null;
 		private Infragistics.Shared.UltraLicense license	= null;
 		CalculatorEngine defaultCalculatorEngine			= null;
@@ -146,10 +151,10 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 		/// </summary>
 		private void SetupDefaults()
 		{
-			this.Buttons.AddButtonInner( CalculatorButton.GetDefault(0).Key,					ResourceStrings.GetString("CalcMemClear"),			true, CalculatorButton.GetDefault(0).ButtonType, CalculatorButton.GetDefault(0).KeyCode,                   CalculatorButton.GetDefault(0).KeyCodeAlternate );
-			this.Buttons.AddButtonInner( CalculatorButton.GetDefault(1).Key,					ResourceStrings.GetString("CalcMemRestore"),			true, CalculatorButton.GetDefault(1).ButtonType, CalculatorButton.GetDefault(1).KeyCode,                   CalculatorButton.GetDefault(1).KeyCodeAlternate );
-			this.Buttons.AddButtonInner( CalculatorButton.GetDefault(2).Key,					ResourceStrings.GetString("CalcMemStore"),			true, CalculatorButton.GetDefault(2).ButtonType, CalculatorButton.GetDefault(2).KeyCode,                   CalculatorButton.GetDefault(2).KeyCodeAlternate );
-			this.Buttons.AddButtonInner( CalculatorButton.GetDefault(3).Key,					ResourceStrings.GetString("CalcMemAdd"),				true, CalculatorButton.GetDefault(3).ButtonType, CalculatorButton.GetDefault(3).KeyCode,                   CalculatorButton.GetDefault(3).KeyCodeAlternate );
+			this.Buttons.AddButtonInner( CalculatorButton.GetDefault(0).Key,					ResourceStrings.GetString("CalcMemClear"),			true, CalculatorButton.GetDefault(0).Type, CalculatorButton.GetDefault(0).KeyCode,                   CalculatorButton.GetDefault(0).KeyCodeAlternate );
+			this.Buttons.AddButtonInner( CalculatorButton.GetDefault(1).Key,					ResourceStrings.GetString("CalcMemRestore"),			true, CalculatorButton.GetDefault(1).Type, CalculatorButton.GetDefault(1).KeyCode,                   CalculatorButton.GetDefault(1).KeyCodeAlternate );
+			this.Buttons.AddButtonInner( CalculatorButton.GetDefault(2).Key,					ResourceStrings.GetString("CalcMemStore"),			true, CalculatorButton.GetDefault(2).Type, CalculatorButton.GetDefault(2).KeyCode,                   CalculatorButton.GetDefault(2).KeyCodeAlternate );
+			this.Buttons.AddButtonInner( CalculatorButton.GetDefault(3).Key,					ResourceStrings.GetString("CalcMemAdd"),				true, CalculatorButton.GetDefault(3).Type, CalculatorButton.GetDefault(3).KeyCode,                   CalculatorButton.GetDefault(3).KeyCodeAlternate );
 
 			// operators and digits 7 to 5
 			for ( int i = 4; i <= 14; i++ )
@@ -157,23 +162,23 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 
 			// The caption comes from the engine's current DecimalSymbol rather than the default
 			// table, so it matches the symbol in effect when the buttons are built.
-			this.Buttons.AddButtonInner( CalculatorButton.GetDefault(15).Key, this.DefaultCalculatorEngine.DecimalSymbol,									true, CalculatorButton.GetDefault(15).ButtonType, CalculatorButton.GetDefault(15).KeyCode,                  CalculatorButton.GetDefault(15).KeyCodeAlternate ); // decimal symbol
+			this.Buttons.AddButtonInner( CalculatorButton.GetDefault(15).Key, this.DefaultCalculatorEngine.DecimalSymbol,									true, CalculatorButton.GetDefault(15).Type, CalculatorButton.GetDefault(15).KeyCode,                  CalculatorButton.GetDefault(15).KeyCodeAlternate ); // decimal symbol
 
 			// digits 1 to 0
 			for ( int i = 16; i <= 19; i++ )
 				this.Buttons.AddDefaultButtonInner( CalculatorButton.GetDefault(i), true );
 
-			this.Buttons.AddButtonInner( CalculatorButton.GetDefault(20).Key,					ResourceStrings.GetString("CalcFuncSqrt"),			true, CalculatorButton.GetDefault(20).ButtonType, CalculatorButton.GetDefault(20).KeyCode,                  CalculatorButton.GetDefault(20).KeyCodeAlternate );
-			this.Buttons.AddButtonInner( CalculatorButton.GetDefault(21).Key,					ResourceStrings.GetString("CalcFuncPercent"),			true, CalculatorButton.GetDefault(21).ButtonType, CalculatorButton.GetDefault(21).KeyCode,                  CalculatorButton.GetDefault(21).KeyCodeAlternate );
-			this.Buttons.AddButtonInner( CalculatorButton.GetDefault(22).Key,					ResourceStrings.GetString("CalcFuncInverse"),			true, CalculatorButton.GetDefault(22).ButtonType, CalculatorButton.GetDefault(22).KeyCode,                  CalculatorButton.GetDefault(22).KeyCodeAlternate );
+			this.Buttons.AddButtonInner( CalculatorButton.GetDefault(20).Key,					ResourceStrings.GetString("CalcFuncSqrt"),			true, CalculatorButton.GetDefault(20).Type, CalculatorButton.GetDefault(20).KeyCode,                  CalculatorButton.GetDefault(20).KeyCodeAlternate );
+			this.Buttons.AddButtonInner( CalculatorButton.GetDefault(21).Key,					ResourceStrings.GetString("CalcFuncPercent"),			true, CalculatorButton.GetDefault(21).Type, CalculatorButton.GetDefault(21).KeyCode,                  CalculatorButton.GetDefault(21).KeyCodeAlternate );
+			this.Buttons.AddButtonInner( CalculatorButton.GetDefault(22).Key,					ResourceStrings.GetString("CalcFuncInverse"),			true, CalculatorButton.GetDefault(22).Type, CalculatorButton.GetDefault(22).KeyCode,                  CalculatorButton.GetDefault(22).KeyCodeAlternate );
 
 			// action buttons
 			for ( int i = 23; i <= 31; i++ )
 				this.Buttons.AddDefaultButtonInner( CalculatorButton.GetDefault(i), true );
 
-			this.Buttons.AddButtonInner( CalculatorButton.GetDefault(32).Key,					ResourceStrings.GetString("CalcBackspace"),			true, CalculatorButton.GetDefault(32).ButtonType, CalculatorButton.GetDefault(32).KeyCode,                  CalculatorButton.GetDefault(32).KeyCodeAlternate );
-			this.Buttons.AddButtonInner( CalculatorButton.GetDefault(33).Key,					ResourceStrings.GetString("CalcClearEntry"),			true, CalculatorButton.GetDefault(33).ButtonType, CalculatorButton.GetDefault(33).KeyCode,                  CalculatorButton.GetDefault(33).KeyCodeAlternate );
-			this.Buttons.AddButtonInner( CalculatorButton.GetDefault(34).Key,					ResourceStrings.GetString("CalcClear"),				true, CalculatorButton.GetDefault(34).ButtonType, CalculatorButton.GetDefault(34).KeyCode,                  CalculatorButton.GetDefault(34).KeyCodeAlternate );
+			this.Buttons.AddButtonInner( CalculatorButton.GetDefault(32).Key,					ResourceStrings.GetString("CalcBackspace"),			true, CalculatorButton.GetDefault(32).Type, CalculatorButton.GetDefault(32).KeyCode,                  CalculatorButton.GetDefault(32).KeyCodeAlternate );
+			this.Buttons.AddButtonInner( CalculatorButton.GetDefault(33).Key,					ResourceStrings.GetString("CalcClearEntry"),			true, CalculatorButton.GetDefault(33).Type, CalculatorButton.GetDefault(33).KeyCode,                  CalculatorButton.GetDefault(33).KeyCodeAlternate );
+			this.Buttons.AddButtonInner( CalculatorButton.GetDefault(34).Key,					ResourceStrings.GetString("CalcClear"),				true, CalculatorButton.GetDefault(34).Type, CalculatorButton.GetDefault(34).KeyCode,                  CalculatorButton.GetDefault(34).KeyCodeAlternate );
 			
 		}
 
