@@ -754,9 +754,6 @@ namespace Infragistics.Win {
 			StringFormat format = new StringFormat();
 			try
 			{
-				if ( this.Vertical )
-					format.FormatFlags |= StringFormatFlags.DirectionVertical;
-
 				if ( !this.WrapText )
 					format.FormatFlags |= StringFormatFlags.NoWrap;
 
@@ -780,23 +777,30 @@ namespace Infragistics.Win {
 				Graphics g = drawParams.Graphics;
 				Font font = drawParams.Font;
 				System.Drawing.Drawing2D.Matrix oldTransform = null;
+				RectangleF layoutRect = displayRect;
 
-				// Rotated text is turned upside down about the center of its area; the alignment
-				// formats above already swap their near and far sides for it.
-				if ( this.Rotated )
+				// Vertical text reads downward: it is drawn turned a quarter clockwise about the
+				// center of its area, like vertical string formatting, so its top faces right.
+				// Rotated text is turned upside down as well; the alignment formats above already
+				// map the alignments for both.
+				float angle = ( this.Vertical ? 90f : 0f ) + ( this.Rotated ? 180f : 0f );
+				if ( angle != 0f )
 				{
 					oldTransform = g.Transform;
 					g.TranslateTransform( displayRect.X + displayRect.Width / 2f, displayRect.Y + displayRect.Height / 2f );
-					g.RotateTransform( 180f );
-					g.TranslateTransform( -( displayRect.X + displayRect.Width / 2f ), -( displayRect.Y + displayRect.Height / 2f ) );
+					g.RotateTransform( angle );
+
+					float width = this.Vertical ? displayRect.Height : displayRect.Width;
+					float height = this.Vertical ? displayRect.Width : displayRect.Height;
+					layoutRect = new RectangleF( -width / 2f, -height / 2f, width, height );
 				}
 
 				try
 				{
-					g.DrawString( text, font, drawParams.TextBrush, displayRect, format );
+					g.DrawString( text, font, drawParams.TextBrush, layoutRect, format );
 
 					int charactersFitted, linesFilled;
-					SizeF measured = g.MeasureString( text, font, displayRect.Size, format, out charactersFitted, out linesFilled );
+					SizeF measured = g.MeasureString( text, font, layoutRect.Size, format, out charactersFitted, out linesFilled );
 					this.textSize = Size.Ceiling( measured );
 
 					if ( this.trackCharactersRendered )

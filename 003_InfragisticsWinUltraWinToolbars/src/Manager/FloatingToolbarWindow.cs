@@ -149,6 +149,18 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 
 		/// <summary>
+		/// Shows the window the first time the manager activates it, after the toolbar was added to
+		/// its dock area, and then activates it.
+		/// </summary>
+		internal new void Activate()
+		{
+			if ( !this.Visible )
+				this.Show();
+
+			base.Activate();
+		}
+
+		/// <summary>
 		/// Called when the manager starts moving the toolbar: ends a resize in progress.
 		/// </summary>
 		internal void PrepareForDrag()

@@ -20,6 +20,12 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// True from the moment the popup is shown until its close-up has been processed.
 		/// </summary>
 		private bool						isPopupShown			= false;
+
+		/// <summary>
+		/// True while <see cref="ClosePopup(bool)"/> runs, so the closings it sets off (e.g. the manager's
+		/// toolbar capture being released) do not close the same popup again.
+		/// </summary>
+		private bool						isClosing				= false;
 		private bool						scrollUp				= false;
 
 		#endregion // Private Members
@@ -364,7 +370,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		internal void ClosePopup( bool showAnimations )
 		{
-			if ( !this.isPopupShown )
+			if ( !this.isPopupShown || this.isClosing )
 				return;
 
 			bool cancel = false;
@@ -373,13 +379,22 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( cancel )
 				return;
 
-			this.OnPopupClosing();
+			this.isClosing = true;
 
-			if ( null != this.owningControlForDropDown && DropDownManager.IsDroppedDown( this.owningControlForDropDown ) )
-				DropDownManager.CloseDropDown( this.owningControlForDropDown );
+			try
+			{
+				this.OnPopupClosing();
 
-			// The close-up runs here if the drop down manager did not report it.
-			this.OnMenuToolCloseUp( this, EventArgs.Empty );
+				if ( null != this.owningControlForDropDown && DropDownManager.IsDroppedDown( this.owningControlForDropDown ) )
+					DropDownManager.CloseDropDown( this.owningControlForDropDown );
+
+				// The close-up runs here if the drop down manager did not report it.
+				this.OnMenuToolCloseUp( this, EventArgs.Empty );
+			}
+			finally
+			{
+				this.isClosing = false;
+			}
 		}
 
 		internal void Close()
