@@ -31,7 +31,7 @@ namespace Infragistics.Shared
 	/// </summary>
 	public abstract class KeyedSubObjectBase : SubObjectBase, IKeyedSubObjectEx
 	{
-		private string key;
+		private string key = string.Empty;
 		private string keyLowercaseInterned;
 		private KeyedSubObjectsCollectionBase primaryCollection;
 

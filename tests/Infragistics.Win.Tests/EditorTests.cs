@@ -1,0 +1,67 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Infragistics.Win;
+using Infragistics.Win.UltraWinMaskedEdit;
+using Xunit;
+
+namespace Infragistics.Win.Tests
+{
+	public class EditorTests
+	{
+		static EditorWithMask Masked( TestOwner owner, string mask, Type dataType, object value, Action<char> invalidChar = null )
+		{
+			owner.Mask = mask;
+			EditorWithMask editor = owner.Edit( new EditorWithMask( owner ), value, dataType );
+			editor.InvalidChar += ( s, e ) => { e.Beep = false; if ( null != invalidChar ) invalidChar( e.Char ); };
+			return editor;
+		}
+
+		[Fact]
+		public void MaskedEditorTakesTypedInputAndRefusesForbiddenChar()
+		{
+			TestOwner owner = new TestOwner();
+			char refused = '\0';
+			EditorWithMask editor = Masked( owner, "(###) ###-LL", typeof( string ), null, c => refused = c );
+
+			owner.Type( "123456Ab" );
+			Assert.Equal( "(123) 456-Ab", editor.GetText( MaskMode.IncludeLiterals ) );
+			Assert.Equal( "123456Ab", editor.Value );
+
+			editor.SelectAll();
+			owner.Key( Keys.Delete );
+			owner.Type( "A" );
+			Assert.Equal( 'A', refused );
+			Assert.Equal( "", editor.GetText( MaskMode.Raw ) );
+		}
+
+		[Theory]
+		[InlineData( "DateTime" )]
+		[InlineData( "Check" )]
+		[InlineData( "ColorPicker" )]
+		[InlineData( "OptionSet" )]
+		[InlineData( "FontName" )]
+		[InlineData( "ComboWithValueList" )]
+		public void EditorGivesBackTheOwnersValue( string kind )
+		{
+			TestOwner owner = new TestOwner();
+			ValueList list = new ValueList();
+			list.ValueListItems.Add( 1, "One" );
+			list.ValueListItems.Add( 2, "Two" );
+			EmbeddableEditorBase editor;
+			object value;
+
+			switch ( kind )
+			{
+				case "DateTime": editor = owner.Edit( new DateTimeEditor(), value = new DateTime( 2021, 3, 4 ), typeof( DateTime ) ); break;
+				case "Check": editor = owner.Edit( new CheckEditor(), value = true, typeof( bool ) ); break;
+				case "ColorPicker": editor = owner.Edit( new ColorPickerEditor(), value = Color.Red, typeof( Color ) ); break;
+				case "OptionSet": owner.ValueList = list; editor = owner.Edit( new OptionSetEditor( owner ), value = 2, typeof( int ) ); break;
+				case "FontName": editor = owner.Edit( new FontNameEditor(), value = "Arial", typeof( string ) ); break;
+				default: owner.ValueList = list; editor = owner.Edit( new EditorWithCombo(), value = 2, typeof( int ) ); break;
+			}
+
+			Assert.Equal( value, editor.Value );
+		}
+	}
+}
