@@ -421,6 +421,12 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( null == sharedProps )
 				{					
 					sharedProps = new SharedProps( );
+
+					// A root tool whose shared props were not saved (nothing differed from the
+					// defaults) gets them here, after Initialize ran: attach them to the tool.
+					if ( this.IsRootTool )
+						sharedProps.Initialize( this );
+
 					sharedProps.SubObjectPropChanged += base.SubObjectPropChangeHandler;
 
 					this.OnCreateSharedProps( );

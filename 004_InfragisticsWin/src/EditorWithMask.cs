@@ -867,9 +867,9 @@ namespace Infragistics.Win
 			// handle the conversion to 24 hour
 			if ( null != hourSection && null != ampmSection )
 			{
-				// Only hours below 12 are moved into the afternoon, and only when the AM/PM text
-				// matches the PM value, ignoring case. A 3 with PM becomes 15. A 12 is left
-				// unchanged whichever marker is shown.
+				// 12 AM is hour 0 and 12 PM hour 12: the hour is taken modulo 12, and moved into
+				// the afternoon when the AM/PM text matches the PM value, ignoring case.
+				hour %= 12;
 				if (hour < 12
 					&& null != ampmSection.PMValue
 					&& String.Compare(ampmSection.PMValue, ampmSection.GetText(MaskMode.IncludeLiterals), true, System.Globalization.CultureInfo.CurrentCulture) == 0 )

@@ -140,5 +140,55 @@ namespace Infragistics.Win.Tests
 			Assert.Throws<LicenseException>( () => LicenseManager.Validate( typeof( MixedComponent ), new MixedComponent() ) );
 			Assert.Throws<LicenseException>( () => new UltraProgressBar() );
 		}
+
+		[Fact]
+		public void ScrollTrackTakesTheScrollBarColourOrALightTintOfTheBackColour()
+		{
+			ScrollBarLook look = new ScrollBarLook();
+			AppearanceData data = new AppearanceData();
+			AppearancePropFlags requested = AppearancePropFlags.BackColor;
+			look.Appearance.BackColor = SystemColors.Control;
+			look.ResolveScrollTrackAppearance( ref data, ref requested );
+			Assert.Equal( SystemColors.ScrollBar, data.BackColor );
+
+			data = new AppearanceData();
+			requested = AppearancePropFlags.BackColor;
+			look.Appearance.BackColor = Color.Navy;
+			look.ResolveScrollTrackAppearance( ref data, ref requested );
+			Assert.Equal( ControlPaint.LightLight( Color.Navy ), data.BackColor );
+		}
+
+		[Fact]
+		public void HiddenTabDoesNotShiftTheSelection()
+		{
+			TabInfo info = new TabInfo();
+			TabItemBase hidden = new TabItemBase(), second = new TabItemBase(), last = new TabItemBase();
+			info.Tabs.All = new object[] { hidden, second, last };
+			hidden.Visible = false;
+
+			info.SelectedTab = last;
+
+			Assert.Same( last, info.SelectedTab );
+			Assert.Equal( 2, info.SelectedTabIndex );
+		}
+
+		[Fact]
+		public void KeyedCollectionRefusesDuplicateAndMissingKeysAndFreesARemovedKey()
+		{
+			AppearancesCollection appearances = new AppearancesCollection( null );
+			Appearance bold = appearances.Add( "Bold" );
+			Appearance other = appearances.Add( "Other" );
+
+			Assert.Throws<ArgumentException>( () => appearances.Add( "BOLD" ) );
+			Assert.Throws<ArgumentException>( () => other.Key = "bold" );
+			Assert.Throws<ArgumentException>( () => appearances[ "Missing" ] );
+			Assert.Same( bold, appearances[ "bold" ] );
+
+			appearances.Remove( bold );
+
+			Assert.False( appearances.Exists( "Bold" ) );
+			other.Key = "Bold";
+			Assert.Same( other, appearances[ "Bold" ] );
+		}
 	}
 }

@@ -63,5 +63,39 @@ namespace Infragistics.Win.Tests
 
 			Assert.Equal( value, editor.Value );
 		}
+
+		[Fact]
+		public void TimeAndDateSectionsSpinAndTypeWithinTheirRange()
+		{
+			TestOwner owner = new TestOwner();
+			int refused = 0;
+			EditorWithMask editor = Masked( owner, "hh:mm:ss", typeof( DateTime ), new DateTime( 2020, 1, 1, 10, 0, 59 ), c => refused++ );
+			owner.Key( Keys.End );
+			owner.Key( Keys.Up );
+			Assert.Equal( "10:00:59", editor.GetText( MaskMode.IncludeLiterals ) );
+			editor.SelectAll();
+			owner.Key( Keys.Delete );
+			owner.Type( "101060" );
+			Assert.Equal( 1, refused );
+			editor.ExitEditMode( true, false );
+
+			editor = Masked( owner, "mm/dd/yyyy", typeof( DateTime ), new DateTime( 2023, 1, 5 ) );
+			owner.Key( Keys.Home );
+			owner.Key( Keys.Up );
+			Assert.Equal( "02/05/2023", editor.GetText( MaskMode.IncludeBoth ) );
+		}
+
+		[Theory]
+		[InlineData( 0, "12:30 AM" )]
+		[InlineData( 12, "12:30 PM" )]
+		public void TwelveOClockIsMidnightWithAmAndNoonWithPm( int hour, string text )
+		{
+			TestOwner owner = new TestOwner();
+			DateTime value = new DateTime( 2020, 1, 1, hour, 30, 0 );
+			EditorWithMask editor = Masked( owner, "hh:mm tt", typeof( DateTime ), value );
+
+			Assert.Equal( text, editor.GetText( MaskMode.IncludeLiterals ) );
+			Assert.Equal( value.TimeOfDay, ( (DateTime)editor.Value ).TimeOfDay );
+		}
 	}
 }

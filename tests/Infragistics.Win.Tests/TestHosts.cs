@@ -36,6 +36,12 @@ namespace Infragistics.Win.Tests
 		public override Type GetDataType( object ownerContext ) { return this.DataType; }
 		public override IValueList GetValueList( object ownerContext ) { return this.ValueList; }
 
+		public override void GetFormatInfo( object ownerContext, out string format, out IFormatProvider provider )
+		{
+			format = null;
+			provider = System.Globalization.CultureInfo.InvariantCulture;
+		}
+
 		public override bool GetMaskInfo( object ownerContext, out string mask, out MaskMode dataMode, out MaskMode displayMode, out MaskMode clipMode )
 		{
 			mask = this.Mask;

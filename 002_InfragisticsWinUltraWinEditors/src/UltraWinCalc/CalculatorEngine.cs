@@ -212,7 +212,7 @@ public class CalculatorEngine
 			{
 				// A failed parse does more than return 0: it raises DefaultCalculationFail and,
 				// unless cancelled, locks the engine until ClearAll.
-				this.FireCalculationFailEvent("Unable to convert value to decimal", new string[] {this.CurrentValue.Key,this.PreviousValue.Key}, this.CurrentOperator.Key);
+				this.FireCalculationFailEvent("Unable to convert value to decimal", new string[] {this.CurrentValue.Key,this.PreviousValue.Key}, this.CurrentOperator != null ? this.CurrentOperator.Key : "");
 				return 0;
 			}
 		}
@@ -278,7 +278,7 @@ public class CalculatorEngine
 		}
 		catch
 		{
-			this.FireCalculationFailEvent("Unable to convert value to decimal", new string[] {this.CurrentValue.Key,this.PreviousValue.Key}, this.CurrentOperator.Key);
+			this.FireCalculationFailEvent("Unable to convert value to decimal", new string[] {this.CurrentValue.Key,this.PreviousValue.Key}, this.CurrentOperator != null ? this.CurrentOperator.Key : "");
 		}
 	}
 
@@ -302,7 +302,7 @@ public class CalculatorEngine
 		}
 		catch
 		{
-			this.FireCalculationFailEvent("Unable to convert value to decimal", new string[] {this.CurrentValue.Key,this.PreviousValue.Key}, this.CurrentOperator.Key);
+			this.FireCalculationFailEvent("Unable to convert value to decimal", new string[] {this.CurrentValue.Key,this.PreviousValue.Key}, this.CurrentOperator != null ? this.CurrentOperator.Key : "");
 		}
 	}
 
@@ -576,7 +576,7 @@ public class CalculatorEngine
 			else if ( decimalSymbolIndex == -1 )
 				displayText += this.DecimalSymbol;
 			else if ( decimalSymbolIndex == 0 )
-				displayText = displayText.Insert(0, "0");
+				displayText = displayText.Insert(0, "0").Replace(".", this.DecimalSymbol);
 			else // replace entire string if necessary
 				displayText = displayText.Replace (".", this.DecimalSymbol);
 
@@ -589,9 +589,8 @@ public class CalculatorEngine
 			if (this.digitGrouping && displayText.Length > this.groupSize + (displayText.Length - decimalSymbolIndex))
 			{
 				// Steps back from the decimal symbol one group at a time, so earlier inserts never
-				// shift the positions still to come. A minus sign counts as a digit here, so
-				// "-123." becomes "-,123.".
-				for (int i = displayText.Length - (displayText.Length - decimalSymbolIndex) - this.groupSize; i > 0; i = i - this.groupSize)
+				// shift the positions still to come; no symbol goes right after a minus sign.
+				for (int i = displayText.Length - (displayText.Length - decimalSymbolIndex) - this.groupSize; i > (displayText.StartsWith("-") ? 1 : 0); i = i - this.groupSize)
 				{
 					displayText = displayText.Insert(i,this.GroupSymbol);
 				}

@@ -277,6 +277,14 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( !this.isPopupShown || null == this.popupControl )
 				return;
 
+			// The popup follows the element it was dropped from: nothing to do when that element has not
+			// moved, and a popup shown elsewhere (ShowPopup at a point, whose exclusion rectangle is not the
+			// element's) stays where it was shown.
+			Rectangle current = this.ExclusionRect;
+
+			if ( current == exclusionRect || current.Size != exclusionRect.Size )
+				return;
+
 			Control host = this.PopupHost;
 			Rectangle workingArea = Screen.FromPoint( location ).WorkingArea;
 			Point popupLocation = CalculatePopupLocation( location, exclusionRect, DropDownPosition.PopupRightBottom, host.Size, workingArea );

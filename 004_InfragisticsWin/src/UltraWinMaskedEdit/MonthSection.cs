@@ -440,7 +440,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			:base(2)
 		{
 			this.MinValue = 0M;
-			this.MaxValue = 60M;
+			this.MaxValue = 59M;
 		}
 		
 		/// <summary>

@@ -397,14 +397,14 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			{
 				if ( val <= this.MaxValue )
 				{
-					this.__n7b0be554e021975d45343588( val.ToString() );
+					this.ConvertNonNumeralValSettingToNumeralValSetting( val.ToString() );
 				}
 			}
 			else
 			{
 				if ( val >= this.MinValue )
 				{
-					this.__n7b0be554e021975d45343588( val.ToString() );
+					this.ConvertNonNumeralValSettingToNumeralValSetting( val.ToString() );
 				}
 			}
 

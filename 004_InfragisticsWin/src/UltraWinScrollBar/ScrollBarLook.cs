@@ -810,7 +810,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 					// A value equal to the Control system colour maps to the ScrollBar system
 					// colour instead of being lightened, so the default look matches the system
 					// scroll bar.
-					if ( appearance.BackColor == SystemColors.Control )
+					if ( this.Appearance.BackColor == SystemColors.Control )
 					{
 						appearance.BackColor = SystemColors.ScrollBar;
 					}

@@ -112,9 +112,9 @@ namespace Infragistics.Win.UltraWinTabs
 		{
 			get 
 			{
-				// The stored index is clamped to the range given by the visible count. A count of
-				// zero forces -1, and a negative value becomes 0.
-				int count = this.Tabs.VisibleItemsCount;
+				// The stored index is clamped to the range of the tabs. A count of zero forces -1,
+				// and a negative value becomes 0.
+				int count = this.Tabs.Count;
 
 				if (count == 0)
 					this.selectedTabIndex = -1;
@@ -178,7 +178,7 @@ namespace Infragistics.Win.UltraWinTabs
 		{
 			get 
 			{
-				int count = this.Tabs.VisibleItemsCount;
+				int count = this.Tabs.Count;
 
 				if (count == 0)
 					this.firstDisplayedTabIndex = -1;
