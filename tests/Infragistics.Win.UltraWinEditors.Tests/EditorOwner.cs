@@ -2,7 +2,10 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Win;
-using Infragistics.Win.UltraWinMaskedEdit;
+using Xunit;
+
+// The tests show forms and build controls: one at a time, as a WinForms program runs.
+[assembly: CollectionBehavior( DisableTestParallelization = true )]
 
 namespace Infragistics.Win.UltraWinEditors.Tests
 {

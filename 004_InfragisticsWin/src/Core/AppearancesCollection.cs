@@ -131,7 +131,7 @@ namespace Infragistics.Win
 				return;
 
 			appearance.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
-			this.InternalRemove( index );
+			this.InternalRemoveAt( index );
 
 			this.NotifyPropChange( AppearancePropIds.AppearancesCollection );
 		}
