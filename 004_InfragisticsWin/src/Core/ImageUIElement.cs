@@ -9,6 +9,7 @@ namespace Infragistics.Win
 	public class ImageUIElement : ImageUIElementBase
 	{
 		private Image image;
+		private UIElementBorderStyle borderStyle = UIElementBorderStyle.None;
 
 		/// <summary>
 		/// Creates an element under parent that draws image.
@@ -34,6 +35,15 @@ namespace Infragistics.Win
 				if ( !this.IsDrawing )
 					this.Invalidate();
 			}
+		}
+
+		/// <summary>
+		/// Gets or sets the border drawn around the image (the toolbars' menus set it to show a checked item).
+		/// </summary>
+		public override UIElementBorderStyle BorderStyle
+		{
+			get { return this.borderStyle; }
+			set { this.borderStyle = value; }
 		}
 	}
 }
