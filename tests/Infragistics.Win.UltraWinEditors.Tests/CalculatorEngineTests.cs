@@ -35,7 +35,7 @@ namespace Infragistics.Win.UltraWinEditors.Tests
 			Assert.Equal( 60m, engine.DisplayValue );		// = repeats the last step
 
 			Push( engine, "MS", "C", "5", "0", "+", "1", "0", "%" );
-			Assert.Equal( 50.1m, engine.DisplayValue );		// 50 + 10 % of 1
+			Assert.Equal( 50.1m, engine.DisplayValue );		// 10 % turns to 0.1, then 50 + 0.1
 			Push( engine, "M+", "C", "MR" );
 			Assert.Equal( 110.1m, engine.DisplayValue );
 			Assert.True( engine.HasMemoryValue );
@@ -101,8 +101,8 @@ namespace Infragistics.Win.UltraWinEditors.Tests
 			Assert.Equal( "1.52", engine.DisplayString );	// no operator on an empty stack, no leading 0, one point, no letter
 			Push( engine, "+", "*", "2", "=" );
 			Assert.Equal( 3.04m, engine.DisplayValue );		// an operator right after another replaces it
-			Push( engine, "Backspace", "Backspace" );
-			Assert.Equal( "3.", engine.DisplayString );		// a trailing point goes with its digit
+			Push( engine, "C", "1", "2", ".", "Backspace" );
+			Assert.Equal( "1.", engine.DisplayString );		// a trailing point goes with its digit
 		}
 
 		[Fact]

@@ -89,6 +89,7 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 			{
 				UltraToolbarsManager m = f.Manager;
 				m.Tools[ "Open" ].SharedProps.Caption = "Saved";
+				// New has no shared props to save: it must come back whole, shown and clickable.
 				foreach ( bool binary in new[] { true, false } )
 				{
 					MemoryStream stream = new MemoryStream();
@@ -100,13 +101,16 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 
 					stream.Position = 0;
 					if ( binary ) m.LoadFromBinary( stream ); else m.LoadFromXml( stream );
-					Application.DoEvents();
+					f.Form.Refresh();
 
 					Assert.Equal( 3, m.Tools.Count );
 					Assert.Equal( 2, m.Toolbars[ "Standard" ].Tools.Count );
 					Assert.Equal( 2, ( (PopupMenuTool)m.Toolbars[ "MainMenuBar" ].Tools[ "File" ] ).Tools.Count );
 					Assert.Equal( "Saved", m.Toolbars[ "Standard" ].Tools[ "Open" ].SharedProps.Caption );
+					Assert.Equal( "Nouveau", m.Toolbars[ "Standard" ].Tools[ "New" ].InstanceProps.Caption );
+					ToolbarForm.Click( m.Toolbars[ "Standard" ].Tools[ "New" ].UIElement );
 				}
+				Assert.Equal( new[] { "New", "New" }, f.Clicks );
 			}
 		}
 	}

@@ -12,9 +12,10 @@ using Infragistics.Win.UltraWinToolbars;
 namespace Infragistics.Win.UltraWinToolbars.Tests
 {
 	/// <summary>
-	/// A form whose toolbars manager is set up as DidjEdit's main window sets up its own: between
-	/// BeginInit and EndInit, four dock areas, root tools, a main menu bar with the popup menu
-	/// "File" (New, Open) and a toolbar "Standard" (New, Open). Records the keys of ToolClick.
+	/// A form whose toolbars manager is set up in the order of DidjEdit's InitializeComponent: between
+	/// BeginInit and EndInit, four dock areas, a main menu bar with the popup menu "File" (New, Open),
+	/// a toolbar "Standard" (New with an instance caption, Open), then the root tools. Records the
+	/// keys of ToolClick.
 	/// </summary>
 	sealed class ToolbarForm : IDisposable
 	{
@@ -42,23 +43,23 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 			}
 			this.Manager.DockWithinContainer = this.Form;
 
-			PopupMenuTool file = new PopupMenuTool( "File" );
-			file.SharedProps.Caption = "&File";
-			file.Tools.AddRange( new ToolBase[] { new ButtonTool( "New" ), new ButtonTool( "Open" ) } );
-			ButtonTool newTool = new ButtonTool( "New" );
-			newTool.SharedProps.Caption = "&New";
-			ButtonTool open = new ButtonTool( "Open" );
-			open.SharedProps.Caption = "&Open";
-			this.Manager.Tools.AddRange( new ToolBase[] { file, newTool, open } );
-
 			UltraToolbar menuBar = new UltraToolbar( "MainMenuBar" );
 			menuBar.DockedRow = 0;
 			menuBar.IsMainMenuBar = true;
 			menuBar.Tools.AddRange( new ToolBase[] { new PopupMenuTool( "File" ) } );
 			UltraToolbar standard = new UltraToolbar( "Standard" );
 			standard.DockedRow = 1;
-			standard.Tools.AddRange( new ToolBase[] { new ButtonTool( "New" ), new ButtonTool( "Open" ) } );
+			ButtonTool newOnToolbar = new ButtonTool( "New" );
+			newOnToolbar.InstanceProps.Caption = "Nouveau";
+			standard.Tools.AddRange( new ToolBase[] { newOnToolbar, new ButtonTool( "Open" ) } );
 			this.Manager.Toolbars.AddRange( new UltraToolbar[] { menuBar, standard } );
+			PopupMenuTool file = new PopupMenuTool( "File" );
+			file.SharedProps.Caption = "&File";
+			file.Tools.AddRange( new ToolBase[] { new ButtonTool( "New" ), new ButtonTool( "Open" ) } );
+			ButtonTool open = new ButtonTool( "Open" );
+			open.SharedProps.Caption = "&Open";
+			this.Manager.Tools.AddRange( new ToolBase[] { file, new ButtonTool( "New" ), open } );
+
 			this.Manager.ToolClick += delegate( object sender, ToolClickEventArgs e ) { this.Clicks.Add( e.Tool.Key ); };
 
 			this.Form.ClientSize = new Size( 500, 300 );
