@@ -78,7 +78,7 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 				f.Manager.Customize();
 				timer.Dispose();
 
-				Assert.Equal( "CustomizeDialog", shown.GetType().Name );
+				Assert.Equal( "CustomizeDialog", shown?.GetType().Name );
 			}
 		}
 
@@ -96,14 +96,15 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 					if ( binary ) m.SaveAsBinary( stream, true ); else m.SaveAsXml( stream, true );
 
 					m.Tools[ "Open" ].SharedProps.Caption = "Changed";
-					m.Toolbars.Remove( m.Toolbars[ "Standard" ] );
 					m.Tools.Remove( m.Tools[ "New" ] );
+					m.Toolbars.Add( new UltraToolbar( "Added" ) );
 
 					stream.Position = 0;
 					if ( binary ) m.LoadFromBinary( stream ); else m.LoadFromXml( stream );
 					f.Form.Refresh();
 
 					Assert.Equal( 3, m.Tools.Count );
+					Assert.False( m.Toolbars.Exists( "Added" ) );
 					Assert.Equal( 2, m.Toolbars[ "Standard" ].Tools.Count );
 					Assert.Equal( 2, ( (PopupMenuTool)m.Toolbars[ "MainMenuBar" ].Tools[ "File" ] ).Tools.Count );
 					Assert.Equal( "Saved", m.Toolbars[ "Standard" ].Tools[ "Open" ].SharedProps.Caption );

@@ -21,7 +21,6 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 	{
 		public readonly Form Form = new Form();
 		public readonly UltraToolbarsManager Manager;
-		public readonly UltraToolbarsDockArea Top;
 		public readonly List<string> Clicks = new List<string>();
 		readonly Container components = new Container();
 
@@ -38,8 +37,6 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 				area.DockedPosition = position;
 				area.ToolbarsManager = this.Manager;
 				areas.Add( area );
-				if ( position == DockedPosition.Top )
-					this.Top = area;
 			}
 			this.Manager.DockWithinContainer = this.Form;
 

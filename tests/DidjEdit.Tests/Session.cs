@@ -1,0 +1,192 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinToolbars;
+using Microsoft.Win32;
+using Xunit;
+
+[assembly: CollectionBehavior( DisableTestParallelization = true )]
+
+namespace DidjEdit.Tests
+{
+	/// <summary>
+	/// DidjEdit started as its start command does it, on a copy of the shipped data folder made for
+	/// the test: the registry value SOFTWARE\DidjEdit "chemin" (Mono keeps its registry in files,
+	/// here in a folder of the test run) points at the copy, which is also the current folder
+	/// (the program writes an exported rhythm's XML there).
+	/// </summary>
+	sealed class Session : IDisposable
+	{
+		static readonly string Root = Path.Combine( Path.GetTempPath(), "didjedit-tests-" + Guid.NewGuid().ToString( "N" ) );
+
+		public readonly string Data = Path.Combine( Root, Guid.NewGuid().ToString( "N" ) ) + "/";
+		public readonly DEForm Form;
+		readonly string previousFolder = Environment.CurrentDirectory;
+
+		static Session()
+		{
+			Environment.SetEnvironmentVariable( "MONO_REGISTRY_PATH", Path.Combine( Root, "registry" ) );
+			AppDomain.CurrentDomain.DomainUnload += delegate { Directory.Delete( Root, true ); };
+		}
+
+		public Session()
+		{
+			string shipped = Path.Combine( AppDomain.CurrentDomain.BaseDirectory, "data" );
+			foreach ( string file in Directory.GetFiles( shipped, "*", SearchOption.AllDirectories ) )
+			{
+				string copy = this.Data + file.Substring( shipped.Length + 1 );
+				Directory.CreateDirectory( Path.GetDirectoryName( copy ) );
+				File.Copy( file, copy );
+			}
+			using ( RegistryKey key = Registry.LocalMachine.CreateSubKey( @"SOFTWARE\DidjEdit" ) )
+				key.SetValue( "chemin", this.Data );
+			Environment.CurrentDirectory = this.Data;
+			this.Form = new DEForm();
+			this.Form.Show();
+			Application.DoEvents();
+		}
+
+		public UltraToolbarsManager Manager { get { return this.Get<UltraToolbarsManager>( "ultraToolbarsManager" ); } }
+
+		public ListView List { get { return this.Get<ListView>( "RythmeLV" ); } }
+
+		/// <summary>A field of the window, as its handlers leave it.</summary>
+		public T Get<T>( string field )
+		{
+			return (T)typeof( DEForm ).GetField( field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public ).GetValue( this.Form );
+		}
+
+		/// <summary>The manager raises ToolClick for the tool of that key, as a click on its button or menu entry does.</summary>
+		public void Click( string key )
+		{
+			typeof( ToolBase ).GetMethod( "OnToolClick", BindingFlags.Instance | BindingFlags.NonPublic, null, Type.EmptyTypes, null )
+				.Invoke( this.Manager.Tools[ key ], null );
+			Application.DoEvents();
+		}
+
+		public bool Enabled( string key ) { return this.Manager.Tools[ key ].SharedProps.Enabled; }
+
+		/// <summary>Selects the row of the list, as a click on it does.</summary>
+		public void Select( int row )
+		{
+			this.List.Items[ row ].Selected = true;
+			Application.DoEvents();
+		}
+
+		public string Base { get { return File.ReadAllText( this.Data + "rythmes/rythmes.xml" ); } }
+
+		public void Dispose()
+		{
+			this.Form.Dispose();
+			Environment.CurrentDirectory = this.previousFolder;
+		}
+	}
+
+	/// <summary>
+	/// Answers the modal dialogs that the code under test opens, in the order given: each step waits
+	/// for the open modal form of its type (Mono shows a message box as MessageBoxForm and a file
+	/// dialog as DialogForm) and acts on it. A modal form that no step waits for is closed and
+	/// makes the test fail.
+	/// </summary>
+	sealed class Dialogs : IDisposable
+	{
+		readonly Queue<KeyValuePair<string, Action<Form>>> steps = new Queue<KeyValuePair<string, Action<Form>>>();
+		readonly Timer timer = new Timer();
+		readonly List<string> unexpected = new List<string>();
+		Form waited;
+		int waitedTicks;
+		bool posted;
+
+		public Dialogs() { }
+
+		public Dialogs On( string formType, Action<Form> answer )
+		{
+			this.steps.Enqueue( new KeyValuePair<string, Action<Form>>( formType, answer ) );
+			if ( !this.timer.Enabled )
+			{
+				this.timer.Interval = 150;
+				this.timer.Tick += this.Tick;
+				this.timer.Start();
+			}
+			return this;
+		}
+
+		public Dialogs Press( string button ) { return this.On( "MessageBoxForm", f => Press( f, button ) ); }
+
+		/// <summary>Types the path into the file name box of the file dialog and presses Open (or Save).</summary>
+		public Dialogs File( string path )
+		{
+			return this.On( "DialogForm", f =>
+			{
+				Find<ComboBox>( f, c => c.DropDownStyle == ComboBoxStyle.DropDown ).Text = path;
+				( (Button)f.AcceptButton ).PerformClick();
+			} );
+		}
+
+		public Dialogs Close( string formType ) { return this.On( formType, f => f.Close() ); }
+
+		void Tick( object sender, EventArgs e )
+		{
+			if ( this.posted )
+				return;
+			Form dialog = null;
+			foreach ( Form open in Application.OpenForms )
+				if ( open.Modal && open.Visible )
+					dialog = open;
+			if ( dialog == null )
+				return;
+			if ( this.steps.Count > 0 && dialog.GetType().Name == this.steps.Peek().Key )
+			{
+				Action<Form> answer = this.steps.Dequeue().Value;
+				this.posted = true;
+				dialog.BeginInvoke( (MethodInvoker)delegate { this.posted = false; answer( dialog ); } );
+			}
+			else if ( dialog != this.waited )
+			{
+				this.waited = dialog;
+				this.waitedTicks = 0;
+			}
+			else if ( ++this.waitedTicks > 20 )
+			{
+				FieldInfo message = dialog.GetType().GetField( "msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic );
+				this.unexpected.Add( dialog.GetType().Name + " " + dialog.Text + " " + ( message == null ? "" : message.GetValue( dialog ) ) );
+				dialog.Close();
+			}
+		}
+
+		/// <summary>Every step was taken and no other dialog showed.</summary>
+		public void Dispose()
+		{
+			this.timer.Dispose();
+			Assert.Empty( this.unexpected );
+			Assert.Empty( this.steps );
+		}
+
+		public static void Press( Form form, string button )
+		{
+			Find<Button>( form, b => b.Text.Replace( "&", "" ) == button ).PerformClick();
+		}
+
+		/// <summary>Raises Click of a control of the form found by its name (the dialogs' picture buttons).</summary>
+		public static void Click( Form form, string name )
+		{
+			typeof( Control ).GetMethod( "OnClick", BindingFlags.Instance | BindingFlags.NonPublic ).Invoke( form.Controls.Find( name, true )[ 0 ], new object[] { EventArgs.Empty } );
+		}
+
+		public static T Find<T>( Control parent, Predicate<T> match ) where T : Control
+		{
+			foreach ( Control child in parent.Controls )
+			{
+				T found = child as T;
+				if ( found != null && match( found ) )
+					return found;
+				found = Find( child, match );
+				if ( found != null )
+					return found;
+			}
+			return null;
+		}
+	}
+}
