@@ -1,5 +1,4 @@
 using System;
-using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -32,11 +31,8 @@ namespace DidjEdit.Tests
 				s.Select( 0 );
 				Assert.Contains( "Dou - Dou - Ka - Dou", s.Get<RichTextBox>( "richTextBoxCentre" ).Text );
 
-				using ( new Dialogs().Close( "Legende" ).Close( "Crédits" ) )
-				{
-					s.Click( "menuAideLegende" );
-					s.Click( "menuAideCredits" );
-				}
+				s.Click( "menuAideLegende", Dialogs.Close( "Legende" ) );
+				s.Click( "menuAideCredits", Dialogs.Close( "Crédits" ) );
 			}
 		}
 
@@ -45,22 +41,21 @@ namespace DidjEdit.Tests
 		{
 			using ( Session s = new Session() )
 			{
-				using ( new Dialogs().On( "RythmeEdit", f => { Type( f, "txt_bx_edit_nom", "Nouveau" ); Dialogs.Click( f, "im_edit_valider" ); } ) )
-					s.Click( "Nouveau" );
+				s.Click( "Nouveau", Dialogs.On( "RythmeEdit", f => { Type( f, "txt_bx_edit_nom", "Nouveau" ); Dialogs.Click( f, "im_edit_valider" ); } ) );
 				Assert.Equal( new[] { Sample, "Nouveau" }, Names( s ) );
 				Assert.Contains( "<nom>Nouveau</nom>", s.Base );
 
-				s.Select( 1 );
-				using ( new Dialogs().On( "RythmeEdit", f => { Type( f, "txt_bx_edit_nom", "Modifié" ); Dialogs.Click( f, "im_edit_valider" ); } ) )
-					s.Click( "Editer" );
-				Assert.Equal( new[] { Sample, "Modifié" }, Names( s ) );
+				s.Select( 0 );
+				s.Click( "Editer", Dialogs.On( "RythmeEdit", f => { Type( f, "txt_bx_edit_nom", "Modifié" ); Dialogs.Click( f, "im_edit_valider" ); } ) );
+				Assert.Equal( new[] { "Modifié", "Nouveau" }, Names( s ) );
 				Assert.Contains( "<nom>Modifié</nom>", s.Base );
+				Assert.Contains( "<son>rythme1.mp3</son>", s.Base );
+				Assert.Contains( "Dou - Dou - Ka - Dou", File.ReadAllText( s.Data + "rtf/rythme1.rtf" ) );
 
 				s.Select( 1 );
-				using ( new Dialogs().Press( "Yes" ) )
-					s.Click( "Supprimer" );
-				Assert.Equal( new[] { Sample }, Names( s ) );
-				Assert.DoesNotContain( "Modifié", s.Base );
+				s.Click( "Supprimer", Dialogs.Press( "Yes" ) );
+				Assert.Equal( new[] { "Modifié" }, Names( s ) );
+				Assert.DoesNotContain( "Nouveau", s.Base );
 			}
 		}
 
@@ -71,18 +66,15 @@ namespace DidjEdit.Tests
 			{
 				byte[] sound = File.ReadAllBytes( s.Data + "son/rythme1.mp3" );
 				s.Select( 0 );
-				using ( new Dialogs().Press( "OK" ) )
-					s.Click( "Export" );
+				s.Click( "Export", Dialogs.Press( "OK" ) );
 
-				using ( new Dialogs().Press( "Yes" ) )
-					s.Click( "menuRythmeMiseAZero" );
+				s.Click( "menuRythmeMiseAZero", Dialogs.Press( "Yes" ) );
 				Assert.Empty( Names( s ) );
 				Assert.DoesNotContain( "<rythme>", s.Base );
 				Assert.Equal( new[] { "metronome.wav" }, Files( s, "son" ) );
 				Assert.Empty( Files( s, "video" ).Concat( Files( s, "rtf" ) ) );
 
-				using ( new Dialogs().File( s.Data + "rythmes/" + Sample + ".Rdata" ).Press( "OK" ) )
-					s.Click( "Import" );
+				s.Click( "Import", Dialogs.File( s.Data + "rythmes/" + Sample + ".Rdata" ), Dialogs.Press( "OK" ) );
 				Assert.Equal( new[] { Sample }, Names( s ) );
 				Assert.Contains( "<son>rythme1.mp3</son>", s.Base );
 				Assert.Equal( sound, File.ReadAllBytes( s.Data + "son/rythme1.mp3" ) );
@@ -96,14 +88,11 @@ namespace DidjEdit.Tests
 		{
 			using ( Session s = new Session() )
 			{
-				using ( new Dialogs().On( "RythmeEdit", f => { Type( f, "txt_bx_edit_nom", "Second" ); Dialogs.Click( f, "im_edit_valider" ); } ) )
-					s.Click( "Nouveau" );
-				using ( new Dialogs().Press( "OK" ) )
-					s.Click( "menuRythmeExportComplet" );
+				s.Click( "Nouveau", Dialogs.On( "RythmeEdit", f => { Type( f, "txt_bx_edit_nom", "Second" ); Dialogs.Click( f, "im_edit_valider" ); } ) );
+				s.Click( "menuRythmeExportComplet", Dialogs.Press( "OK" ) );
 
 				// Yes: the base is emptied before the import
-				using ( new Dialogs().Press( "Yes" ).File( s.Data + "rythmes/ExportComplet.Rdata" ).Press( "OK" ) )
-					s.Click( "menuRythmeImportComplet" );
+				s.Click( "menuRythmeImportComplet", Dialogs.Press( "Yes" ), Dialogs.File( s.Data + "rythmes/ExportComplet.Rdata" ), Dialogs.Press( "OK" ) );
 				Assert.Equal( new[] { Sample, "Second" }, Names( s ) );
 				Assert.Equal( new[] { "metronome.wav", "rythme1.mp3" }, Files( s, "son" ) );
 				Assert.Equal( new[] { "rythme1.avi" }, Files( s, "video" ) );
@@ -175,39 +164,62 @@ namespace DidjEdit.Tests
 			using ( Session s = new Session() )
 			{
 				string saved = s.Data + "son/enregistrement.mp3";
-				using ( new Dialogs()
-					.On( "EnregistrementSon", f => Dialogs.Click( f, "im_son_enregistrer_start" ) )
-					.On( "EnregistrementSon", f => Dialogs.Click( f, "im_son_enregistrer_save" ) )
-					.File( saved )
-					.Close( "EnregistrementSon" ) )
-					s.Click( "SonRecord" );
+				s.Click( "SonRecord",
+					Dialogs.On( "EnregistrementSon", f => Dialogs.Click( f, "im_son_enregistrer_start" ) ),
+					Dialogs.On( "EnregistrementSon", f => Dialogs.Click( f, "im_son_enregistrer_save" ) ),
+					Dialogs.File( saved ),
+					Dialogs.Close( "EnregistrementSon" ) );
 
+				// an MPEG audio frame header
 				byte[] mp3 = File.ReadAllBytes( saved );
-				Assert.True( mp3[ 0 ] == 0xFF && ( mp3[ 1 ] & 0xE0 ) == 0xE0 || System.Text.Encoding.ASCII.GetString( mp3, 0, 3 ) == "ID3" );
+				Assert.True( mp3[ 0 ] == 0xFF && ( mp3[ 1 ] & 0xE0 ) == 0xE0 );
 			}
 		}
 
 		[Fact]
 		public void ALanguageChoiceWritesTheConfigShowsTheRestartDialogAndTheNextStartIsInThatLanguage()
 		{
-			string config = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
-			string shipped = File.ReadAllText( config );
+			// each start of the program is an application domain of its own, with a copy of the settings
+			string config = Path.Combine( Path.GetTempPath(), Guid.NewGuid().ToString( "N" ) + ".config" );
+			File.Copy( AppDomain.CurrentDomain.SetupInformation.ConfigurationFile, config );
 			try
 			{
-				using ( Session s = new Session() )
-				using ( new Dialogs().Close( "LangueRedemarrage" ) )
-					s.Click( "langue_anglais" );
+				Assert.Equal( "Nom", Start.In( config, "langue_anglais" ) );
 				Assert.Contains( "value=\"English\"", File.ReadAllText( config ) );
-
-				// a new start of the program reads its settings anew
-				ConfigurationManager.RefreshSection( "appSettings" );
-				using ( Session s = new Session() )
-					Assert.Equal( "Name", s.List.Columns[ 1 ].Text );
+				Assert.Equal( "Name", Start.In( config, null ) );
 			}
 			finally
 			{
-				File.WriteAllText( config, shipped );
-				ConfigurationManager.RefreshSection( "appSettings" );
+				File.Delete( config );
+			}
+		}
+
+		/// <summary>A start of the program, in an application domain that reads the given settings.</summary>
+		class Start : MarshalByRefObject
+		{
+			/// <summary>Clicks the tool of the key, if any, and answers the restart dialog; returns the list's name column.</summary>
+			public string Run( string key )
+			{
+				using ( Session s = new Session() )
+				{
+					if ( key != null )
+						s.Click( key, Dialogs.Close( "LangueRedemarrage" ) );
+					return s.List.Columns[ 1 ].Text;
+				}
+			}
+
+			public static string In( string config, string key )
+			{
+				AppDomainSetup setup = new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config };
+				AppDomain domain = AppDomain.CreateDomain( "DidjEdit", null, setup );
+				try
+				{
+					return ( (Start)domain.CreateInstanceAndUnwrap( typeof( Start ).Assembly.FullName, typeof( Start ).FullName ) ).Run( key );
+				}
+				finally
+				{
+					AppDomain.Unload( domain );
+				}
 			}
 		}
 	}

@@ -23,6 +23,7 @@ namespace DidjEdit.Tests
 
 		public readonly string Data = Path.Combine( Root, Guid.NewGuid().ToString( "N" ) ) + "/";
 		public readonly DEForm Form;
+		readonly Dialogs dialogs = new Dialogs();
 		readonly string previousFolder = Environment.CurrentDirectory;
 
 		static Session()
@@ -41,11 +42,23 @@ namespace DidjEdit.Tests
 				File.Copy( file, copy );
 			}
 			using ( RegistryKey key = Registry.LocalMachine.CreateSubKey( @"SOFTWARE\DidjEdit" ) )
+			{
 				key.SetValue( "chemin", this.Data );
+				key.Flush();
+			}
 			Environment.CurrentDirectory = this.Data;
-			this.Form = new DEForm();
-			this.Form.Show();
-			Application.DoEvents();
+			try
+			{
+				this.Form = new DEForm();
+				this.Form.Show();
+				Application.DoEvents();
+				this.dialogs.Check();
+			}
+			catch
+			{
+				this.Dispose();
+				throw;
+			}
 		}
 
 		public UltraToolbarsManager Manager { get { return this.Get<UltraToolbarsManager>( "ultraToolbarsManager" ); } }
@@ -58,74 +71,95 @@ namespace DidjEdit.Tests
 			return (T)typeof( DEForm ).GetField( field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public ).GetValue( this.Form );
 		}
 
-		/// <summary>The manager raises ToolClick for the tool of that key, as a click on its button or menu entry does.</summary>
-		public void Click( string key )
+		/// <summary>
+		/// The manager raises ToolClick for the tool of that key, as a click on its button or menu
+		/// entry does; the dialogs it opens get these answers.
+		/// </summary>
+		public void Click( string key, params Dialogs.Step[] answers )
 		{
-			typeof( ToolBase ).GetMethod( "OnToolClick", BindingFlags.Instance | BindingFlags.NonPublic, null, Type.EmptyTypes, null )
-				.Invoke( this.Manager.Tools[ key ], null );
-			Application.DoEvents();
+			this.dialogs.Answer( delegate
+			{
+				typeof( ToolBase ).GetMethod( "OnToolClick", BindingFlags.Instance | BindingFlags.NonPublic, null, Type.EmptyTypes, null )
+					.Invoke( this.Manager.Tools[ key ], null );
+				Application.DoEvents();
+			}, answers );
 		}
-
-		public bool Enabled( string key ) { return this.Manager.Tools[ key ].SharedProps.Enabled; }
 
 		/// <summary>Selects the row of the list, as a click on it does.</summary>
 		public void Select( int row )
 		{
 			this.List.Items[ row ].Selected = true;
 			Application.DoEvents();
+			this.dialogs.Check();
 		}
 
 		public string Base { get { return File.ReadAllText( this.Data + "rythmes/rythmes.xml" ); } }
 
 		public void Dispose()
 		{
-			this.Form.Dispose();
+			if ( this.Form != null )
+				this.Form.Dispose();
+			this.dialogs.Dispose();
 			Environment.CurrentDirectory = this.previousFolder;
+			Directory.Delete( this.Data, true );
 		}
 	}
 
 	/// <summary>
 	/// Answers the modal dialogs that the code under test opens, in the order given: each step waits
 	/// for the open modal form of its type (Mono shows a message box as MessageBoxForm and a file
-	/// dialog as DialogForm) and acts on it. A modal form that no step waits for is closed and
-	/// makes the test fail.
+	/// dialog as DialogForm) and acts on it. A modal form that no step waits for, or whose step
+	/// fails, is closed and noted, so that a broken job fails instead of hanging.
 	/// </summary>
 	sealed class Dialogs : IDisposable
 	{
-		readonly Queue<KeyValuePair<string, Action<Form>>> steps = new Queue<KeyValuePair<string, Action<Form>>>();
+		readonly Queue<Step> steps = new Queue<Step>();
 		readonly Timer timer = new Timer();
 		readonly List<string> unexpected = new List<string>();
 		Form waited;
 		int waitedTicks;
 		bool posted;
 
-		public Dialogs() { }
-
-		public Dialogs On( string formType, Action<Form> answer )
+		public sealed class Step
 		{
-			this.steps.Enqueue( new KeyValuePair<string, Action<Form>>( formType, answer ) );
-			if ( !this.timer.Enabled )
-			{
-				this.timer.Interval = 150;
-				this.timer.Tick += this.Tick;
-				this.timer.Start();
-			}
-			return this;
+			public string FormType;
+			public Action<Form> Answer;
 		}
 
-		public Dialogs Press( string button ) { return this.On( "MessageBoxForm", f => Press( f, button ) ); }
+		public Dialogs()
+		{
+			this.timer.Interval = 150;
+			this.timer.Tick += this.Tick;
+			this.timer.Start();
+		}
+
+		public static Step On( string formType, Action<Form> answer ) { return new Step { FormType = formType, Answer = answer }; }
+
+		public static Step Press( string button ) { return On( "MessageBoxForm", f => Press( f, button ) ); }
 
 		/// <summary>Types the path into the file name box of the file dialog and presses Open (or Save).</summary>
-		public Dialogs File( string path )
+		public static Step File( string path )
 		{
-			return this.On( "DialogForm", f =>
+			return On( "DialogForm", f =>
 			{
 				Find<ComboBox>( f, c => c.DropDownStyle == ComboBoxStyle.DropDown ).Text = path;
 				( (Button)f.AcceptButton ).PerformClick();
 			} );
 		}
 
-		public Dialogs Close( string formType ) { return this.On( formType, f => f.Close() ); }
+		public static Step Close( string formType ) { return On( formType, f => f.Close() ); }
+
+		/// <summary>Runs the action with these answers; checks that each was given and that no other dialog showed.</summary>
+		public void Answer( Action action, Step[] answers )
+		{
+			foreach ( Step step in answers )
+				this.steps.Enqueue( step );
+			action();
+			Assert.Empty( this.steps );
+			this.Check();
+		}
+
+		public void Check() { Assert.Empty( this.unexpected ); }
 
 		void Tick( object sender, EventArgs e )
 		{
@@ -137,11 +171,16 @@ namespace DidjEdit.Tests
 					dialog = open;
 			if ( dialog == null )
 				return;
-			if ( this.steps.Count > 0 && dialog.GetType().Name == this.steps.Peek().Key )
+			if ( this.steps.Count > 0 && dialog.GetType().Name == this.steps.Peek().FormType )
 			{
-				Action<Form> answer = this.steps.Dequeue().Value;
+				Action<Form> answer = this.steps.Dequeue().Answer;
 				this.posted = true;
-				dialog.BeginInvoke( (MethodInvoker)delegate { this.posted = false; answer( dialog ); } );
+				dialog.BeginInvoke( (MethodInvoker)delegate
+				{
+					this.posted = false;
+					try { answer( dialog ); }
+					catch ( Exception ex ) { this.unexpected.Add( ex.ToString() ); dialog.Close(); }
+				} );
 			}
 			else if ( dialog != this.waited )
 			{
@@ -156,13 +195,7 @@ namespace DidjEdit.Tests
 			}
 		}
 
-		/// <summary>Every step was taken and no other dialog showed.</summary>
-		public void Dispose()
-		{
-			this.timer.Dispose();
-			Assert.Empty( this.unexpected );
-			Assert.Empty( this.steps );
-		}
+		public void Dispose() { this.timer.Dispose(); }
 
 		public static void Press( Form form, string button )
 		{

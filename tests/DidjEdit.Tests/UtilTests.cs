@@ -1,0 +1,67 @@
+using System;
+using System.IO;
+using Xunit;
+
+namespace DidjEdit.Tests
+{
+	/// <summary>The rules of Util that the status bar, the metronome, the volume and the import rest on.</summary>
+	public class UtilTests
+	{
+		readonly Util util = new Util();
+
+		[Fact]
+		public void SecondsShowAsMinutesAndSecondsOnTwoDigits()
+		{
+			Assert.Equal( "00:07", this.util.secondeToString( 7 ) );
+			Assert.Equal( "00:45", this.util.secondeToString( 44.6 ) );
+			Assert.Equal( "02:05", this.util.secondeToString( 125 ) );
+			Assert.Equal( "12:40", this.util.secondeToString( 760 ) );
+		}
+
+		[Fact]
+		public void BpmGivesTheBeatInWholeMilliseconds()
+		{
+			Assert.Equal( 500, this.util.BpmToMs( 120 ) );
+			Assert.Equal( 666, this.util.BpmToMs( 90 ) );
+			Assert.Equal( 6000, this.util.BpmToMs( 10 ) );
+			Assert.Equal( 200, this.util.BpmToMs( 300 ) );
+		}
+
+		[Fact]
+		public void TheVolumeScaleGoesFromMinus4000ToFull()
+		{
+			Assert.Equal( -4000, this.util.CalculVolumeSon( 0 ) );
+			Assert.Equal( -2000, this.util.CalculVolumeSon( 10 ) );
+			Assert.Equal( 0, this.util.CalculVolumeSon( 20 ) );
+		}
+
+		[Fact]
+		public void ExtractZipPutsEachFileInTheFolderOfItsExtensionAndReturnsTheRhythmXml()
+		{
+			string root = Path.Combine( Path.GetTempPath(), Guid.NewGuid().ToString( "N" ) ) + "/";
+			string previous = Environment.CurrentDirectory;
+			string[] names = { "a.mp3", "b.avi", "c.mpg", "d.mpeg", "e.rtf", "f.xml", "g.txt" };
+			try
+			{
+				foreach ( string folder in new[] { "in", "son", "video", "rtf", "rythmes", "ici" } )
+					Directory.CreateDirectory( root + folder );
+				foreach ( string name in names )
+					File.WriteAllText( root + "in/" + name, name );
+				this.util.AddZip( "x", Array.ConvertAll( names, n => root + "in/" + n ), root );
+				// a file of another type goes to the current folder
+				Environment.CurrentDirectory = root + "ici";
+
+				string xml = this.util.ExtractZip( root + "x.Rdata", root + "rythmes/", root + "son/", root + "video/", root + "rtf/" );
+
+				Assert.Equal( root + "rythmes/f.xml", xml );
+				foreach ( string path in new[] { "son/a.mp3", "video/b.avi", "video/c.mpg", "video/d.mpeg", "rtf/e.rtf", "rythmes/f.xml", "ici/g.txt" } )
+					Assert.Equal( Path.GetFileName( path ), File.ReadAllText( root + path ) );
+			}
+			finally
+			{
+				Environment.CurrentDirectory = previous;
+				Directory.Delete( root, true );
+			}
+		}
+	}
+}
