@@ -1,6 +1,4 @@
 using System;
-using System.ComponentModel;
-using System.ComponentModel.Design;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -235,36 +233,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		private void LoadContainers()
 		{
-			IDesignerHost host = null != this.toolbarsManager.Site
-				? this.toolbarsManager.Site.GetService( typeof( IDesignerHost ) ) as IDesignerHost
-				: null;
-
-			if ( null == host )
-				return;
-
-			foreach ( IComponent component in host.Container.Components )
-			{
-				Control control = component as Control;
-
-				if ( null == control || !( control is ContainerControl || control is Panel ) )
-					continue;
-
-				bool inUse = false;
-
-				foreach ( IComponent other in host.Container.Components )
-				{
-					UltraToolbarsManager manager = other as UltraToolbarsManager;
-
-					if ( null != manager && manager != this.toolbarsManager && manager.DockWithinContainer == control )
-					{
-						inUse = true;
-						break;
-					}
-				}
-
-				if ( !inUse )
-					this.lstContainers.Items.Add( control );
-			}
+			this.lstContainers.Items.AddRange( this.toolbarsManager.GetContainerControls() );
 
 			if ( this.lstContainers.Items.Count > 0 )
 				this.lstContainers.SelectedIndex = 0;

@@ -257,41 +257,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		[ DesignerSerializationVisibility( DesignerSerializationVisibility.Content ) ]
 		public AppearanceBase SideStripAppearance
 		{
-			get
-			{
-				if ( null == this.sideStripAppearance )
-				{
-					this.sideStripAppearance = new AppearanceHolder();
-					this.sideStripAppearance.SubObjectPropChanged += this.SubObjectPropChangeHandler;
-				}
-
-				if ( null != this.ToolbarsManager )
-					this.sideStripAppearance.Collection = this.ToolbarsManager.Appearances;
-
-				return this.sideStripAppearance.Appearance;
-			}
-			set
-			{
-				if ( null == this.sideStripAppearance ||
-					!this.sideStripAppearance.HasAppearance ||
-					value != this.sideStripAppearance.Appearance )
-				{
-					this.VerifyNotSharedSettings();
-
-					if ( null == this.sideStripAppearance )
-					{
-						this.sideStripAppearance = new AppearanceHolder();
-						this.sideStripAppearance.SubObjectPropChanged += this.SubObjectPropChangeHandler;
-					}
-
-					if ( null != this.ToolbarsManager )
-						this.sideStripAppearance.Collection = this.ToolbarsManager.Appearances;
-
-					this.sideStripAppearance.Appearance = value;
-
-					this.NotifyPropChange( PropertyIds.SideStripAppearance );
-				}
-			}
+			get { return this.GetAppearance( ref this.sideStripAppearance ); }
+			set { this.SetAppearance( ref this.sideStripAppearance, value, PropertyIds.SideStripAppearance ); }
 		}
 
 		/// <summary>
@@ -318,11 +285,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		[ EditorBrowsable(EditorBrowsableState.Never) ]
 		public void ResetSideStripAppearance()
 		{
-			if ( this.HasSideStripAppearance )
-			{
-				this.sideStripAppearance.Reset();
-				this.NotifyPropChange( PropertyIds.SideStripAppearance );
-			}
+			this.ResetAppearance( this.sideStripAppearance, PropertyIds.SideStripAppearance );
 		}
 
 		#endregion SideStripAppearance

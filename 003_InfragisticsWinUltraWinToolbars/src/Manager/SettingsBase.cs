@@ -467,7 +467,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region Appearance helpers
 
-		private AppearanceBase GetAppearance( ref AppearanceHolder holder )
+		internal AppearanceBase GetAppearance( ref AppearanceHolder holder )
 		{
 			if ( null == holder )
 			{
@@ -481,7 +481,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			return holder.Appearance;
 		}
 
-		private void SetAppearance( ref AppearanceHolder holder, AppearanceBase value, PropertyIds propId )
+		internal void SetAppearance( ref AppearanceHolder holder, AppearanceBase value, PropertyIds propId )
 		{
 			if ( null != holder && holder.HasAppearance && value == holder.Appearance )
 				return;
@@ -502,7 +502,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.NotifyPropChange( propId );
 		}
 
-		private void ResetAppearance( AppearanceHolder holder, PropertyIds propId )
+		internal void ResetAppearance( AppearanceHolder holder, PropertyIds propId )
 		{
 			if ( null != holder && holder.HasAppearance )
 			{

@@ -34,7 +34,10 @@ namespace Infragistics.Win.UltraWinToolbars
 			get { return null != this.toolbar.ToolbarsManager ? this.toolbar.ToolbarsManager.ToolbarSettings : null; }
 		}
 
-		private bool Resolve( DefaultableBoolean toolbarValue, DefaultableBoolean managerValue, bool defaultValue )
+		/// <summary>
+		/// Returns the own value when it is set, else the manager's, else the default.
+		/// </summary>
+		internal static bool Resolve( DefaultableBoolean toolbarValue, DefaultableBoolean managerValue, bool defaultValue )
 		{
 			if ( DefaultableBoolean.Default != toolbarValue )
 				return DefaultableBoolean.True == toolbarValue;
@@ -45,7 +48,10 @@ namespace Infragistics.Win.UltraWinToolbars
 			return defaultValue;
 		}
 
-		private int Resolve( int toolbarValue, int managerValue, int defaultValue )
+		/// <summary>
+		/// Returns the own value when it is set (not negative), else the manager's, else the default.
+		/// </summary>
+		internal static int Resolve( int toolbarValue, int managerValue, int defaultValue )
 		{
 			if ( toolbarValue >= 0 )
 				return toolbarValue;
@@ -66,7 +72,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		public bool AllowCustomizeResolved
 		{
-			get { return this.Resolve( this.Settings.AllowCustomize, null != this.ManagerSettings ? this.ManagerSettings.AllowCustomize : DefaultableBoolean.Default, true ); }
+			get { return Resolve( this.Settings.AllowCustomize, null != this.ManagerSettings ? this.ManagerSettings.AllowCustomize : DefaultableBoolean.Default, true ); }
 		}
 
 		/// <summary>
@@ -74,7 +80,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		public bool AllowDockTopResolved
 		{
-			get { return this.Resolve( this.Settings.AllowDockTop, null != this.ManagerSettings ? this.ManagerSettings.AllowDockTop : DefaultableBoolean.Default, true ); }
+			get { return Resolve( this.Settings.AllowDockTop, null != this.ManagerSettings ? this.ManagerSettings.AllowDockTop : DefaultableBoolean.Default, true ); }
 		}
 
 		/// <summary>
@@ -82,7 +88,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		public bool AllowDockBottomResolved
 		{
-			get { return this.Resolve( this.Settings.AllowDockBottom, null != this.ManagerSettings ? this.ManagerSettings.AllowDockBottom : DefaultableBoolean.Default, true ); }
+			get { return Resolve( this.Settings.AllowDockBottom, null != this.ManagerSettings ? this.ManagerSettings.AllowDockBottom : DefaultableBoolean.Default, true ); }
 		}
 
 		/// <summary>
@@ -90,7 +96,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		public bool AllowDockLeftResolved
 		{
-			get { return this.Resolve( this.Settings.AllowDockLeft, null != this.ManagerSettings ? this.ManagerSettings.AllowDockLeft : DefaultableBoolean.Default, true ); }
+			get { return Resolve( this.Settings.AllowDockLeft, null != this.ManagerSettings ? this.ManagerSettings.AllowDockLeft : DefaultableBoolean.Default, true ); }
 		}
 
 		/// <summary>
@@ -98,7 +104,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		public bool AllowDockRightResolved
 		{
-			get { return this.Resolve( this.Settings.AllowDockRight, null != this.ManagerSettings ? this.ManagerSettings.AllowDockRight : DefaultableBoolean.Default, true ); }
+			get { return Resolve( this.Settings.AllowDockRight, null != this.ManagerSettings ? this.ManagerSettings.AllowDockRight : DefaultableBoolean.Default, true ); }
 		}
 
 		/// <summary>
@@ -106,7 +112,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		public bool AllowFloatingResolved
 		{
-			get { return this.Resolve( this.Settings.AllowFloating, null != this.ManagerSettings ? this.ManagerSettings.AllowFloating : DefaultableBoolean.Default, true ); }
+			get { return Resolve( this.Settings.AllowFloating, null != this.ManagerSettings ? this.ManagerSettings.AllowFloating : DefaultableBoolean.Default, true ); }
 		}
 
 		/// <summary>
@@ -114,7 +120,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		public bool AllowHidingResolved
 		{
-			get { return this.Resolve( this.Settings.AllowHiding, null != this.ManagerSettings ? this.ManagerSettings.AllowHiding : DefaultableBoolean.Default, true ); }
+			get { return Resolve( this.Settings.AllowHiding, null != this.ManagerSettings ? this.ManagerSettings.AllowHiding : DefaultableBoolean.Default, true ); }
 		}
 
 		/// <summary>
@@ -153,7 +159,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		public bool FillEntireRowResolved
 		{
-			get { return this.Resolve( this.Settings.FillEntireRow, null != this.ManagerSettings ? this.ManagerSettings.FillEntireRow : DefaultableBoolean.Default, this.toolbar.IsMainMenuBar ); }
+			get { return Resolve( this.Settings.FillEntireRow, null != this.ManagerSettings ? this.ManagerSettings.FillEntireRow : DefaultableBoolean.Default, this.toolbar.IsMainMenuBar ); }
 		}
 
 		/// <summary>
@@ -178,7 +184,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		public int PaddingTopResolved
 		{
-			get { return this.Resolve( this.Settings.PaddingTop, null != this.ManagerSettings ? this.ManagerSettings.PaddingTop : -1, DefaultPadding ); }
+			get { return Resolve( this.Settings.PaddingTop, null != this.ManagerSettings ? this.ManagerSettings.PaddingTop : -1, DefaultPadding ); }
 		}
 
 		/// <summary>
@@ -186,7 +192,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		public int PaddingBottomResolved
 		{
-			get { return this.Resolve( this.Settings.PaddingBottom, null != this.ManagerSettings ? this.ManagerSettings.PaddingBottom : -1, DefaultPadding ); }
+			get { return Resolve( this.Settings.PaddingBottom, null != this.ManagerSettings ? this.ManagerSettings.PaddingBottom : -1, DefaultPadding ); }
 		}
 
 		/// <summary>
@@ -194,7 +200,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		public int PaddingLeftResolved
 		{
-			get { return this.Resolve( this.Settings.PaddingLeft, null != this.ManagerSettings ? this.ManagerSettings.PaddingLeft : -1, DefaultPadding ); }
+			get { return Resolve( this.Settings.PaddingLeft, null != this.ManagerSettings ? this.ManagerSettings.PaddingLeft : -1, DefaultPadding ); }
 		}
 
 		/// <summary>
@@ -202,7 +208,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		public int PaddingRightResolved
 		{
-			get { return this.Resolve( this.Settings.PaddingRight, null != this.ManagerSettings ? this.ManagerSettings.PaddingRight : -1, DefaultPadding ); }
+			get { return Resolve( this.Settings.PaddingRight, null != this.ManagerSettings ? this.ManagerSettings.PaddingRight : -1, DefaultPadding ); }
 		}
 
 		/// <summary>
@@ -210,7 +216,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		public int ToolSpacingResolved
 		{
-			get { return this.Resolve( this.Settings.ToolSpacing, null != this.ManagerSettings ? this.ManagerSettings.ToolSpacing : -1, 0 ); }
+			get { return Resolve( this.Settings.ToolSpacing, null != this.ManagerSettings ? this.ManagerSettings.ToolSpacing : -1, 0 ); }
 		}
 
 		/// <summary>
@@ -284,16 +290,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		public bool IsSideStripVisibleResolved
 		{
-			get
-			{
-				if ( DefaultableBoolean.Default != this.Settings.IsSideStripVisible )
-					return DefaultableBoolean.True == this.Settings.IsSideStripVisible;
-
-				if ( null != this.ManagerSettings && DefaultableBoolean.Default != this.ManagerSettings.IsSideStripVisible )
-					return DefaultableBoolean.True == this.ManagerSettings.IsSideStripVisible;
-
-				return false;
-			}
+			get { return ToolbarSettingsResolved.Resolve( this.Settings.IsSideStripVisible, null != this.ManagerSettings ? this.ManagerSettings.IsSideStripVisible : DefaultableBoolean.Default, false ); }
 		}
 
 		/// <summary>
@@ -301,16 +298,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		public int SideStripWidthResolved
 		{
-			get
-			{
-				if ( this.Settings.SideStripWidth >= 0 )
-					return this.Settings.SideStripWidth;
-
-				if ( null != this.ManagerSettings && this.ManagerSettings.SideStripWidth >= 0 )
-					return this.ManagerSettings.SideStripWidth;
-
-				return DefaultSideStripWidth;
-			}
+			get { return ToolbarSettingsResolved.Resolve( this.Settings.SideStripWidth, null != this.ManagerSettings ? this.ManagerSettings.SideStripWidth : -1, DefaultSideStripWidth ); }
 		}
 
 		/// <summary>

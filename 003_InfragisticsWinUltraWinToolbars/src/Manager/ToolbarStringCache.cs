@@ -16,7 +16,6 @@ namespace Infragistics.Win.UltraWinToolbars
 	{
 		#region Constants
 
-		private const int WM_SYSCOMMAND	= 0x0112;
 		private const int SC_MINIMIZE	= 0xF020;
 		private const int SC_CLOSE		= 0xF060;
 		private const int SC_RESTORE	= 0xF120;
@@ -137,7 +136,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			Form child = this.owner.ToolbarsManager.ActiveMdiChildForm;
 
 			if ( null != child && child.IsHandleCreated )
-				NativeWindowMethods.PostMessage( child.Handle, WM_SYSCOMMAND, (IntPtr)this.command, IntPtr.Zero );
+				NativeWindowMethods.PostMessage( child.Handle, NativeWindowMethods.WM_SYSCOMMAND, (IntPtr)this.command, IntPtr.Zero );
 		}
 
 		/// <summary>
