@@ -1758,7 +1758,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// When the toolbars are wider than the row together, they follow each other from the
 			// start and the ones past the end get what is left.
-			if ( position > available && positions[ 0 ] == 0 )
+			if ( this.TotalToolbarWidth > available )
 			{
 				position = 0;
 
