@@ -27,22 +27,28 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		internal void CloseUpAll()
 		{
-			System.Collections.ArrayList popups = this.toolbarsManager.PopupControls;
+			ClosePopupsAbove( this.toolbarsManager.PopupControls, 0, false );
 
-			while ( popups.Count > 0 )
+			this.keepToolbarCapture = false;
+		}
+
+		/// <summary>
+		/// Closes the popups of the list past its first <paramref name="keepCount"/> ones, the most recently opened first.
+		/// </summary>
+		internal static void ClosePopupsAbove( System.Collections.ArrayList popups, int keepCount, bool showAnimations )
+		{
+			while ( popups.Count > keepCount )
 			{
 				int count = popups.Count;
 				PopupControlBase popup = popups[ count - 1 ] as PopupControlBase;
 
 				if ( null != popup && null != popup.MenuAgent )
-					popup.MenuAgent.ClosePopup( false );
+					popup.MenuAgent.ClosePopup( showAnimations );
 
 				// A popup that did not unregister itself is dropped, so the loop always ends.
 				if ( popups.Count == count )
 					popups.RemoveAt( count - 1 );
 			}
-
-			this.keepToolbarCapture = false;
 		}
 
 		internal void Close()

@@ -468,20 +468,8 @@ namespace Infragistics.Win.UltraWinToolbars
 			ArrayList popups = this.ToolbarsManager.PopupControls;
 			int index = popups.IndexOf( this.popupControl );
 
-			if ( index < 0 )
-				return;
-
-			while ( popups.Count > index + 1 )
-			{
-				int count = popups.Count;
-				PopupControlBase popup = popups[ count - 1 ] as PopupControlBase;
-
-				if ( null != popup && null != popup.MenuAgent )
-					popup.MenuAgent.ClosePopup( showAnimations );
-
-				if ( popups.Count == count )
-					popups.RemoveAt( count - 1 );
-			}
+			if ( index >= 0 )
+				PopupControlCoordinator.ClosePopupsAbove( popups, index + 1, showAnimations );
 		}
 
 		/// <summary>

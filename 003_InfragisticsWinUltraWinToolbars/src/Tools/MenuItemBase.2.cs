@@ -294,17 +294,11 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		internal Rectangle CalculateImageRect( UIElement element )
 		{
-			Rectangle rect = element.RectInsideBorders;
-			MenuAgentBase agent = this.MenuAgent;
-			int width = 0;
+			Rectangle rect = this.MenuAgent.GetImageArea( element, true );
 
-			if ( agent.ShowImages )
-				width += agent.ImageSize.Width + 2 * agent.Metrics.MenuitemImagePaddingLeftRight;
-
-			if ( agent.ShowAddRemoveCheckColumn )
-				width += this.ToolbarsManager.CheckMarkElementSize.Width + ( this.ToolbarsManager.Style == ToolbarStyle.Office2003 ? 2 : 1 );
-
-			rect.Width = width;
+			// The check column is a pixel wider in the Office2003 style.
+			if ( this.MenuAgent.ShowAddRemoveCheckColumn && this.ToolbarsManager.Style == ToolbarStyle.Office2003 )
+				rect.Width++;
 
 			return rect;
 		}

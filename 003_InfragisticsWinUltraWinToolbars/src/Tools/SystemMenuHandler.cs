@@ -112,10 +112,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				MenuIdentifiedTool tool = new MenuIdentifiedTool( "SystemMenu" + info.Id.ToString(), (int)info.Id, this.handle );
 
-				// The accelerator follows a tab in the menu text; the tool shows it as its shortcut text instead.
-				string text = GetMenuText( menu, (uint)i, MF_BYPOSITION );
-				int tab = text.IndexOf( '\t' );
-				tool.SharedProps.Caption = tab < 0 ? text : text.Substring( 0, tab );
+				tool.SharedProps.Caption = GetMenuText( menu, (uint)i, MF_BYPOSITION );
 				tool.SharedProps.Enabled = ( info.State & MFS_DISABLED ) == 0;
 
 				this.Tools.AddInternal( tool );
@@ -138,9 +135,6 @@ namespace Infragistics.Win.UltraWinToolbars
 				return;
 
 			string text = GetMenuText( menu, SC_CLOSE, MF_BYCOMMAND );
-			int tab = text.IndexOf( '\t' );
-			if ( tab >= 0 )
-				text = text.Substring( 0, tab );
 
 			if ( text.Length > 0 )
 				ToolbarStringCache.CachedCloseWindowTooltip = text.Replace( "&", string.Empty );
@@ -157,6 +151,9 @@ namespace Infragistics.Win.UltraWinToolbars
 			return tool;
 		}
 
+		/// <summary>
+		/// Returns the text of a menu item without the accelerator that follows a tab in it.
+		/// </summary>
 		private static string GetMenuText( IntPtr menu, uint item, int flags )
 		{
 			IntPtr buffer = Marshal.AllocHGlobal( MaxTextLength );
@@ -164,8 +161,10 @@ namespace Infragistics.Win.UltraWinToolbars
 			try
 			{
 				int length = NativeWindowMethods.GetMenuString( menu, item, buffer, MaxTextLength, flags );
+				string text = length > 0 ? Marshal.PtrToStringAnsi( buffer, length ) : string.Empty;
+				int tab = text.IndexOf( '\t' );
 
-				return length > 0 ? Marshal.PtrToStringAnsi( buffer, length ) : string.Empty;
+				return tab < 0 ? text : text.Substring( 0, tab );
 			}
 			finally
 			{
