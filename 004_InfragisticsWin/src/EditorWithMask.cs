@@ -870,8 +870,7 @@ namespace Infragistics.Win
 				// 12 AM is hour 0 and 12 PM hour 12: the hour is taken modulo 12, and moved into
 				// the afternoon when the AM/PM text matches the PM value, ignoring case.
 				hour %= 12;
-				if (hour < 12
-					&& null != ampmSection.PMValue
+				if (null != ampmSection.PMValue
 					&& String.Compare(ampmSection.PMValue, ampmSection.GetText(MaskMode.IncludeLiterals), true, System.Globalization.CultureInfo.CurrentCulture) == 0 )
 				{
 					hour += 12;

@@ -17,15 +17,6 @@ namespace Infragistics.Win
 	{
 		#region Private Members
 
-		private const int WM_KEYDOWN = 0x100;
-		private const int WM_LBUTTONDOWN = 0x201;
-		private const int WM_RBUTTONDOWN = 0x204;
-		private const int WM_MBUTTONDOWN = 0x207;
-		private const int WM_NCLBUTTONDOWN = 0xA1;
-		private const int WM_NCRBUTTONDOWN = 0xA4;
-		private const int WM_NCMBUTTONDOWN = 0xA7;
-		private const int VK_ESCAPE = 0x1B;
-
 		// The open drop-downs, in the order they were opened.
 		private static ArrayList dropDowns = new ArrayList();
 		private static MouseMessageFilter messageFilter = null;
@@ -511,17 +502,17 @@ namespace Infragistics.Win
 			{
 				switch ( m.Msg )
 				{
-					case WM_LBUTTONDOWN:
-					case WM_RBUTTONDOWN:
-					case WM_MBUTTONDOWN:
-					case WM_NCLBUTTONDOWN:
-					case WM_NCRBUTTONDOWN:
-					case WM_NCMBUTTONDOWN:
+					case UnsafeNativeMethods.WM_LBUTTONDOWN:
+					case UnsafeNativeMethods.WM_RBUTTONDOWN:
+					case UnsafeNativeMethods.WM_MBUTTONDOWN:
+					case UnsafeNativeMethods.WM_NCLBUTTONDOWN:
+					case UnsafeNativeMethods.WM_NCRBUTTONDOWN:
+					case UnsafeNativeMethods.WM_NCMBUTTONDOWN:
 						DropDownManager.CloseAutoCloseUpDropDowns( Control.MousePosition, false );
 						break;
 
-					case WM_KEYDOWN:
-						if ( VK_ESCAPE == ( m.WParam.ToInt64() & 0xFFFF ) && dropDowns.Count > 0 )
+					case UnsafeNativeMethods.WM_KEYDOWN:
+						if ( UnsafeNativeMethods.VK_ESCAPE == ( m.WParam.ToInt64() & 0xFFFF ) && dropDowns.Count > 0 )
 						{
 							DropDownInfo last = (DropDownInfo)dropDowns[dropDowns.Count - 1];
 

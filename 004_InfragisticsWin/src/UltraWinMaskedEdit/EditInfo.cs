@@ -47,11 +47,6 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 		#region Properties
 
-		internal OwnerContext MaskInfo
-		{
-			get { return this.maskInfo; }
-		}
-
 		internal SectionsCollection Sections
 		{
 			get { return this.maskInfo.Sections; }

@@ -350,10 +350,16 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 		#region Sizes
 
-		private Font GetFont()
+		private Control GetControl()
 		{
 			OwnerContext ownerContext = this.MaskInfo as OwnerContext;
-			Control control = null != ownerContext && null != ownerContext.Owner ? ownerContext.Owner.GetControl( ownerContext.Context ) : null;
+
+			return null != ownerContext && null != ownerContext.Owner ? ownerContext.Owner.GetControl( ownerContext.Context ) : null;
+		}
+
+		private Font GetFont()
+		{
+			Control control = this.GetControl();
 
 			return null != control ? control.Font : Control.DefaultFont;
 		}
@@ -398,8 +404,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			int width = 0;
 			int height = 0;
 
-			using ( Bitmap bitmap = new Bitmap( 1, 1 ) )
-			using ( Graphics graphics = Graphics.FromImage( bitmap ) )
+			using ( Graphics graphics = DrawUtility.CreateReferenceGraphics( this.GetControl() ) )
 			{
 				for ( int i = 0; i < count; i++ )
 				{
