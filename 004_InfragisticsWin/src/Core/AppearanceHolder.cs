@@ -116,8 +116,7 @@ namespace Infragistics.Win
 			if ( null == this.appearance )
 				return false;
 
-			Appearance root = this.RootAppearance;
-			if ( null != root && null != this.collection && this.collection.IndexOf( root ) >= 0 )
+			if ( this.HoldsCollectionAppearance )
 				return true;
 
 			return this.appearance.ShouldSerialize();
@@ -133,14 +132,22 @@ namespace Infragistics.Win
 			clone.collection = this.collection;
 
 			if ( null != this.appearance )
-			{
-				Appearance root = this.RootAppearance;
-				bool shared = null != root && null != this.collection && this.collection.IndexOf( root ) >= 0;
-
-				clone.SetAppearance( shared ? this.appearance : (AppearanceBase)this.appearance.Clone() );
-			}
+				clone.SetAppearance( this.HoldsCollectionAppearance ? this.appearance : (AppearanceBase)this.appearance.Clone() );
 
 			return clone;
+		}
+
+		/// <summary>
+		/// True when the held appearance, or the root of a held linked appearance, is one of the
+		/// collection's appearances, so it is shared rather than the holder's own.
+		/// </summary>
+		private bool HoldsCollectionAppearance
+		{
+			get
+			{
+				Appearance root = this.RootAppearance;
+				return null != root && null != this.collection && this.collection.IndexOf( root ) >= 0;
+			}
 		}
 
 		private void SetAppearance( AppearanceBase value )

@@ -353,12 +353,7 @@ namespace Infragistics.Win
 			if ( borderColor3DBase.IsEmpty )
 				borderColor3DBase = SystemColors.Control;
 
-			if ( buttonStyle == UIElementButtonStyle.Default )
-				buttonStyle = UIElementButtonStyle.Button;
-
-			if ( flatMode && ( buttonStyle == UIElementButtonStyle.Button || buttonStyle == UIElementButtonStyle.Button3D ||
-				buttonStyle == UIElementButtonStyle.Button3DOldStyle || buttonStyle == UIElementButtonStyle.ButtonSoft ) )
-				buttonStyle = UIElementButtonStyle.Flat;
+			buttonStyle = DrawUtility.AdjustedButtonStyle( buttonStyle, flatMode );
 
 			bool pressed = ( buttonState & UIElementButtonState.MouseDownAndOver ) == UIElementButtonState.MouseDownAndOver ||
 				( buttonState & ( UIElementButtonState.StateButtonDown | UIElementButtonState.Indeterminate ) ) != 0;

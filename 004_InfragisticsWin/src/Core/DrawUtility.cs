@@ -70,12 +70,11 @@ namespace Infragistics.Win
 		public static UIElementBorderWidths CalculateButtonBorderWidths( UIElementButtonStyle buttonStyle, UIElementButtonState buttonState,
 			Border3DSide sides, UIElement element, bool largestWidths )
 		{
-			UIElementButtonStyle style = element != null ? AdjustedButtonStyle( buttonStyle, element ) : buttonStyle;
+			UIElementButtonStyle style = AdjustedButtonStyle( buttonStyle, element );
 			int width;
 
 			switch ( style )
 			{
-				case UIElementButtonStyle.Default:
 				case UIElementButtonStyle.Button:
 				case UIElementButtonStyle.Button3D:
 				case UIElementButtonStyle.Button3DOldStyle:
@@ -120,10 +119,18 @@ namespace Infragistics.Win
 		/// </summary>
 		public static UIElementButtonStyle AdjustedButtonStyle( UIElementButtonStyle buttonStyle, UIElement element )
 		{
+			return AdjustedButtonStyle( buttonStyle, IsFlatMode( element ) );
+		}
+
+		/// <summary>
+		/// Resolves the Default style to Button, and the raised styles to Flat in flat mode.
+		/// </summary>
+		internal static UIElementButtonStyle AdjustedButtonStyle( UIElementButtonStyle buttonStyle, bool flatMode )
+		{
 			if ( buttonStyle == UIElementButtonStyle.Default )
 				buttonStyle = UIElementButtonStyle.Button;
 
-			if ( IsFlatMode( element ) )
+			if ( flatMode )
 			{
 				switch ( buttonStyle )
 				{
