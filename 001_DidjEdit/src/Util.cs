@@ -99,9 +99,9 @@ namespace DidjEdit
         // ZIP
         public void AddZip(string zipFileName, string[] entryPatterns, string repertoire)
         {
-            // The ".Rdata" suffix is always appended and the archive lands in repertoire, which
-            // must end with a separator.
-            zipFileName = zipFileName + ".Rdata";
+            // The ".rdata" suffix that the import dialogs filter on is always appended and the
+            // archive lands in repertoire, which must end with a separator.
+            zipFileName = zipFileName + ".rdata";
             ZipWriter zipWriter = new ZipWriter(repertoire + zipFileName);
 
             byte[] content = new byte[4096];

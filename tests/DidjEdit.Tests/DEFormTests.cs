@@ -74,7 +74,7 @@ namespace DidjEdit.Tests
 				Assert.Equal( new[] { "metronome.wav" }, Files( s, "son" ) );
 				Assert.Empty( Files( s, "video" ).Concat( Files( s, "rtf" ) ) );
 
-				s.Click( "Import", Dialogs.File( s.Data + "rythmes/" + Sample + ".Rdata" ), Dialogs.Press( "OK" ) );
+				s.Click( "Import", Dialogs.File( s.Data + "rythmes/" + Sample + ".rdata" ), Dialogs.Press( "OK" ) );
 				Assert.Equal( new[] { Sample }, Names( s ) );
 				Assert.Contains( "<son>rythme1.mp3</son>", s.Base );
 				Assert.Equal( sound, File.ReadAllBytes( s.Data + "son/rythme1.mp3" ) );
@@ -92,7 +92,7 @@ namespace DidjEdit.Tests
 				s.Click( "menuRythmeExportComplet", Dialogs.Press( "OK" ) );
 
 				// Yes: the base is emptied before the import
-				s.Click( "menuRythmeImportComplet", Dialogs.Press( "Yes" ), Dialogs.File( s.Data + "rythmes/ExportComplet.Rdata" ), Dialogs.Press( "OK" ) );
+				s.Click( "menuRythmeImportComplet", Dialogs.Press( "Yes" ), Dialogs.File( s.Data + "rythmes/ExportComplet.rdata" ), Dialogs.Press( "OK" ) );
 				Assert.Equal( new[] { Sample, "Second" }, Names( s ) );
 				Assert.Equal( new[] { "metronome.wav", "rythme1.mp3" }, Files( s, "son" ) );
 				Assert.Equal( new[] { "rythme1.avi" }, Files( s, "video" ) );

@@ -51,7 +51,8 @@ namespace DidjEdit.Tests
 				// a file of another type goes to the current folder
 				Environment.CurrentDirectory = root + "ici";
 
-				string xml = this.util.ExtractZip( root + "x.Rdata", root + "rythmes/", root + "son/", root + "video/", root + "rtf/" );
+				// the archive is read back under the name that the import dialogs' *.rdata filter lists
+				string xml = this.util.ExtractZip( root + "x.rdata", root + "rythmes/", root + "son/", root + "video/", root + "rtf/" );
 
 				Assert.Equal( root + "rythmes/f.xml", xml );
 				foreach ( string path in new[] { "son/a.mp3", "video/b.avi", "video/c.mpg", "video/d.mpeg", "rtf/e.rtf", "rythmes/f.xml", "ici/g.txt" } )
