@@ -1,7 +1,8 @@
 // Stand-in for Microsoft.DirectX.AudioVideoPlayback (Managed DirectX audio and video playback),
 // which can't be had here. A sound device and a video renderer are not rebuilt: these players
 // play nothing. They read the length of the file itself (through TagLibSharp), keep the play,
-// pause and stop state, and move CurrentPosition with the clock while playing.
+// pause and stop state, and move CurrentPosition with the clock while playing, up to the end of
+// the clip, where they are no longer playing.
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -45,12 +46,14 @@ namespace Microsoft.DirectX.AudioVideoPlayback
 			}
 		}
 
-		public bool Playing { get; private set; }
+		/// <summary>True from Play until Pause, Stop or the end of the clip, where the position stays.</summary>
+		public bool Playing { get { return horloge.IsRunning && CurrentPosition < duration; } }
 		public bool Paused { get; private set; }
 
+		/// <summary>Plays from the position; a clip that has played to its end starts again.</summary>
 		public void Play()
 		{
-			Playing = true;
+			if (CurrentPosition >= duration) CurrentPosition = 0.0;
 			Paused = false;
 			horloge.Start();
 		}
@@ -59,7 +62,6 @@ namespace Microsoft.DirectX.AudioVideoPlayback
 		{
 			positionDepart = CurrentPosition;
 			horloge.Reset();
-			Playing = false;
 			Paused = true;
 		}
 
@@ -68,7 +70,6 @@ namespace Microsoft.DirectX.AudioVideoPlayback
 		{
 			positionDepart = 0.0;
 			horloge.Reset();
-			Playing = false;
 			Paused = false;
 		}
 
