@@ -294,6 +294,20 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 		#endregion //PointInAdjustableArea
 
+		#region PositionChildElements
+		/// <summary>
+		/// Adds the element of the tool's editor, which draws the text and takes the typing, over the area inside the borders.
+		/// </summary>
+		protected override void PositionChildElements()
+		{
+			this.embeddableElement = this.Tool.Editor.GetEmbeddableElement( this, this.ToolbarsManager.EmbeddableEditorOwner, this.Tool, this.embeddableElement );
+			this.embeddableElement.Rect = this.RectInsideBorders;
+
+			this.ChildElements.Clear();
+			this.ChildElements.Add( this.embeddableElement );
+		}
+		#endregion //PositionChildElements
+
 		#region WantsMouseHoverNotification
         /// <summary>
         /// Overridable method which returns true if the element wants to receive <see cref="OnMouseHover"/> notification.

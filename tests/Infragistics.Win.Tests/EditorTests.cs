@@ -35,6 +35,21 @@ namespace Infragistics.Win.Tests
 			Assert.Equal( "", editor.GetText( MaskMode.Raw ) );
 		}
 
+		[Fact]
+		public void BeforeEnterEditModeSeesTheElementAndARefusalLeavesEditModeOff()
+		{
+			TestOwner owner = new TestOwner();
+			EditorWithText editor = new EditorWithText();
+			owner.Editor = editor;
+			EmbeddableUIElementBase element = editor.GetEmbeddableElement( owner.Control.Main, owner, null, null );
+			EmbeddableUIElementBase seen = null;
+			editor.BeforeEnterEditMode += ( s, e ) => { seen = editor.ElementBeingEdited; e.Cancel = true; };
+
+			Assert.False( editor.EnterEditMode( element ) );
+			Assert.Same( element, seen );
+			Assert.False( editor.IsInEditMode );
+		}
+
 		[Theory]
 		[InlineData( "DateTime" )]
 		[InlineData( "Check" )]

@@ -523,17 +523,19 @@ namespace Infragistics.Win
 				return false;
 
 			bool cancel = false;
+			this.elementBeingEdited = embeddableElement;
 			this.OnBeforeEnterEditMode( ref cancel );
 
 			if ( cancel )
+			{
+				this.elementBeingEdited = null;
 				return false;
+			}
 
 			this.isEnteringEditMode = true;
 
 			try
 			{
-				this.elementBeingEdited = embeddableElement;
-
 				this.HookOwnerKeyEvents( true );
 
 				this.OnAfterEnterEditMode();
@@ -588,7 +590,7 @@ namespace Infragistics.Win
 		}
 
 		/// <summary>
-		/// Called before the editor enters edit mode; raises BeforeEnterEditMode.
+		/// Called before the editor enters edit mode, while ElementBeingEdited already holds the element; raises BeforeEnterEditMode.
 		/// </summary>
 		protected virtual void OnBeforeEnterEditMode( ref bool cancel )
 		{
