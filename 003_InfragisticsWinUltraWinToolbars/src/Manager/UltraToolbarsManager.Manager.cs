@@ -466,7 +466,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				editor.CloseUp();
 
 			if ( this.activeTool == tool && ( null == editor || !editor.IsInEditMode ) )
-				this.ActivateTool( null, false, false );
+				this.ActivateTool( null, false, true );
 		}
 
 		/// <summary>
