@@ -40,6 +40,9 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.BackColor			= SystemColors.Info;
 			this.ForeColor			= SystemColors.InfoText;
 
+			// The tip takes no input, so it cannot take the keyboard focus from the form when it shows.
+			this.Enabled			= false;
+
 			this.SetStyle( ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.ResizeRedraw, true );
 		}
 
@@ -90,6 +93,15 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get { return this.borderStyle; }
 			set { this.borderStyle = value; this.Invalidate(); }
+		}
+
+		/// <summary>
+		/// The font of the tip: a copy of the font given, which the caller may dispose at once.
+		/// </summary>
+		public override Font Font
+		{
+			get { return base.Font; }
+			set { base.Font = null != value ? new Font( value.Name, value.Size, value.Style, value.Unit ) : null; }
 		}
 
 		/// <summary>

@@ -423,11 +423,13 @@ namespace Infragistics.Win.UltraWinToolbars
 		#region Activation and editing
 
 		/// <summary>
-		/// The tool tip of the previous tool goes away when another tool becomes active.
+		/// The tool tip goes away when no tool is active any more. A tool that becomes active keeps
+		/// the tip that it showed when the pointer entered it, before it was activated.
 		/// </summary>
 		private void OnActiveToolChanged()
 		{
-			this.HideToolTip();
+			if ( null == this.activeTool )
+				this.HideToolTip();
 		}
 
 		/// <summary>
