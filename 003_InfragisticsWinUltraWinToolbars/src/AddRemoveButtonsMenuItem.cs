@@ -56,6 +56,21 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 
 		/// <summary>
+		/// The item becomes the active item of its menu, e.g. when the mouse enters or presses it.
+		/// </summary>
+		protected internal override void OnActivate()
+		{
+			base.OnActivate();
+			this.mouseDownInTool = true;
+		}
+
+		protected internal override void OnDeactivate()
+		{
+			base.OnDeactivate();
+			this.mouseDownInTool = false;
+		}
+
+		/// <summary>
 		/// Opens the add or remove buttons menu of the toolbar in the Office2000 style, the toolbar picker in the others.
 		/// </summary>
 		protected internal override void DropDownPopup( Control owner, Point location, Rectangle exclusionRect, DropDownPosition position, bool isFlyoutOperation, bool selectFirstItem, bool fromKeyboard, bool suppressAnimation )

@@ -277,6 +277,23 @@ namespace Infragistics.Win.UltraWinToolbars
 				return false;
 			}
 		}
+
+		/// <summary>
+		/// The item becomes the active item of its menu: it draws as active, and the tool it toggles
+		/// is not activated (<see cref="ActivatesTool"/>).
+		/// </summary>
+		protected internal override void OnActivate()
+		{
+			this.fDrawAsActive = true;
+			this.InvalidateToolFromMouseInteraction();
+		}
+
+		protected internal override void OnDeactivate()
+		{
+			this.fDrawAsActive = false;
+			this.InvalidateToolFromMouseInteraction();
+		}
+
 		protected internal override Infragistics.Win.EmbeddableEditorBase Editor
 		{
 			get
