@@ -62,7 +62,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 
 		/// <summary>
-		/// Called once the popup is shown and its items are laid out.
+		/// Called once the popup control is made, before it drops down: the other menus that an override
+		/// closes then (as the toolbar picker does) leave this one to open.
 		/// </summary>
 		protected internal virtual void OnPopupOpened( object sender, EventArgs e )
 		{
@@ -247,16 +248,18 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( DropDownManager.IsDroppedDown( owner ) )
 				DropDownManager.CloseDropDown( owner );
 
+			this.OnPopupOpened( this, EventArgs.Empty );
+
 			this.isPopupShown = true;
 			this.OnPopupOpening();
 
-			// The menu closes when the mouse is pressed outside it; Escape and the focus are left to the manager.
+			// The menu closes when the mouse is pressed outside it, Escape is left to the manager; a focus that the
+			// popup's window took goes back to the owner when it closes.
 			DropDownManager.DropDown( owner, this.popupControl, null, this.CloseUpEventHandler, exclusionRect,
-				size, popupLocation, true, false, false, true, GetDropDownManagerPosition( position ) );
+				size, popupLocation, true, false, true, true, GetDropDownManagerPosition( position ) );
 
 			this.PositionChildElements();
 
-			this.OnPopupOpened( this, EventArgs.Empty );
 			this.OnAfterToolDropdown();
 			this.OnDropdownCompleted();
 
