@@ -280,6 +280,9 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 		internal CalculatorButtonUIElement( UltraCalculatorUIElement parent, CalculatorButton button ) : base( parent )
 		{
 			this.button = button;
+
+			// the base raises ElementClick for a click of the left button
+			this.ElementClick += new UIElementEventHandler( this.OnElementClick );
 		}
 
 		private UltraCalculator Calculator
@@ -309,14 +312,10 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 			base.InitAppearance( ref appearance, ref requestedProps );
 		}
 
-		/// <summary>
-		/// Pushes the button through the calculator.
-		/// </summary>
-		protected override bool ButtonClick()
+		// Pushes the button through the calculator.
+		private void OnElementClick( object sender, UIElementEventArgs e )
 		{
 			this.Calculator.PushCalculatorButton( this.button );
-
-			return true;
 		}
 	}
 
