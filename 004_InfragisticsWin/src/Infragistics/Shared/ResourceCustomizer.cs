@@ -30,24 +30,5 @@ namespace Infragistics.Shared
 			lock ( this.customizedStrings.SyncRoot )
 				return (string)this.customizedStrings[ key ];
 		}
-
-		/// <summary>
-		/// Replaces the text of the resource with the given key; null restores the resource text.
-		/// </summary>
-		/// <param name="key">The resource key.</param>
-		/// <param name="customizedText">The text to use instead, or null.</param>
-		public void SetCustomizedString( string key, string customizedText )
-		{
-			if ( null == key )
-				throw new ArgumentNullException( "key" );
-
-			lock ( this.customizedStrings.SyncRoot )
-			{
-				if ( null == customizedText )
-					this.customizedStrings.Remove( key );
-				else
-					this.customizedStrings[ key ] = customizedText;
-			}
-		}
 	}
 }
