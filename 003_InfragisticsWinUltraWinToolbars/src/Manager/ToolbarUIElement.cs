@@ -490,7 +490,8 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( null != dockAreaElement )
 				dockAreaElement.SetCapturedToolbar( tb );
 
-			captureMouseForElement = this;
+			// The dock area's element moves and ends the drag, and only while it holds the capture.
+			captureMouseForElement = dockAreaElement;
 			return true;
 		}
 
@@ -519,6 +520,12 @@ namespace Infragistics.Win.UltraWinToolbars
 					rect.Left + ( rect.Width - image.Width ) / 2,
 					rect.Top + ( rect.Height - image.Height ) / 2,
 					image.Width, image.Height );
+			}
+
+			protected override bool OnMouseDown( MouseEventArgs e, bool adjustableArea, ref UIElement captureMouseForElement )
+			{
+				// The press is the button's own: it does not start moving the toolbar.
+				return true;
 			}
 
 			protected override void OnClick()
