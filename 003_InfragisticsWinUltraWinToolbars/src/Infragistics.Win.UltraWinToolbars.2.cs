@@ -1144,7 +1144,9 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <returns></returns>
 		internal bool IsPointInDockArea( Point ptScreen, UltraToolbar draggingTool )
 		{
-			Rectangle rect = this.RectangleToScreen( this.ClientRectangle );
+			// Mapped through the parent: an empty area is a window of no size, which Mono's X11
+			// driver leaves where it was when the form moves or grows.
+			Rectangle rect = this.Parent.RectangleToScreen( this.Bounds );
 
 			// The hit area grows outward from the docked edge by 20 pixels, and by more on Left
 			// and Bottom when a toolbar of this area is being dragged.
