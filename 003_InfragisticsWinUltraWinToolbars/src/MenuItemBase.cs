@@ -42,11 +42,12 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 
 		/// <summary>
-		/// Creates, or reuses, the element that displays the item and remembers it as the item's element.
+		/// Creates, or reuses, the element that displays the item, enabled as the item is, and remembers it as the item's element.
 		/// </summary>
 		internal UIElement CreateUIElement( UIElement parentElement, UIElement existingElement )
 		{
 			this.uiElement = this.OnCreateNewUIElement( parentElement, existingElement );
+			this.uiElement.Enabled = this.Enabled;
 
 			return this.uiElement;
 		}

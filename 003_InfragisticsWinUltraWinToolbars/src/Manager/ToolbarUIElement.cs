@@ -339,6 +339,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				return;
 
 			toolElement.Rect = rect;
+			toolElement.Enabled = tool.EnabledResolved;
 			this.ChildElements.Add( toolElement );
 		}
 
