@@ -159,6 +159,32 @@ namespace Infragistics.Win.Tests
 		}
 
 		[Fact]
+		public void AFlatButtonShowsItsBorderOnlyWhileHotPressedOrChecked()
+		{
+			HostControl host = new HostControl();
+			ImageAndTextButtonUIElement button = new ImageAndTextButtonUIElement( host.Main, UIElementButtonType.Toggle );
+			button.Style = UIElementButtonStyle.FlatButton;
+			button.Rect = new Rectangle( 0, 0, 40, 20 );
+
+			Func<Color> left = delegate
+			{
+				using ( Bitmap bitmap = new Bitmap( 40, 20 ) )
+				using ( Graphics graphics = Graphics.FromImage( bitmap ) )
+				{
+					button.Draw( graphics, button.Rect, false, false );
+					return bitmap.GetPixel( 0, 10 );
+				}
+			};
+
+			Assert.Equal( SystemColors.Control.ToArgb(), left().ToArgb() );
+			button.ButtonState = UIElementButtonState.MouseOver;
+			Assert.Equal( SystemColors.WindowFrame.ToArgb(), left().ToArgb() );
+			button.ButtonState = UIElementButtonState.Normal;
+			button.InitializeCheckState( true );
+			Assert.Equal( SystemColors.WindowFrame.ToArgb(), left().ToArgb() );
+		}
+
+		[Fact]
 		public void HiddenTabDoesNotShiftTheSelection()
 		{
 			TabInfo info = new TabInfo();

@@ -273,6 +273,18 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 
 		/// <summary>
+		/// Returns the element of a button tool, holding the checked state so that it is drawn pressed.
+		/// </summary>
+		protected override UIElement GetToolbarUIElement( ToolBase tool, UIElement parentElement, UIElement previousElement, bool drawAsActive, bool drawAsPressed )
+		{
+			ButtonToolUIElement element = (ButtonToolUIElement)base.GetToolbarUIElement( tool, parentElement, previousElement, drawAsActive, drawAsPressed );
+
+			element.InitializeCheckState( this.Checked );
+
+			return element;
+		}
+
+		/// <summary>
 		/// Toggles the checked state and raises the ToolClick event. A checked tool of an
 		/// <see cref="OptionSet"/> that does not allow all tools up stays checked.
 		/// </summary>

@@ -377,12 +377,12 @@ namespace Infragistics.Win
 					break;
 
 				case UIElementButtonStyle.Flat:
-				case UIElementButtonStyle.FlatButton:
 				case UIElementButtonStyle.WindowsXPCommandButton:
 					this.DrawLines( graphics, rect, sides, borderColor, borderColor, DashStyle.Solid );
 					break;
 
 				case UIElementButtonStyle.FlatBorderless:
+				case UIElementButtonStyle.FlatButton:
 					if ( hot || pressed )
 						this.DrawLines( graphics, rect, sides, borderColor, borderColor, DashStyle.Solid );
 					break;
