@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Windows.Forms;
-using Infragistics.Win.UltraWinToolbars;
 using Microsoft.Win32;
 using Xunit;
 
@@ -12,18 +12,17 @@ using Xunit;
 namespace DidjEdit.Tests
 {
 	/// <summary>
-	/// DidjEdit started as its start command does it, on a copy of the shipped data folder made for
-	/// the test: the registry value SOFTWARE\DidjEdit "chemin" (Mono keeps its registry in files,
-	/// here in a folder of the test run) points at the copy, which is also the current folder
-	/// (the program writes an exported rhythm's XML there).
+	/// DidjEdit's data as its start command sets it up, on a copy of the shipped data folder made
+	/// for the test: the registry value SOFTWARE\DidjEdit "chemin" (Mono keeps its registry in
+	/// files, here in a folder of the test run) points at the copy, which is also the current
+	/// folder. Its dialogs are answered by the steps given to Dialogs.
 	/// </summary>
 	sealed class Session : IDisposable
 	{
 		static readonly string Root = Path.Combine( Path.GetTempPath(), "didjedit-tests-" + Guid.NewGuid().ToString( "N" ) );
 
 		public readonly string Data = Path.Combine( Root, Guid.NewGuid().ToString( "N" ) ) + "/";
-		public readonly DEForm Form;
-		readonly Dialogs dialogs = new Dialogs();
+		public readonly Dialogs Dialogs = new Dialogs();
 		readonly string previousFolder = Environment.CurrentDirectory;
 
 		static Session()
@@ -47,59 +46,25 @@ namespace DidjEdit.Tests
 				key.Flush();
 			}
 			Environment.CurrentDirectory = this.Data;
-			try
-			{
-				this.Form = new DEForm();
-				this.Form.Show();
-				Application.DoEvents();
-				this.dialogs.Check();
-			}
-			catch
-			{
-				this.Dispose();
-				throw;
-			}
-		}
-
-		public UltraToolbarsManager Manager { get { return this.Get<UltraToolbarsManager>( "ultraToolbarsManager" ); } }
-
-		public ListView List { get { return this.Get<ListView>( "RythmeLV" ); } }
-
-		/// <summary>A field of the window, as its handlers leave it.</summary>
-		public T Get<T>( string field )
-		{
-			return (T)typeof( DEForm ).GetField( field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public ).GetValue( this.Form );
 		}
 
 		/// <summary>
-		/// The manager raises ToolClick for the tool of that key, as a click on its button or menu
-		/// entry does; the dialogs it opens get these answers.
+		/// What the window's constructor reads before it builds the window (Configuration: the
+		/// folders and the button images), on a DEForm whose constructor does not run. The window
+		/// itself is refused by the licence check of its toolbars manager, which this one never
+		/// creates.
 		/// </summary>
-		public void Click( string key, params Dialogs.Step[] answers )
+		public DEForm Settings()
 		{
-			this.dialogs.Answer( delegate
-			{
-				typeof( ToolBase ).GetMethod( "OnToolClick", BindingFlags.Instance | BindingFlags.NonPublic, null, Type.EmptyTypes, null )
-					.Invoke( this.Manager.Tools[ key ], null );
-				Application.DoEvents();
-			}, answers );
+			DEForm window = (DEForm)FormatterServices.GetUninitializedObject( typeof( DEForm ) );
+			GC.SuppressFinalize( window );
+			window.Configuration();
+			return window;
 		}
-
-		/// <summary>Selects the row of the list, as a click on it does.</summary>
-		public void Select( int row )
-		{
-			this.List.Items[ row ].Selected = true;
-			Application.DoEvents();
-			this.dialogs.Check();
-		}
-
-		public string Base { get { return File.ReadAllText( this.Data + "rythmes/rythmes.xml" ); } }
 
 		public void Dispose()
 		{
-			if ( this.Form != null )
-				this.Form.Dispose();
-			this.dialogs.Dispose();
+			this.Dialogs.Dispose();
 			Environment.CurrentDirectory = this.previousFolder;
 			Directory.Delete( this.Data, true );
 		}

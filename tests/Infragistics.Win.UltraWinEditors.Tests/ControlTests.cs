@@ -18,6 +18,8 @@ namespace Infragistics.Win.UltraWinEditors.Tests
 			Assert.Throws<LicenseException>( () => new UltraNumericEditor() );
 			Assert.Throws<LicenseException>( () => new UltraOptionSet() );
 			Assert.Throws<LicenseException>( () => new UltraCalculator() );
+			Assert.Throws<LicenseException>( () => new UltraCalculatorDropDown() );
+			Assert.Throws<LicenseException>( () => new UltraComboEditor() );
 		}
 
 		[Theory]

@@ -1,56 +1,53 @@
 using System;
+using System.ComponentModel;
 using Infragistics.Win.UltraWinToolbars;
 using Xunit;
 
 namespace Infragistics.Win.UltraWinToolbars.Tests
 {
+	/// <summary>
+	/// The tools collections of a toolbar and of a popup menu, as a form's InitializeComponent fills
+	/// them before the toolbars are given to a manager (which the licence check refuses here).
+	/// </summary>
 	public class ToolsCollectionTests
 	{
 		[Fact]
+		public void TheToolbarsManagerIsRefusedByTheLicenceCheck()
+		{
+			Assert.Throws<LicenseException>( () => new UltraToolbarsManager() );
+			Assert.Throws<LicenseException>( () => new UltraToolbarsManager( new Container() ) );
+		}
+
+		[Fact]
 		public void ToolsAreFoundByKeyWithoutRegardToCaseAndAMissingKeyThrows()
 		{
-			using ( ToolbarForm f = new ToolbarForm() )
-			{
-				ToolsCollectionBase tools = f.Manager.Tools;
+			UltraToolbar standard = new UltraToolbar( "Standard" );
+			standard.Tools.AddRange( new ToolBase[] { new ButtonTool( "New" ), new ButtonTool( "Open" ) } );
+			ToolsCollection tools = standard.Tools;
 
-				Assert.Same( tools[ 1 ], tools[ "nEW" ] );
-				Assert.False( tools.Exists( "Save" ) );
-				Assert.Throws<ArgumentException>( () => tools[ "Save" ] );
-			}
+			Assert.Same( tools[ 1 ], tools[ "oPEN" ] );
+			Assert.False( tools.Exists( "Save" ) );
+			Assert.Throws<ArgumentException>( () => tools[ "Save" ] );
 		}
 
 		[Fact]
-		public void TheManagerRefusesADuplicateKeyAndAToolbarRefusesAToolWithoutARootTool()
+		public void AToolOfAnotherCollectionIsAddedAsACopyAndRemovingItKeepsTheCopy()
 		{
-			using ( ToolbarForm f = new ToolbarForm() )
-			{
-				Assert.Throws<ArgumentException>( () => f.Manager.Tools.Add( new ButtonTool( "new" ) ) );
-				Assert.Throws<InvalidOperationException>( () => f.Manager.Toolbars[ "Standard" ].Tools.Add( new ButtonTool( "Save" ) ) );
+			UltraToolbar standard = new UltraToolbar( "Standard" );
+			ButtonTool open = new ButtonTool( "Open" );
+			open.SharedProps.Caption = "&Open";
+			standard.Tools.Add( open );
+			PopupMenuTool file = new PopupMenuTool( "File" );
 
-				Assert.Equal( 3, f.Manager.Tools.Count );
-				Assert.Equal( 2, f.Manager.Toolbars[ "Standard" ].Tools.Count );
-			}
-		}
+			file.Tools.Add( open );
 
-		[Fact]
-		public void RemovingARootToolRemovesItsInstancesAndRemovingAnInstanceKeepsTheOthers()
-		{
-			using ( ToolbarForm f = new ToolbarForm() )
-			{
-				UltraToolbarsManager m = f.Manager;
-				PopupMenuTool file = (PopupMenuTool)m.Tools[ "File" ];
+			Assert.Same( open, standard.Tools[ "Open" ] );
+			Assert.NotSame( open, file.Tools[ "Open" ] );
+			Assert.Equal( "&Open", file.Tools[ "Open" ].SharedProps.Caption );
 
-				m.Toolbars[ "Standard" ].Tools.Remove( m.Toolbars[ "Standard" ].Tools[ "New" ] );
-				Assert.False( m.Toolbars[ "Standard" ].Tools.Exists( "New" ) );
-				Assert.True( file.Tools.Exists( "New" ) );
-				Assert.True( m.Tools.Exists( "New" ) );
-
-				m.Tools.Remove( m.Tools[ "Open" ] );
-				Assert.False( m.Tools.Exists( "Open" ) );
-				Assert.False( m.Toolbars[ "Standard" ].Tools.Exists( "Open" ) );
-				Assert.False( file.Tools.Exists( "Open" ) );
-				Assert.False( ( (PopupMenuTool)m.Toolbars[ "MainMenuBar" ].Tools[ "File" ] ).Tools.Exists( "Open" ) );
-			}
+			standard.Tools.Remove( open );
+			Assert.Equal( 0, standard.Tools.Count );
+			Assert.True( file.Tools.Exists( "Open" ) );
 		}
 	}
 }

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
+using Infragistics.Shared;
 using Infragistics.Win;
 
 namespace Infragistics.Win.UltraWinToolbars
@@ -16,6 +17,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		public UltraToolbarsManager()
 		{
+			this.license = LicenseManager.Validate( typeof( UltraToolbarsManager ), this ) as UltraLicense;
+
 			// The four dock area slots, indexed by DockedPosition: Left, Right, Top, Bottom.
 			this.dockAreas			= new UltraToolbarsDockArea[ 4 ];
 			this.random				= new Random();
