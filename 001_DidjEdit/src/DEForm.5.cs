@@ -313,6 +313,7 @@ namespace DidjEdit
 			this.rythmeDS.Tables["rythme"].Rows[ancienRythme.Index-1]["texte"] = nouveauRythme.Texte;
 			this.rythmeDS.Tables["rythme"].Rows[ancienRythme.Index-1]["son"] = nouveauRythme.Son;
 			this.rythmeDS.Tables["rythme"].Rows[ancienRythme.Index-1]["video"] = nouveauRythme.Video;
+			this.rythmeDS.Tables["rythme"].Rows[ancienRythme.Index-1]["image"] = this.rythmeDS.Tables["rythme"].Rows[ancienRythme.Index-1]["image"].ToString();
 			this.rythmeDS.Tables["rythme"].Rows[ancienRythme.Index-1]["niveau"] = nouveauRythme.Niveau;
 			this.rythmeDS.Tables["rythme"].Rows[ancienRythme.Index-1]["commentaire"] = nouveauRythme.Commentaire;
 			this.rythmeDS.Tables["rythme"].Rows[ancienRythme.Index-1]["indexDoc"] = nouveauRythme.Index;
@@ -361,6 +362,7 @@ namespace DidjEdit
 			rowRythme["texte"] = nouveauRythme.Texte;
 			rowRythme["son"] = nouveauRythme.Son;
 			rowRythme["video"] = nouveauRythme.Video;
+			rowRythme["image"] = "";
 			rowRythme["niveau"] = nouveauRythme.Niveau;
 			rowRythme["commentaire"] = nouveauRythme.Commentaire;
 			rowRythme["indexDoc"] = nouveauRythme.Index;
@@ -504,9 +506,7 @@ namespace DidjEdit
 							rowRythme["image"] = image;
 							rowRythme["niveau"] = niveau;
 							rowRythme["commentaire"] = comment;
-							// Imported rows get an indexDoc of 0 whatever the archive held. The
-							// "image" column is copied here, but listeRythmeAjout and
-							// listeRythmeModif never set it.
+							// Imported rows get an indexDoc of 0 whatever the archive held.
 							rowRythme["indexDoc"] = 0;
 							rowRythme["rtf"] = rtf;
 							

@@ -312,6 +312,7 @@ namespace DidjEdit
 					laRow["texte"] = texte;
 					laRow["son"] = son;
 					laRow["video"] = video;
+					laRow["image"] = "";
 					laRow["niveau"] = niveau;
 					laRow["commentaire"] = commentaire;
 					// indexDoc is always stored as 0, whatever value the package holds.

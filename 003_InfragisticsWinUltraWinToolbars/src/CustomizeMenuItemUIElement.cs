@@ -16,8 +16,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	{
 		private MenuAgentBase menuAgent;
 		/// <summary>
-		/// Nothing in this class sets this, so DrawAsActive and IsActivated stay false unless
-		/// changed elsewhere.
+		/// True while the item is the active item of its menu (OnActivate / OnDeactivate).
 		/// </summary>
 		private bool isActive = false;
 
@@ -104,6 +103,18 @@ namespace Infragistics.Win.UltraWinToolbars
 
 
 		#endregion //Protected Props
+
+		protected internal override void OnActivate()
+		{
+			base.OnActivate();
+			this.isActive = true;
+		}
+
+		protected internal override void OnDeactivate()
+		{
+			base.OnDeactivate();
+			this.isActive = false;
+		}
 
 		internal bool IsActivated
 		{

@@ -24,13 +24,13 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
         private AppearanceHolder okButtonAppearanceHolder;
         private AppearanceHolder cancelButtonAppearanceHolder;
         /// <summary>
-        /// These readonly fields are never assigned here, so they stay zero. That leaves no gap
-        /// below the calculator and zero-size buttons.
+        /// The OK and Cancel strip: the space taken off the calculator's height, the pads between
+        /// the buttons and under the calculator, and the size of each button.
         /// </summary>
-        private readonly int DEFAULT_BUTTON_SPACE;
-        private readonly int DEFAULT_BUTTON_HPAD;
-        private readonly int DEFAULT_BUTTON_VPAD;
-        private readonly System.Drawing.Size DEFAULT_BUTTON_SIZE;
+        private readonly int DEFAULT_BUTTON_SPACE = 31;
+        private readonly int DEFAULT_BUTTON_HPAD = 5;
+        private readonly int DEFAULT_BUTTON_VPAD = 4;
+        private readonly System.Drawing.Size DEFAULT_BUTTON_SIZE = new System.Drawing.Size(60, 23);
         /// <summary>
         /// Created by InitEvents, set to null on dispose; the layout and appearance code assumes it
         /// is not null.
@@ -482,8 +482,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
             {
                 this.ultraCalculatorCtl.Location = r.Location;
                 Size ss = r.Size;
-                // The button strip height comes off the bottom only; with a zero spacing value the
-                // calculator keeps the full height.
+                // The button strip height comes off the bottom only.
                 ss.Height -= this.DEFAULT_BUTTON_SPACE;
                 this.ultraCalculatorCtl.Size = ss;
             }
