@@ -221,8 +221,8 @@ namespace DidjEdit
 			{
 				this.txt_bx_edit_video.Text = leRythme.Video;
 			}
-			// This runs even when the file is missing or the box is disabled. A load failure is
-			// ignored and leaves the box empty.
+			// This runs even when the file is missing or the box is disabled. A load failure
+			// leaves the box empty and disabled, so it is not saved over the file.
 			try
 			{
 				this.richTextBoxRythme.Clear();
@@ -230,6 +230,7 @@ namespace DidjEdit
 			}
 			catch(Exception)
 			{
+				this.richTextBoxRythme.Enabled = false;
 			}
 			return true;
 		}
@@ -1225,7 +1226,7 @@ namespace DidjEdit
 
 			//on peut sauver le rtf de l'utilisateur
 			//pour ne pas l'effacer si il annule
-			if(this.FichierRtf != "")
+			if(this.FichierRtf != "" && this.richTextBoxRythme.Enabled)
 			{
 				String rtf = _repertoire_rtf + this.FichierRtf;
 				this.richTextBoxRythme.SaveFile(rtf);
@@ -1293,7 +1294,10 @@ namespace DidjEdit
 						this.richTextBoxRythme.Clear();
 						this.richTextBoxRythme.LoadFile(info.FullName);
 					}
-					catch(Exception){}
+					catch(Exception)
+					{
+						this.richTextBoxRythme.Enabled = false;
+					}
 				}
 				else
 				{
