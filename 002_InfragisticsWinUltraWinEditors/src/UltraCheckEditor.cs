@@ -140,6 +140,13 @@ namespace Infragistics.Win.UltraWinEditors {
 				this.controlUIElement = null;
 			}
 
+			if ( null != this.appearanceHolder )
+			{
+				this.appearanceHolder.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+				this.appearanceHolder.Reset( );
+				this.appearanceHolder = null;
+			}
+
 			// The base class is disposed last, after the objects that refer back to this control
 			// have been released.
 			base.Dispose( disposing );
