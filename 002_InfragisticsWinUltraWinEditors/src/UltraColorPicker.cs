@@ -764,9 +764,9 @@ namespace Infragistics.Win.UltraWinEditors
 		{
 			if ( this.ColorPickerEditor.IsInEditMode )
 			{
-				// Exits edit mode on the Editor instance, then dirties the elements so they are
-				// rebuilt on the next layout.
-				this.Editor.ExitEditMode( true, true );
+				// Exits edit mode on the ColorPickerEditor instance, then dirties the elements so
+				// they are rebuilt on the next layout.
+				this.ColorPickerEditor.ExitEditMode( true, true );
 
 				// Dirty the child elements.
 				//
