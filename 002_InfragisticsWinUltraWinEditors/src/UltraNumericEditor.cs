@@ -481,7 +481,7 @@ namespace Infragistics.Win.UltraWinEditors
 			}
 			else
 			{
-				// Convert.ToInt32 rounds the stored value, so for a double 0.4 compares as 0 here.
+				// Convert.ToInt32 rounds the stored value, so the Double branch compares as a double.
 				int intValue = Convert.ToInt32( this.editorValue, this.FormatProvider );
 
 				if ( this.NumericType == NumericType.Integer )
@@ -490,10 +490,9 @@ namespace Infragistics.Win.UltraWinEditors
 				}
 				else if ( this.NumericType == NumericType.Double )
 				{
-					// Zero survives the conversion to double and back, so this compares against 0
-					// just as the Integer branch does.
-					int defaultValue = Convert.ToInt32( (double)DEFAULT_VALUE, this.FormatProvider );
-					return intValue != defaultValue;
+					// Compared as a double, so a fraction such as 0.4 is not taken as the default.
+					double defaultValue = (double)DEFAULT_VALUE;
+					return Convert.ToDouble( this.editorValue, this.FormatProvider ) != defaultValue;
 				}
 				else
 				{
