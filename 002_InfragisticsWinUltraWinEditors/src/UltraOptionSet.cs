@@ -585,7 +585,7 @@ namespace Infragistics.Win.UltraWinEditors
 			{
 				// Exit the edit mode saving the value
 				//
-				this.Editor.ExitEditMode(true, true);					
+				this.OptionSetEditor.ExitEditMode(true, true);					
 				// The elements are rebuilt after leaving edit mode.
 				this.ControlUIElement.DirtyChildElements();
 			}
