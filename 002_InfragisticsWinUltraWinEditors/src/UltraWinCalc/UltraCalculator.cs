@@ -1808,6 +1808,9 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 						// command.
 						if (i != text.Length)
 							i++;
+
+						if (i == text.Length)
+							break;
 						
 						if(IsAction(text[i]) || Char.IsDigit(text[i]))
 						{
