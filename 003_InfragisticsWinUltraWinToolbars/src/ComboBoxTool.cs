@@ -732,10 +732,10 @@ namespace Infragistics.Win.UltraWinToolbars
                                     }
                                     else if (this.DropDownStyle == DropDownStyle.DropDown)
                                     {
-                                        // valuelistItem is always null on this branch, so this
-                                        // assignment stores null.
+                                        // No list item matches, so the typed text itself is
+                                        // stored as the value.
                                         if (this.ExtraSharedProps != null)
-                                            this.ExtraSharedProps.StoredValue = valuelistItem;
+                                            this.ExtraSharedProps.StoredValue = text;
                                     }
                                     else
                                     {
