@@ -256,7 +256,18 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					this.toolContextMenuManager.AfterToolCloseup -= new Infragistics.Win.UltraWinToolbars.ToolDropdownEventHandler( OnToolContextDropdownClosed );
 					this.toolContextMenuManager.ToolClick -= new ToolClickEventHandler( OnToolContextMenuClick );
+					this.toolContextMenuManager.Dispose();
 				}
+
+				// unhook the tool and toolbar shown in the property grids
+				if ( null != this.toolPropGrid.SelectedObject )
+					( ( SubObjectBase )( ToolBase )this.toolPropGrid.SelectedObject ).SubObjectPropChanged -= SubObjectPropChangeHandler;
+
+				if ( null != this.toolbarPropGrid.SelectedObject )
+					( ( SubObjectBase )( UltraToolbar )this.toolbarPropGrid.SelectedObject ).SubObjectPropChanged -= SubObjectPropChangeHandler;
+
+				if ( null != this.ttContainer )
+					this.ttContainer.Dispose();
 
 				if ( this.designMode )
 				{
