@@ -360,9 +360,9 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			base.DrawBackColor( ref drawParams );
 
-			// In the Office2000 style an inactive item fills the image column with the menu
+			// In the OfficeXP style an inactive item fills the image column with the menu
 			// icon-area color so it lines up with the other items.
-			if ( ToolbarStyle.Office2000 == this.ToolbarsManager.Style &&
+			if ( ToolbarStyle.OfficeXP == this.ToolbarsManager.Style &&
 				false == this.MenuItem.DrawAsActive )
 			{
 				if ( this.MenuAgent.ShowImages || this.MenuAgent.ShowAddRemoveCheckColumn )
