@@ -1326,6 +1326,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						{
 							row.Toolbars.RemoveAt( column );
 							((DockRow)this.DockRows[ toolbar.DockedRow ]).Toolbars.Insert( toolbar.DockedColumn, toolbar );
+							column--;
 						}
 						else if ( toolbar.DockedColumn != column )
 						{
@@ -1344,6 +1345,19 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( row == null || row.Toolbars.Count < 1 )
 				{
 					this.DockRows.RemoveAt( rowIndex );
+
+					// the toolbars of the following rows move up one row
+					for ( int i = rowIndex; i < this.dockedRows.Count; i++ )
+					{
+						DockRow followingRow = this.DockRows[ i ] as DockRow;
+
+						if ( followingRow != null )
+						{
+							for ( int j = 0; j < followingRow.Toolbars.Count; j++ )
+								((UltraToolbar)followingRow.Toolbars[ j ]).SetDockedRow( i );
+						}
+					}
+
 					// The index is stepped back after a removal so the row that slid into this
 					// slot is still checked.
 					rowIndex--;
@@ -1506,9 +1520,9 @@ namespace Infragistics.Win.UltraWinToolbars
 							ownerTool = toolbar.TearawayToolOwner.UnderlyingTool as PopupControlContainerToolBase;
 
 						// A popup-container tool on a toolbar that is not torn from such a
-						// container ends the walk, so the remaining tools are skipped.
+						// container is skipped, and the walk goes on with the remaining tools.
 						if ( ownerTool == null )
-							break;
+							continue;
 					}
 
 					if ( show )
