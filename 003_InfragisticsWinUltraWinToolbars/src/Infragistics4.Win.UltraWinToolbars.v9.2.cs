@@ -101,8 +101,8 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 		}
 		/// <summary>
-		/// The setter ignores the value passed in and always makes this tool the one being
-		/// customized.
+		/// Setting true makes this tool the one being customized; setting false clears it when
+		/// this tool is the one being customized.
 		/// </summary>
 		protected internal override bool IsBeingCustomized
 		{
@@ -113,7 +113,10 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			set
 			{
-				ToolbarsManager.ToolBeingCustomized = this.Tool;
+				if ( value )
+					ToolbarsManager.ToolBeingCustomized = this.Tool;
+				else if ( ToolbarsManager.IsToolBeingCustomized( this.Tool ) )
+					ToolbarsManager.ToolBeingCustomized = null;
 			}
 		}
 
