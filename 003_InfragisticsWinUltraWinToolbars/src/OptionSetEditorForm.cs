@@ -407,10 +407,10 @@ namespace Infragistics.Win.UltraWinToolbars
 	
 		private void lvOptionSets_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			// A right click closes the editor, even though the list also carries a context menu.
-			if ( e.Button == MouseButtons.Right )
+			// A left click commits the selection and closes the editor; a right click opens the context menu.
+			if ( e.Button == MouseButtons.Left )
 			{
-				// Close on right click.
+				// Close on left click.
 				//
 				this.Close();
 			}
