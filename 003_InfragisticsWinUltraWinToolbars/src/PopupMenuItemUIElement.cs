@@ -236,9 +236,9 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </remarks>
 		public override object GetContext(Type type, bool checkParentElementContexts)
 		{
-            // A request for ToolBase or any subclass returns the item's tool when there is one,
-            // whatever tool type is asked for.
-            if ( null != type && (typeof(ToolBase) == type || type.IsSubclassOf(typeof(ToolBase))) && null != this.MenuItem.Tool)
+            // A request for ToolBase or any subclass returns the item's tool when there is one
+            // and it is of the requested type.
+            if ( null != type && (typeof(ToolBase) == type || type.IsSubclassOf(typeof(ToolBase))) && null != this.MenuItem.Tool && type.IsInstanceOfType(this.MenuItem.Tool))
 				return this.MenuItem.Tool;
 
 			return base.GetContext (type, checkParentElementContexts);
