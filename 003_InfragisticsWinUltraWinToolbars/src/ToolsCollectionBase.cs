@@ -626,8 +626,7 @@ namespace Infragistics.Win.UltraWinToolbars
 							{
 								// When the owner is a root popup menu, the clone goes into that
 								// menu's own Tools.
-								ownerPopupTool.Tools.InternalInsert( insertAtIndex, toolClone );
-								addedAtIndex = insertAtIndex;
+								addedAtIndex = ownerPopupTool.Tools.InsertInternal( toolClone, insertAtIndex );
 							}
 							else
 							{
