@@ -37,7 +37,7 @@ namespace Infragistics.Win.UltraWinToolbars
         protected override void Dispose(bool disposing)
         {
 			// Managed objects are released only on an explicit dispose. On the finalizer path
-			// nothing in this method runs.
+			// only the base class disposal runs.
 			if ( disposing )
 			{
 				// Releases the shared closeup manager before any toolbar state is torn down, so no
@@ -227,6 +227,8 @@ namespace Infragistics.Win.UltraWinToolbars
 						host.TransactionClosed -= new DesignerTransactionCloseEventHandler(this.HandleDesignerTransactionClosed);
 				}
             }
+
+            base.Dispose( disposing );
         }
 
         #endregion //Dispose
