@@ -673,7 +673,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					return pointElem;
 				}
 
-				// Otherwise hittest the first popup form that has a control element.
+				// Otherwise hittest each popup form that has a control element and return the first hit.
 				//
 				foreach ( PopupControlBase popupControl in this.PopupControls )
 				{
@@ -683,7 +683,8 @@ namespace Infragistics.Win.UltraWinToolbars
 						Point tmpPt = ctrlUIElem.Control.PointToClient(point);
 						UIElement tmpPointElem = ctrlUIElem.ElementFromPoint( tmpPt );
 
-						return tmpPointElem;
+						if ( null != tmpPointElem )
+							return tmpPointElem;
 					}
 				}
 			}
