@@ -140,7 +140,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if ( container != null )
 					{
 						// Cascade new floating windows from a third into the container.
-						Point pt = container.PointToScreen( container.Location );
+						Point pt = container.PointToScreen( Point.Empty );
 						// For example, a container 600x300 puts the first window 200,100 in from
 						// its screen origin; each existing floating window moves the next one by
 						// the caption height plus 2 pixels.
@@ -987,7 +987,7 @@ namespace Infragistics.Win.UltraWinToolbars
 							// When the tool moves forward in its own collection, taking it out
 							// shifts later indexes down by one. For example, moving index 1 before
 							// index 4 leaves the tool at index 3.
-							int newIndex = oldIndex < insertIndex ? insertIndex - 1 : insertIndex;
+							int newIndex = move && oldIndex < insertIndex ? insertIndex - 1 : insertIndex;
 
 							if ( move )
 								sourceCollection.MoveTool( this.draggedTool, insertIndex );
