@@ -597,7 +597,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             IDesignerHost designerHost = this.DesignerHost;
 
-            DesignerTransaction ts = designerHost.CreateTransaction();
+            DesignerTransaction ts = designerHost != null ? designerHost.CreateTransaction() : null;
             try
             {
                 UltraToolbarsDockArea dockArea;
@@ -620,11 +620,13 @@ namespace Infragistics.Win.UltraWinToolbars
                 }
                 // All four dock areas are destroyed in one designer transaction. Any exception
                 // cancels the whole transaction.
-                ts.Commit();
+                if (ts != null)
+                    ts.Commit();
             }
             catch
             {
-                ts.Cancel();
+                if (ts != null)
+                    ts.Cancel();
             }
         }
 
