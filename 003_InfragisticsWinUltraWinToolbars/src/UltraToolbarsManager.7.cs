@@ -397,7 +397,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if ( null != previousForm )
 						previousForm.ResumeLayout( true );
 
-					if ( null == this.previousManager.GetOwnerForm( ).MdiParent )
+					if ( null == previousForm || null == previousForm.MdiParent )
 						this.previousManager.SetParentManager( null );
 
 					// Floating toolbars of an unmerged child are hidden only when merging did not
