@@ -948,7 +948,10 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( this.hostControl is Form )
 				{
 					this.parentForm = this.hostControl as Form;
+					// The MDI parent's manager is attached when the form becomes an MDI child, or, if
+					// the MdiClient had no handle then, when the form's handle is created.
 					this.hostControl.ParentChanged += new EventHandler( OnHostHandleCreated );
+					this.hostControl.HandleCreated += new EventHandler( OnHostHandleCreated );
 				}
 
 				Form form = GetOwnerForm();
