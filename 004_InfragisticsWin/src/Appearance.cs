@@ -243,6 +243,9 @@ namespace Infragistics.Win
 		/// </summary>
 		private Appearance( SerializationInfo info, StreamingContext context )
 		{
+			// set our Owner reference
+			this.dataValue.Owner = this;
+
             foreach (SerializationEntry siEntry in info)
             {
                 switch (siEntry.Name)
