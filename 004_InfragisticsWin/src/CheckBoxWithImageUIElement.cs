@@ -109,9 +109,7 @@ namespace Infragistics.Win
 					}
 
 					// then reposition the text element correctly
-					if ( this.imageAlign != System.Drawing.ContentAlignment.TopLeft
-						 && this.imageAlign != System.Drawing.ContentAlignment.MiddleLeft
-						 && this.imageAlign != System.Drawing.ContentAlignment.BottomLeft )
+					if ( this.imageAlign == System.Drawing.ContentAlignment.MiddleRight )
 					{
 						textElementRect.Offset( -this.ImageElement.Rect.Width, 0);
 					}
