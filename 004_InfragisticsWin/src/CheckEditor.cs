@@ -152,9 +152,9 @@ namespace Infragistics.Win
                 // once rather than once per repeated key down.
                 base.OnOwnerKeyUp(sender, e);
 
-                // Every forwarded key up toggles here; IsInputKey forwards only Space, and only
-                // while in edit mode.
-                this.UpdateCheckState();
+                // Only a Space key up toggles here; other forwarded keys leave the state alone.
+                if (e.KeyCode == System.Windows.Forms.Keys.Space)
+                    this.UpdateCheckState();
             }
 
 
