@@ -34,6 +34,7 @@ namespace Infragistics.Win
         private void InitElements(bool visualStudio)
         {
             int i = 0;
+            int oldIndex = this.colorElements != null ? Array.IndexOf(this.colorElements, this.focusedElement) : -1;
 
             // The 64-swatch layout is 48 fixed colors followed by 16 slots bound to
             // CustomColorBox.CustomColors. CustomColors must therefore hold at least 16 entries.
@@ -204,9 +205,11 @@ namespace Infragistics.Win
                 }
             }
 
-            // Focus is kept across rebuilds only while the old element reference is non-null. On
+            // Focus is kept across rebuilds by mapping the old swatch index onto the new array. On
             // the first build it defaults to the first swatch.
-            if (this.focusedElement == null)
+            if (oldIndex >= 0)
+                this.focusedElement = this.colorElements[oldIndex < this.colorElements.Length ? oldIndex : 0];
+            else if (this.focusedElement == null)
                 this.focusedElement = this.colorElements[0];
         }
 
@@ -386,11 +389,15 @@ namespace Infragistics.Win
             {
                 if (this.colorElements != null)
                 {
-                    // The search loop stops at GetUpperBound(0), which excludes the last entry.
-                    for (int i = 0; i < this.colorElements.GetUpperBound(0); i++)
+                    // The search loop covers every entry up to and including GetUpperBound(0).
+                    for (int i = 0; i <= this.colorElements.GetUpperBound(0); i++)
                     {
                         if (ColorEquals(this.colorElements[i].CustomColor.Color, value))
+                        {
+                            this.focusedElement = this.colorElements[i];
+                            this.Invalidate();
                             return;
+                        }
                     }
                 }
             }
