@@ -1257,16 +1257,16 @@ namespace Infragistics.Win
 				return;
 			}
 
+            // The value is written through the base property, and the child elements are then
+            // marked dirty so the displayed text matches.
+            this.datetimeEditor.EditorWithMaskValue = e.Start;
+
 			// Raise ValueChanged unless the value is being assigned while dropping down.
 			//
             if ( ! this.datetimeEditor.wasValueAssignedFromDD )
             {
                 this.datetimeEditor.RaiseValueChangedEvent( );
             }
-
-            // The value is written through the base property, and the child elements are then
-            // marked dirty so the displayed text matches.
-            this.datetimeEditor.EditorWithMaskValue = e.Start;
 
             // Call DirtyChildElements to make sure the sub elements are marked dirty
             // and sync the uielement
