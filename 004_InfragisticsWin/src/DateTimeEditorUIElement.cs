@@ -237,14 +237,17 @@ namespace Infragistics.Win
 
 				// Space is kept for the button even when it is hidden if
 				// ReserveSpaceForEditElements is set, so the text does not shift as the button
-				// appears on hover. The width comes from buttonWidth, though, which stays 0 when
-				// the button is not built.
+				// appears on hover. When the button is not built, its width is measured from a
+				// button element that is not added to the children.
 				int buttonAreaReservation = 0;
 				if ((this.IncludeEditElements && this.ShouldDisplayDropDownButton) ||
 					this.ReserveSpaceForEditElements)
 				{
 					// Example: a 17 px reservation with outdent 2 and inset 0 gives the text area
 					// ClientRect.Width - 19.
+					if (buttonWidth == 0 && timeEditor.DropDownButtonDisplayStyle != ButtonDisplayStyle.Never)
+						buttonWidth = new DateTimeEditorDropDownButtonUIElement(this).ButtonWidth;
+
 					buttonAreaReservation = buttonWidth;
 				}
 
