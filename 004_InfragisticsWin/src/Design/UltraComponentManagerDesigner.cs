@@ -42,9 +42,9 @@ namespace Infragistics.Win.Design
 		/// <param name="properties"></param>
 		protected override void PreFilterProperties( IDictionary properties ) 
 		{
-			// The base method called here is PreFilterAttributes, and it is given the property
+			// The base method called here is PreFilterProperties, and it is given the property
 			// dictionary.
-			base.PreFilterAttributes( properties );
+			base.PreFilterProperties( properties );
 
 			// Deal with Visible.
 			//
