@@ -176,7 +176,7 @@ namespace Infragistics.Win
 						return retVal;
 				}
 
-				if (!editor.IsInEditMode)
+				if (!editor.IsInEditMode || this.parent != editor.ElementBeingEdited)
 					return retVal;
 
 				if (this.parent == editor.ElementBeingEdited)
