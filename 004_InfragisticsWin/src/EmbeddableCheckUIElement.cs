@@ -377,7 +377,7 @@ namespace Infragistics.Win
 			// Walks the children as they were last positioned.
 			for( int i = 0; i < this.ChildElements.Count; i++ )
 			{
-				Rectangle.Union( minRect, this.ChildElements[i].Rect );
+				minRect = minRect.IsEmpty ? this.ChildElements[i].Rect : Rectangle.Union( minRect, this.ChildElements[i].Rect );
 			}
 			return minRect.Size;
 		}
