@@ -815,9 +815,9 @@ namespace Infragistics.Win
 		/// <param name="ownerContext">OwnerContext over which the operations takes place</param>
 		/// <param name="info">Extended information object</param>
 		/// <returns>True if owner has set the extended information object, false otherwise</returns>
-		public bool GetExtendedInfo(object ownerContext, ref object info)
+		public virtual bool GetExtendedInfo(object ownerContext, ref object info)
 		{
-			// Unlike most members here, GetExtendedInfo is not virtual, so a derived owner cannot
+			// Like most members here, GetExtendedInfo is virtual, so a derived owner can
 			// replace this delegation.
 			EmbeddableEditorOwnerBase owner = this.DetermineOwner(ownerContext);
 
