@@ -120,7 +120,10 @@ namespace Infragistics.Win
 					{
 						// A detached box swallows Tab, Escape and Enter characters instead of
 						// inserting them.
-						if ( this.OwningElement == null )
+						if ( this.OwningElement == null &&
+							( msg.WParam == new IntPtr( (int)Keys.Tab ) ||
+							msg.WParam == new IntPtr( (int)Keys.Escape ) ||
+							msg.WParam == new IntPtr( (int)Keys.Enter ) ) )
 							return true;
 
 						if ( msg.WParam == new IntPtr( (int)Keys.Enter ) && this.ProcessEnterKeyAsChar )
