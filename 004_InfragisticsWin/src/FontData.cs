@@ -252,10 +252,10 @@ namespace Infragistics.Win
 
 			// Get the font size if specified. Otherwise use the current font
 			float newFontSize = currentFont.SizeInPoints;
-			// The scaler applies only to an explicit size that differs from currentFont. An
-			// inherited size is taken as is, e.g. currentFont 8pt, sizeInPoints 10, scaler 1.5
-			// gives 15pt.
-			if ( this.sizeInPoints > 0 && this.sizeInPoints != currentFont.SizeInPoints )
+			// The scaler applies only to an explicit size whose scaled value differs from
+			// currentFont. An inherited size is taken as is, e.g. currentFont 8pt, sizeInPoints 10,
+			// scaler 1.5 gives 15pt.
+			if ( this.sizeInPoints * scaler > 0 && this.sizeInPoints * scaler != currentFont.SizeInPoints )
 				newFontSize = this.sizeInPoints * scaler;
 
 			string newName = null;
