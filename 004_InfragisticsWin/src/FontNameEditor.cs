@@ -223,7 +223,7 @@ namespace Infragistics.Win
                     return false;
 				int charSet = test.GdiCharSet;
 
-				bool ret = (charSet == 2);
+				bool ret = (charSet != 2);
 				test.Dispose();
 				return ret;
 			}
@@ -578,7 +578,7 @@ namespace Infragistics.Win
 							if ( itemFont != null )
 								itemFont.Dispose();
 
-							itemFont = new Font( itemFont.Name, i, itemFont.Style );
+							itemFont = new Font( fontName, i, fontStyle );
 
 							textSize = graphics.MeasureString( e.ValueListItem.DisplayText, itemFont ).ToSize();
 
@@ -587,7 +587,7 @@ namespace Infragistics.Win
 								if ( itemFont != null )
 									itemFont.Dispose();
 
-								itemFont = new Font( itemFont.Name, i - 0.05f, itemFont.Style );
+								itemFont = new Font( fontName, i - 0.05f, fontStyle );
 
 								break;
 							}
