@@ -247,14 +247,12 @@ namespace Infragistics.Win {
         /// If the AutoSize property is true, causes the ImagePreview to calculate its auto size, and if necessary, resize itself as required based on this.
         /// </summary>
         public void PerformAutoSize() {
-            // This skips only when both initializing and auto-sizing; with AutoSize off the size
-            // is still recomputed here.
-            if (this.IsInitializing && this.AutoSize) {
+            // This skips while initializing or when auto-sizing is off; the size is left as set.
+            if (this.IsInitializing || !this.AutoSize) {
                 return;
             }
 
-            // This sizes the control even when AutoSize is false. SetBoundsCore then passes the
-            // value through unchanged.
+            // This sizes the control from the current image rectangle.
             this.Size = this.CalculatePreferredSize(this.borderStyle, this.ImageSize, this.ImageRectangle.Size);
         }
 
