@@ -298,7 +298,7 @@ namespace Infragistics.Win
 				return previousElement as OptionSetEmbeddableUIElement;
 			}
 
-			if ( previousElement != null &&
+			if ( newElement != null &&
 				newElement.Parent == parentElement )
 			{
 				previousElement.Initialize( owner,
