@@ -96,6 +96,9 @@ namespace Infragistics.Win
 
 		internal void HandleDownPressed()
 		{
+			if( this.ChildElements.Count == 0 )
+				return;
+
 			int oldFI = this.FocusedIndex;
 
 			// Down from no focus or from the last button wraps to the first button.
@@ -116,6 +119,9 @@ namespace Infragistics.Win
 
 		internal void HandleUpPressed()
 		{
+			if( this.ChildElements.Count == 0 )
+				return;
+
 			int oldFI = this.FocusedIndex;
 
 			// Up from the first button or from no focus wraps to the last laid-out button.
@@ -257,7 +263,7 @@ namespace Infragistics.Win
 			// A column overflow steps i back to retry the same item; after three retries of one
 			// item the loop stops, so an item taller than the element cannot loop forever.
 			int sameLoopedOverItemCount = 0;
-			for( int i = 0; i < this.EnsureLoaded( ).ItemCount; i++ )
+			for( int i = 0; this.EnsureLoaded( ) != null && i < this.EnsureLoaded( ).ItemCount; i++ )
 			{
 				if( lastLoopedOverItemIndex == i )
 					sameLoopedOverItemCount++;
