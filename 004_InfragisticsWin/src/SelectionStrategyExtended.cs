@@ -206,8 +206,8 @@ namespace Infragistics.Win
                     this._timer = new System.Timers.Timer();
                     this._timer.Elapsed += new System.Timers.ElapsedEventHandler(OnTimer);
                     // The drag starts after the button has been held for 750 ms.
-                    // System.Timers.Timer raises Elapsed on a thread-pool thread, not the UI
-                    // thread.
+                    // Elapsed is raised on the control's UI thread.
+                    this._timer.SynchronizingObject = this.SelectionManager.GetControl();
                     this._timer.Interval = 750;
                     _timedOut = false;
                     this._timer.Start();
@@ -348,7 +348,7 @@ namespace Infragistics.Win
         // 
         internal void OnTimer(object source, System.Timers.ElapsedEventArgs e)
         {
-            // This runs on the timer thread and calls into the selection manager there.
+            // This runs on the control's UI thread and calls into the selection manager there.
             if (this.SelectionManager.OnDragStart(this.item, new Point(this.xPos, this.yPos)))
                 _timedOut = true;
             else
