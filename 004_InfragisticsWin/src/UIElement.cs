@@ -164,9 +164,12 @@ namespace Infragistics.Win {
         /// Called when the object is being disposed. Derived classes can override this method to do whatever is necessary when disposed if they desire.
         /// </summary>
         protected override void OnDispose() {
-            // Pan timers and the cursor are restored before the children go away, so no tick runs
-            // against a disposed element.
-            this.ReleaseCapture();
+            // A pan started by this element has its timers stopped and the cursor restored before
+            // the children go away, so no tick runs against a disposed element.
+            if ( ( null != UIElement.panManager.VertTimerTickHandler && UIElement.panManager.VertTimerTickHandler.Target == this ) ||
+                ( null != UIElement.panManager.HorzTimerTickHandler && UIElement.panManager.HorzTimerTickHandler.Target == this ) ) {
+                this.ReleaseCapture();
+            }
 
             if ( null != this.childElementsCollection ) {
                 // dispose each child		
@@ -2021,8 +2024,8 @@ namespace Infragistics.Win {
 
         private void ReleaseCapture() { 
             // Both timers are stopped, unhooked and dropped, and the cursor and helper control are
-            // restored. This runs on every mouse up, capture abort and dispose, and it works
-            // whether or not a pan is active.
+            // restored. This runs on every mouse up and capture abort, and on the dispose of the
+            // element that started the pan; it works whether or not a pan is active.
             if ( null != UIElement.panManager.HorzTimer ) {
                 UIElement.panManager.HorzTimer.Stop();
                 UIElement.panManager.HorzTimer.Tick -= UIElement.panManager.HorzTimerTickHandler;
