@@ -319,8 +319,7 @@ namespace Infragistics.Win
 			if ( borderColor == Color.Empty )
 				borderColor = SystemColors.WindowFrame;
 
-            // The element's own Rect and ClipRect are passed here, so the rect and clipRect
-            // arguments play no part in this drawing.
+            // The rect and clipRect given by the caller are passed here.
             this.drawCache.DrawButtonBorders(
 				this.Graphics,
                 buttonStyle,
@@ -328,8 +327,8 @@ namespace Infragistics.Win
 				sides, 
 				borderColor3DBase,
 				borderColor, 
-				this.element.Rect,
-				this.element.ClipRect,
+				rect,
+				clipRect,
                 ControlElement.UltraControl.IsFlatMode );
 		}
 		#endregion //DrawButtonBorders (new)
@@ -389,7 +388,7 @@ namespace Infragistics.Win
 			if ( borderColor3DBase == Color.Empty )
 				borderColor3DBase = this.AppearanceData.GetBackColor( this.Element.Enabled );
 
-			// Unlike DrawButtonBorders, the rect and clipRect given by the caller are used here.
+			// As in DrawButtonBorders, the rect and clipRect given by the caller are used here.
 			this.drawCache.DrawBorders( this.Graphics,
 				style,
 				sides,
@@ -579,8 +578,8 @@ namespace Infragistics.Win
                 maxSize.Height = Math.Min( maxSize.Height, SystemInformation.HorizontalScrollBarHeight );
             }
             
-            // The element's Rect is passed, not rect, so rect adds nothing beyond maxSize here.
-            this.drawCache.DrawArrowIndicator( this.Graphics, this.element.Rect, maxSize,
+            // The given rect positions the arrow, and maxSize limits its size.
+            this.drawCache.DrawArrowIndicator( this.Graphics, rect, maxSize,
                 direction, offsetSize, baseIndicatorColor, indicatorColor, isMinMax );
         }
         #endregion //DrawArrowIndicator (7)
