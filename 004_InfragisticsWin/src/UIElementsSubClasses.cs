@@ -566,11 +566,11 @@ namespace Infragistics.Win {
 			if ( !this.Enabled )
 				return false;
 
-			// a left click is left to the base implementation
-			if ( e.Button == MouseButtons.Left )
+			// a button that neither takes focus nor has a click handler is left to the base implementation
+			if ( (e.Button & this.FocusableMouseButtons) == 0 && null == this.elementClick )
 			{
-				// Left button presses go entirely to the base handler, so the focus and capture
-				// logic below runs only for the right and middle buttons.
+				// Such presses go entirely to the base handler, so the focus and capture
+				// logic below runs only for focusable buttons or when a handler is attached.
 				return base.OnMouseDown(e, adjustableArea, ref captureMouseForElement);
 			}
 
