@@ -232,6 +232,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 			// Background image and gradient props are excluded from empty-character and section
 			// resolution, then restored to the request at the end.
+			AppearancePropFlags pendingBackgImage = requestedProps & noBackgImage;
 			requestedProps &= ~noBackgImage;
 
 			if ( this.IsEmpty )
@@ -252,7 +253,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			}
 
 
-			requestedProps |= noBackgImage;
+			requestedProps |= pendingBackgImage;
 		}
 
 		internal char ApplyFilterType( char ch )
