@@ -306,7 +306,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			} 
 			sb.Append( '0' );
 			string str = sb.ToString();
-			double fraction = Double.Parse(str);
+			double fraction = Double.Parse(str, this.CultureInfo);
 			return fraction;
 		}
 
@@ -549,7 +549,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 					{
 						if ( fraction != null && !String.Empty.Equals(fraction) && this.IsValidStringValue(fraction) )
 						{
-							newValue = Double.Parse("0." + fraction);
+							newValue = Double.Parse("0." + fraction, System.Globalization.CultureInfo.InvariantCulture);
 						}
 						else
 						{
