@@ -1092,7 +1092,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 
 
 			// When range is zero (Maximum + 1 - LargeChange equals Minimum), the scale below
-			// divides by zero. For the double type this yields NaN or infinity, not an exception.
+			// is taken as zero so the thumb sits at the start of the track.
 			Rectangle trackRect = trackArea;
 
 			int totalSize;
@@ -1164,7 +1164,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 				trackRect.Height : trackRect.Width;
 
 			// Scale
-			double partialThumbValue = (double)
+			double partialThumbValue = (range <= 0) ? 0.0 : (double)
 				Math.Min(val - min, range) / (double)range;
 
 			Point thumbLoc;
@@ -1231,11 +1231,12 @@ namespace Infragistics.Win.UltraWinScrollBar
 			}
 
 			// Fields are written directly, skipping the property setters' cross-adjustments and
-			// the geometry counter, and firing no ValueChanged.
+			// firing no ValueChanged.
 			this.minimum = minimum;
 			this.maximum = max;
 			this.smallChange = smallChange;
 			this.largeChange = largeChange;
+			this.IncrementCachedPropChange();
 
 			base.NotifyPropChange( ScrollBarPropertyIds.Minimum );
 			base.NotifyPropChange( ScrollBarPropertyIds.Maximum );
