@@ -166,7 +166,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 
 						// Integer division, so a few pixels can be left over for the track.
 						// Example: 133 / 8 gives 16 pixels per button, which leaves 5 pixels.
-						buttonSize.Width = scrollRect.Width/numButtons;
+						buttonSize.Width = Math.Min( buttonSize.Width, scrollRect.Width/numButtons );
 					}
 				}
 				else
@@ -190,7 +190,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 							totalButtonHeight /= 2;
 						}
 						
-						buttonSize.Height = scrollRect.Height/numButtons;
+						buttonSize.Height = Math.Min( buttonSize.Height, scrollRect.Height/numButtons );
 					}
 						 
 				}
