@@ -1659,6 +1659,9 @@ namespace Infragistics.Win.UltraWinTabs
 			this.ImageList = null;
 			this.ScrollArrowStyle = defaultScrollArrowStyle;
 			this.TabsPerRow = defaultTabsPerRow;
+			this.TabHeight = TabHeightDefault;
+			this.ScaleImages = defaultScaleImages;
+			this.MaxTabWidth = DefaultMaxTabWidth;
 		}
 		
 		/// <summary>
@@ -1695,7 +1698,8 @@ namespace Infragistics.Win.UltraWinTabs
 				|| null != this.ImageList
 				|| defaultScrollArrowStyle != this.ScrollArrowStyle
 				|| this.ShouldSerializedPadding()
-				|| defaultTabsPerRow != this.TabsPerRow;
+				|| defaultTabsPerRow != this.TabsPerRow
+				|| DefaultMaxTabWidth != this.MaxTabWidth;
 		}
 
 		#endregion Methods
