@@ -542,7 +542,7 @@ namespace Infragistics.Win
 			deskTopWorkArea = this.Parent.RectangleToClient(deskTopWorkArea);
 			
 			// horz bounds
-			Rectangle rectTotal = new Rectangle(left,top,size.Width, size.Height);
+			Rectangle rectTotal = new Rectangle(left,top,width, size.Height);
 
 			// the cell must be within the desktop workarea bounds
 			//
