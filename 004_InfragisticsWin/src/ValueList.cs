@@ -791,7 +791,7 @@ namespace Infragistics.Win
 		internal ValueListItem LookupFirstMatch( string originalValueStr, 
 			int maskIncrement )
 		{
-			return this.LookupFirstMatch( originalValueStr, maskIncrement );
+			return this.GetMatchingStartLookup( originalValueStr, ref maskIncrement );
 		}
 
 		internal void InitAppearanceCollection( )
