@@ -110,6 +110,26 @@ namespace DidjEdit.Tests
 			}
 		}
 
+		/// <summary>As Editer opens it while its RTF file is locked, so it does not load: validating keeps the file.</summary>
+		[Fact]
+		public void EditerValidatedOnAnRtfThatDidNotLoadLeavesTheFileAsItWas()
+		{
+			using ( Session s = new Session() )
+			{
+				DEForm window = s.Settings();
+				string before = File.ReadAllText( s.Data + "rtf/rythme1.rtf" );
+				RythmeEdit edit = new RythmeEdit( French );
+				using ( new FileStream( s.Data + "rtf/rythme1.rtf", FileMode.Open, FileAccess.ReadWrite, FileShare.None ) )
+					edit.Initialisation( new Rythme( 1, "Pulsation de base", "Dou - Dou - Ka - Dou", "rythme1.mp3", "rythme1.avi", 1, "", 1, "rythme1.rtf" ),
+						window._repertoire_son, window._repertoire_video, s.Data + "images/", window._repertoire_rtf );
+				s.Dialogs.Answer( () => edit.ShowDialog(), new[] {
+					Dialogs.On( "RythmeEdit", f => Dialogs.Click( f, "im_edit_valider" ) ) } );
+
+				Assert.Equal( DialogResult.OK, edit.DialogResult );
+				Assert.Equal( before, File.ReadAllText( s.Data + "rtf/rythme1.rtf" ) );
+			}
+		}
+
 		/// <summary>As the window's RecordSound opens it: records, stops, and saves the recording as an MP3.</summary>
 		[Fact]
 		public void EnregistrementSonRecordsStopsAndSavesTheRecordingAsAnMp3()
