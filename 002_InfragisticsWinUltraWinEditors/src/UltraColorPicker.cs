@@ -127,6 +127,20 @@ namespace Infragistics.Win.UltraWinEditors
 				this.uiElement = null;
 			}
 
+			if ( null != this.appearanceHolder )
+			{
+				this.appearanceHolder.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+				this.appearanceHolder.Reset();
+				this.appearanceHolder = null;
+			}
+
+			if ( null != this.buttonAppearanceHolder )
+			{
+				this.buttonAppearanceHolder.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+				this.buttonAppearanceHolder.Reset();
+				this.buttonAppearanceHolder = null;
+			}
+
 			base.Dispose( disposing );
 		}
 
