@@ -125,6 +125,13 @@ namespace Infragistics.Win.UltraWinEditors
 				this.controlUIElement = null;
 			}
 
+			if ( this.appearanceHolder != null )
+			{
+				this.appearanceHolder.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+				this.appearanceHolder.Reset();
+				this.appearanceHolder = null;
+			}
+
 			// call the base call to clean up the control
 			//
 			base.Dispose(disposing);
