@@ -214,6 +214,34 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
                     this.defaultCalculatorEngine.BeforeButtonClicked -= new BeforeButtonClickedEventHandler(this.OnBeforeButtonClickedImpl);
                     this.defaultCalculatorEngine = null;
                 }
+
+				if ( null != this.appearanceHolder )
+				{
+					this.appearanceHolder.SubObjectPropChanged -= SubObjectPropChangeHandler;
+					this.appearanceHolder.Reset();
+					this.appearanceHolder = null;
+				}
+
+				if ( null != this.buttonAppearanceHolder )
+				{
+					this.buttonAppearanceHolder.SubObjectPropChanged -= SubObjectPropChangeHandler;
+					this.buttonAppearanceHolder.Reset();
+					this.buttonAppearanceHolder = null;
+				}
+
+				if ( null != this.editAppearanceHolder )
+				{
+					this.editAppearanceHolder.SubObjectPropChanged -= SubObjectPropChangeHandler;
+					this.editAppearanceHolder.Reset();
+					this.editAppearanceHolder = null;
+				}
+
+				if ( null != this.buttonHotTrackingAppearanceHolder )
+				{
+					this.buttonHotTrackingAppearanceHolder.SubObjectPropChanged -= SubObjectPropChangeHandler;
+					this.buttonHotTrackingAppearanceHolder.Reset();
+					this.buttonHotTrackingAppearanceHolder = null;
+				}
             }
 
 			base.Dispose( disposing );
