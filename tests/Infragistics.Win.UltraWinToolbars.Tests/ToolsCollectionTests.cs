@@ -49,5 +49,19 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 			Assert.Equal( 0, standard.Tools.Count );
 			Assert.True( file.Tools.Exists( "Open" ) );
 		}
+
+		[Fact]
+		public void TextThatMatchesNoItemIsKeptAsTheValueOfADropDownCombo()
+		{
+			ComboBoxTool size = new ComboBoxTool( "Size" );
+			size.ValueList.ValueListItems.Add( 10, "10" );
+			size.DropDownStyle = DropDownStyle.DropDown;
+
+			size.Text = "10";
+			Assert.Equal( 10, size.Value );
+
+			size.Text = "11";
+			Assert.Equal( "11", size.Value );
+		}
 	}
 }
