@@ -119,6 +119,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (this.parentForm != null)
 			{
 				this.parentForm.ParentChanged -= new EventHandler(this.OnHostHandleCreated);
+				this.parentForm.HandleCreated -= new EventHandler(this.OnHostHandleCreated);
 				// Cleared after unhooking so a second call does nothing for the parent form.
 				this.parentForm = null;
 			}
