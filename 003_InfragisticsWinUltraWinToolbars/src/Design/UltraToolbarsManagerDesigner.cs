@@ -162,7 +162,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 		/// <param name="disposing"></param>
 		protected override void Dispose(bool disposing)
 		{
-			// Only the PropertyChanged handler is unhooked; base.Dispose is not called here.
+			// The PropertyChanged handler is unhooked, then the base designer is disposed.
 			if ( disposing )
 			{
 				if ( null != this.hookedToolbarsManager )
@@ -171,6 +171,8 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 					this.hookedToolbarsManager = null;
 				}
 			}
+
+			base.Dispose( disposing );
 		}
 		/// <summary>
 		/// ImportMainMenu event handler.
