@@ -112,5 +112,17 @@ namespace Infragistics.Win.Tests
 			Assert.Equal( text, editor.GetText( MaskMode.IncludeLiterals ) );
 			Assert.Equal( value.TimeOfDay, ( (DateTime)editor.Value ).TimeOfDay );
 		}
+
+		[Fact]
+		public void CheckEditorTogglesOnlyOnSpaceKeyUp()
+		{
+			TestOwner owner = new TestOwner();
+			CheckEditor editor = owner.Edit( new CheckEditor(), true, typeof( bool ) );
+
+			owner.RaiseKeyUp( new KeyEventArgs( Keys.Tab ) );
+			Assert.Equal( true, editor.Value );
+			owner.RaiseKeyUp( new KeyEventArgs( Keys.Space ) );
+			Assert.Equal( false, editor.Value );
+		}
 	}
 }
