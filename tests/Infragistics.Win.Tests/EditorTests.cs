@@ -124,5 +124,28 @@ namespace Infragistics.Win.Tests
 			owner.RaiseKeyUp( new KeyEventArgs( Keys.Space ) );
 			Assert.Equal( false, editor.Value );
 		}
+
+		class ColorBox : CustomColorBox
+		{
+			public void Arrange()
+			{
+				this.ControlUIElement.Rect = new Rectangle( 0, 0, 200, 200 );
+				this.ControlUIElement.DirtyChildElements();
+				this.ControlUIElement.VerifyChildElements();
+			}
+
+			public void Press( Keys key ) { this.OnKeyDown( new KeyEventArgs( key ) ); }
+		}
+
+		[Fact]
+		public void ColorBoxArrowMovesFromTheColorSetAcrossLayouts()
+		{
+			ColorBox box = new ColorBox();
+			box.Arrange();
+			box.Color = Color.Red;
+			box.Arrange();
+			box.Press( Keys.Down );
+			Assert.Equal( Color.FromArgb( 192, 0, 0 ).ToArgb(), box.Color.ToArgb() );
+		}
 	}
 }
