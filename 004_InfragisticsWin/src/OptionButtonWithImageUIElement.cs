@@ -99,12 +99,10 @@ namespace Infragistics.Win
 					// Normally the text element element is left adjusted. We want to adjust it 
 					// based on the alignment.
 					// 
-					if ( this.ImageAlign != ContentAlignment.TopLeft &&
-						this.ImageAlign != ContentAlignment.MiddleLeft &&
-						this.ImageAlign != ContentAlignment.BottomLeft )
+					if ( this.ImageAlign == ContentAlignment.MiddleRight )
 					{
-						// For center and right alignments the text is moved left by the image
-						// width after the shrink above.
+						// For a right alignment the text, shifted right above, moves back left by
+						// the image width.
 						textElementRect.Offset( -this.ImageElement.Rect.Width, 0 );
 					}
 					
