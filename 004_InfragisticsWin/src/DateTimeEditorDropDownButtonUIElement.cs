@@ -87,7 +87,7 @@ namespace Infragistics.Win
 						return retVal;
 				}
 
-				if (dateTimeEditor.IsInEditMode)
+				if (dateTimeEditor.IsInEditMode && this.parent == dateTimeEditor.ElementBeingEdited)
 				{
 					if (this.parent == dateTimeEditor.ElementBeingEdited)
 					{
