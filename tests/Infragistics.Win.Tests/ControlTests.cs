@@ -216,5 +216,20 @@ namespace Infragistics.Win.Tests
 			other.Key = "Bold";
 			Assert.Same( other, appearances[ "Bold" ] );
 		}
+
+		[Fact]
+		public void OptionSetWithoutItemsLaysOutAndTakesArrowKeys()
+		{
+			TestOwner owner = new TestOwner();
+			OptionSetEditor editor = owner.Edit( new OptionSetEditor( owner ), null, typeof( int ) );
+			Assert.Equal( 0, editor.ElementBeingEdited.ChildElements.Count );
+			editor.ExitEditMode( true, false );
+
+			owner.ValueList = new ValueList();
+			editor = owner.Edit( new OptionSetEditor( owner ), null, typeof( int ) );
+			owner.Key( Keys.Down );
+			owner.Key( Keys.Up );
+			Assert.Equal( 0, editor.ElementBeingEdited.ChildElements.Count );
+		}
 	}
 }
