@@ -231,5 +231,25 @@ namespace Infragistics.Win.Tests
 			owner.Key( Keys.Up );
 			Assert.Equal( 0, editor.ElementBeingEdited.ChildElements.Count );
 		}
+
+		[Fact]
+		public void FractionSpinsUnderACommaDecimalCulture()
+		{
+			System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo( "de-DE" );
+			try
+			{
+				TestOwner owner = new TestOwner();
+				owner.Mask = "nnn.nn";
+				EditorWithMask editor = owner.Edit( new EditorWithMask( owner ), 1.25, typeof( double ) );
+				owner.Key( Keys.End );
+				owner.Key( Keys.Up );
+				Assert.Equal( 1.26, editor.Value );
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
+		}
 	}
 }
