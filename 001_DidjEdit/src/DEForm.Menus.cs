@@ -461,15 +461,15 @@ namespace DidjEdit
 			this.timerMetronome.Interval = this.utilitaire.BpmToMs(valeurMetro);
 			this.timerMetronome.Start();
 
-			((Infragistics.Win.UltraWinToolbars.ToolPropsBase)ultraToolbarsManager.Toolbars["ToolBarMetronome"].Tools["MetronomeStart"].SharedProps).AppearancesSmall.Appearance.Image = image_son_play_d;
+			ultraToolbarsManager.Toolbars["ToolBarMetronome"].Tools["MetronomeStart"].SharedProps.AppearancesSmall.Appearance.Image = image_son_play_d;
 
 		}
 
 		private void im_metronome_stop_Click(object sender, System.EventArgs e)
 		{
 			this.timerMetronome.Stop();
-			((Infragistics.Win.UltraWinToolbars.ToolPropsBase)ultraToolbarsManager.Toolbars["ToolBarMetronome"].Tools["MetronomeStart"].SharedProps).AppearancesSmall.Appearance.Image = image_son_play;
-			((Infragistics.Win.UltraWinToolbars.ToolPropsBase)ultraToolbarsManager.Toolbars["ToolBarMetronome"].Tools["VoyantMetronomeTB"].SharedProps).AppearancesSmall.AppearanceOnToolbar.BackColor = Color.Transparent;
+			ultraToolbarsManager.Toolbars["ToolBarMetronome"].Tools["MetronomeStart"].SharedProps.AppearancesSmall.Appearance.Image = image_son_play;
+			ultraToolbarsManager.Toolbars["ToolBarMetronome"].Tools["VoyantMetronomeTB"].SharedProps.AppearancesSmall.AppearanceOnToolbar.BackColor = Color.Transparent;
 		}
 
 		/// <summary>

@@ -612,7 +612,7 @@ namespace DidjEdit
 
 					Rythme nouveau2 = new Rythme(nouveauRythme);
 					//Mise a jour de la liste locale
-					this.listeDico[rythmeActif.Index - 1] = (Rythme)nouveau2;
+					this.listeDico[rythmeActif.Index - 1] = nouveau2;
 
 					//Activation du rythme
 					this.rythmeActivation(nouveau2);

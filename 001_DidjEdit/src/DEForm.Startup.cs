@@ -282,8 +282,8 @@ namespace DidjEdit
                     new Microsoft.DirectX.AudioVideoPlayback.Audio(DXUtil.FindMediaFile(_repertoire_son,fichier_audio));
 
 
-                ((ToolBase)ultraToolbarsManager.Toolbars["ToolBarMetronome"].Tools["MetronomeStart"]).SharedProps.AppearancesSmall.Appearance.Image = image_son_play;
-                ((ToolBase)ultraToolbarsManager.Toolbars["ToolBarMetronome"].Tools["MetronomeStop"]).SharedProps.AppearancesSmall.Appearance.Image = image_son_stop;
+                ultraToolbarsManager.Toolbars["ToolBarMetronome"].Tools["MetronomeStart"].SharedProps.AppearancesSmall.Appearance.Image = image_son_play;
+                ultraToolbarsManager.Toolbars["ToolBarMetronome"].Tools["MetronomeStop"].SharedProps.AppearancesSmall.Appearance.Image = image_son_stop;
 
 
                 ultraToolbarsManager.Toolbars["ToolBarMetronome"].Tools["MetronomeStart"].SharedProps.Enabled = true;
@@ -293,8 +293,8 @@ namespace DidjEdit
             catch (FileNotFoundException)
             {
                 // on affecte image
-                ((ToolBase)ultraToolbarsManager.Toolbars["ToolBarMetronome"].Tools["MetronomeStart"]).SharedProps.AppearancesSmall.Appearance.Image = image_son_play;
-                ((ToolBase)ultraToolbarsManager.Toolbars["ToolBarMetronome"].Tools["MetronomeStop"]).SharedProps.AppearancesSmall.Appearance.Image = image_son_stop;
+                ultraToolbarsManager.Toolbars["ToolBarMetronome"].Tools["MetronomeStart"].SharedProps.AppearancesSmall.Appearance.Image = image_son_play;
+                ultraToolbarsManager.Toolbars["ToolBarMetronome"].Tools["MetronomeStop"].SharedProps.AppearancesSmall.Appearance.Image = image_son_stop;
 
 
                 ultraToolbarsManager.Toolbars["ToolBarMetronome"].Tools["MetronomeStart"].SharedProps.Enabled = false;
@@ -366,20 +366,20 @@ namespace DidjEdit
                 ultraToolbarsManager.Toolbars["ToolBarSon"].Tools["SonMoins"].SharedProps.Enabled = false;
 
                 // on affecte image
-                ((ToolBase)ultraToolbarsManager.Toolbars["ToolBarSon"].Tools["SonPlay"]).SharedProps.AppearancesSmall.Appearance.Image = image_son_play;
-                ((ToolBase)ultraToolbarsManager.Toolbars["ToolBarSon"].Tools["SonPlayContinu"]).SharedProps.AppearancesSmall.Appearance.Image = image_son_play_continu;
-                ((ToolBase)ultraToolbarsManager.Toolbars["ToolBarSon"].Tools["SonPause"]).SharedProps.AppearancesSmall.Appearance.Image = image_son_pause;
+                ultraToolbarsManager.Toolbars["ToolBarSon"].Tools["SonPlay"].SharedProps.AppearancesSmall.Appearance.Image = image_son_play;
+                ultraToolbarsManager.Toolbars["ToolBarSon"].Tools["SonPlayContinu"].SharedProps.AppearancesSmall.Appearance.Image = image_son_play_continu;
+                ultraToolbarsManager.Toolbars["ToolBarSon"].Tools["SonPause"].SharedProps.AppearancesSmall.Appearance.Image = image_son_pause;
 
                 // idem pour les menus
                 MenuSon.Tools["menuSonPause"].SharedProps.Enabled = false;
-                ((ToolBase)MenuSon.Tools["menuSonPause"]).SharedProps.AppearancesSmall.Appearance.Image = image_son_pause;
+                MenuSon.Tools["menuSonPause"].SharedProps.AppearancesSmall.Appearance.Image = image_son_pause;
 
                 MenuSon.Tools["menuSonStop"].SharedProps.Enabled = false;
 
 
-                ((ToolBase)MenuSon.Tools["menuSonPlay"]).SharedProps.AppearancesSmall.Appearance.Image = image_son_play;
+                MenuSon.Tools["menuSonPlay"].SharedProps.AppearancesSmall.Appearance.Image = image_son_play;
                 MenuSon.Tools["menuSonPlay"].SharedProps.Enabled = true;
-                ((ToolBase)MenuSon.Tools["menuSonPlayContinu"]).SharedProps.AppearancesSmall.Appearance.Image = image_son_play_continu;
+                MenuSon.Tools["menuSonPlayContinu"].SharedProps.AppearancesSmall.Appearance.Image = image_son_play_continu;
                 MenuSon.Tools["menuSonPlayContinu"].SharedProps.Enabled = true;
                 MenuSon.Tools["menuSonPlus"].SharedProps.Enabled = false;
                 MenuSon.Tools["menuSonMoins"].SharedProps.Enabled = false;
@@ -450,18 +450,18 @@ namespace DidjEdit
                     // one mode can be running at a time.
                     if (enBoucleAudio)
                     {
-                        ((ToolBase)ultraToolbarsManager.Toolbars["ToolBarSon"].Tools["SonPlayContinu"]).SharedProps.AppearancesSmall.Appearance.Image = image_son_play_continu_d;
+                        ultraToolbarsManager.Toolbars["ToolBarSon"].Tools["SonPlayContinu"].SharedProps.AppearancesSmall.Appearance.Image = image_son_play_continu_d;
                         ultraToolbarsManager.Toolbars["ToolBarSon"].Tools["SonPlay"].SharedProps.Enabled = false;
                         MenuSon.Tools["menuSonPlay"].SharedProps.Enabled = false;
-                        ((ToolBase)MenuSon.Tools["menuSonPlayContinu"]).SharedProps.AppearancesSmall.Appearance.Image = image_son_play_continu_d;
+                        MenuSon.Tools["menuSonPlayContinu"].SharedProps.AppearancesSmall.Appearance.Image = image_son_play_continu_d;
                     }
                     else
                     {
 
-                        ((ToolBase)ultraToolbarsManager.Toolbars["ToolBarSon"].Tools["SonPlay"]).SharedProps.AppearancesSmall.Appearance.Image = image_son_play_d;
+                        ultraToolbarsManager.Toolbars["ToolBarSon"].Tools["SonPlay"].SharedProps.AppearancesSmall.Appearance.Image = image_son_play_d;
                         ultraToolbarsManager.Toolbars["ToolBarSon"].Tools["SonPlayContinu"].SharedProps.Enabled = false;
                         MenuSon.Tools["menuSonPlayContinu"].SharedProps.Enabled = false;
-                        ((ToolBase)MenuSon.Tools["menuSonPlay"]).SharedProps.AppearancesSmall.Appearance.Image = image_son_play_d;
+                        MenuSon.Tools["menuSonPlay"].SharedProps.AppearancesSmall.Appearance.Image = image_son_play_d;
                     }
 
                     // change etat image pour boutique + activation des boutons
@@ -507,9 +507,9 @@ namespace DidjEdit
                     ultraToolbarsManager.Toolbars["ToolBarSon"].Tools["SonStop"].SharedProps.Enabled = false;
                     ultraToolbarsManager.Toolbars["ToolBarSon"].Tools["SonPause"].SharedProps.Enabled = false;
                     ultraToolbarsManager.Toolbars["ToolBarSon"].Tools["SonPlay"].SharedProps.Enabled = true;
-                    ((Infragistics.Win.UltraWinToolbars.ToolBase)ultraToolbarsManager.Toolbars["ToolBarSon"].Tools["SonPlay"]).SharedProps.AppearancesSmall.Appearance.Image = image_son_play;
+                    ultraToolbarsManager.Toolbars["ToolBarSon"].Tools["SonPlay"].SharedProps.AppearancesSmall.Appearance.Image = image_son_play;
                     ultraToolbarsManager.Toolbars["ToolBarSon"].Tools["SonPlayContinu"].SharedProps.Enabled = true;
-                    ((Infragistics.Win.UltraWinToolbars.ToolBase)ultraToolbarsManager.Toolbars["ToolBarSon"].Tools["SonPlayContinu"]).SharedProps.AppearancesSmall.Appearance.Image = image_son_play_continu;
+                    ultraToolbarsManager.Toolbars["ToolBarSon"].Tools["SonPlayContinu"].SharedProps.AppearancesSmall.Appearance.Image = image_son_play_continu;
                     ultraToolbarsManager.Toolbars["ToolBarSon"].Tools["SonPlus"].SharedProps.Enabled = false;
                     ultraToolbarsManager.Toolbars["ToolBarSon"].Tools["SonMoins"].SharedProps.Enabled = false;
 
@@ -519,9 +519,9 @@ namespace DidjEdit
                     // enabled. The comment on the next handler says this toggle is there for an
                     // image-refresh problem.
                     MenuSon.Tools["menuSonPlay"].SharedProps.Enabled = true;
-                    ((Infragistics.Win.UltraWinToolbars.ToolBase)MenuSon.Tools["menuSonPlay"]).SharedProps.AppearancesSmall.Appearance.Image = image_son_play;
+                    MenuSon.Tools["menuSonPlay"].SharedProps.AppearancesSmall.Appearance.Image = image_son_play;
                     MenuSon.Tools["menuSonPlayContinu"].SharedProps.Enabled = true;
-                    ((Infragistics.Win.UltraWinToolbars.ToolBase)MenuSon.Tools["menuSonPlayContinu"]).SharedProps.AppearancesSmall.Appearance.Image = image_son_play_continu;
+                    MenuSon.Tools["menuSonPlayContinu"].SharedProps.AppearancesSmall.Appearance.Image = image_son_play_continu;
 
                     MenuSon.Tools["menuSonPlus"].SharedProps.Enabled = false;
                     MenuSon.Tools["menuSonMoins"].SharedProps.Enabled = false;
@@ -537,8 +537,8 @@ namespace DidjEdit
                     ultraToolbarsManager.Toolbars["ToolBarSon"].Tools["SonPause"].SharedProps.Enabled = false;
                     ultraToolbarsManager.Toolbars["ToolBarSon"].Tools["SonPlay"].SharedProps.Enabled = true;
                     ultraToolbarsManager.Toolbars["ToolBarSon"].Tools["SonPlayContinu"].SharedProps.Enabled = true;
-                    ((Infragistics.Win.UltraWinToolbars.ToolBase)ultraToolbarsManager.Toolbars["ToolBarSon"].Tools["SonPlayContinu"]).SharedProps.AppearancesSmall.Appearance.Image = image_son_play_continu;
-                    ((Infragistics.Win.UltraWinToolbars.ToolBase)ultraToolbarsManager.Toolbars["ToolBarSon"].Tools["SonPlay"]).SharedProps.AppearancesSmall.Appearance.Image = image_son_play;
+                    ultraToolbarsManager.Toolbars["ToolBarSon"].Tools["SonPlayContinu"].SharedProps.AppearancesSmall.Appearance.Image = image_son_play_continu;
+                    ultraToolbarsManager.Toolbars["ToolBarSon"].Tools["SonPlay"].SharedProps.AppearancesSmall.Appearance.Image = image_son_play;
                     ultraToolbarsManager.Toolbars["ToolBarSon"].Tools["SonPlus"].SharedProps.Enabled = false;
                     ultraToolbarsManager.Toolbars["ToolBarSon"].Tools["SonMoins"].SharedProps.Enabled = false;
 
@@ -547,9 +547,9 @@ namespace DidjEdit
                     MenuSon.Tools["menuSonStop"].SharedProps.Enabled = true;
                     MenuSon.Tools["menuSonPlay"].SharedProps.Enabled = false;
                     MenuSon.Tools["menuSonPlay"].SharedProps.Enabled = true;
-                    ((Infragistics.Win.UltraWinToolbars.ToolBase)MenuSon.Tools["menuSonPlay"]).SharedProps.AppearancesSmall.Appearance.Image = image_son_play;
+                    MenuSon.Tools["menuSonPlay"].SharedProps.AppearancesSmall.Appearance.Image = image_son_play;
                     MenuSon.Tools["menuSonPlayContinu"].SharedProps.Enabled = true;
-                    ((Infragistics.Win.UltraWinToolbars.ToolBase)MenuSon.Tools["menuSonPlayContinu"]).SharedProps.AppearancesSmall.Appearance.Image = image_son_play_continu;
+                    MenuSon.Tools["menuSonPlayContinu"].SharedProps.AppearancesSmall.Appearance.Image = image_son_play_continu;
 
                     MenuSon.Tools["menuSonPlus"].SharedProps.Enabled = false;
                     MenuSon.Tools["menuSonMoins"].SharedProps.Enabled = false;
