@@ -486,8 +486,7 @@ namespace DidjEdit
 
 			try
 			{
-				TextBoxTool textBoxTool1 = ((Infragistics.Win.UltraWinToolbars.TextBoxTool)ultraToolbarsManager.Toolbars["ToolBarMetronome"].Tools["MetronomeTempo"]);
-				returnVal = Convert.ToInt32(textBoxTool1.Text);
+				returnVal = Convert.ToInt32(((Infragistics.Win.UltraWinToolbars.TextBoxTool)ultraToolbarsManager.Toolbars["ToolBarMetronome"].Tools["MetronomeTempo"]).Text);
 
 				if(returnVal<valeurMin)
 				{
@@ -738,10 +737,9 @@ namespace DidjEdit
 		/// <param name="webLink"></param>
 		private void AppelPageWeb(string webLink)
 		{
-			string strLink = webLink;
 			try 
 			{
-				Process.Start(strLink);
+				Process.Start(webLink);
 			}
 			catch(System.ComponentModel.Win32Exception w32ex)
 			{

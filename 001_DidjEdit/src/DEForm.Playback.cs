@@ -303,8 +303,7 @@ namespace DidjEdit
                     System.Drawing.Size mySize = RythmeVideo.Size;
                     double video_duration = RythmeVideo.Duration;
 
-                    System.String toto = utilitaire.secondeToString(video_duration);
-                    barreDeStatuts.Panels[3].Text = "Vidéo : " + toto;
+                    barreDeStatuts.Panels[3].Text = "Vidéo : " + utilitaire.secondeToString(video_duration);
                 }
                 catch (Exception e1)
                 {

@@ -354,8 +354,7 @@ namespace DidjEdit
                 // The duration in seconds is shown in status panel 2 and formatted by
                 // utilitaire.secondeToString. When the file is missing, 0.0 is shown in its place.
                 double dureeAudio = audioPlayer.Duration;
-                string dAudio = utilitaire.secondeToString(dureeAudio);
-                barreDeStatuts.Panels[2].Text = "Audio : " + dAudio;
+                barreDeStatuts.Panels[2].Text = "Audio : " + utilitaire.secondeToString(dureeAudio);
 
                 // activation des boutons sauf stop et pause
                 ultraToolbarsManager.Toolbars["ToolBarSon"].Tools["SonPause"].SharedProps.Enabled = false;
@@ -402,8 +401,7 @@ namespace DidjEdit
                 MenuSon.Tools["menuSonPlus"].SharedProps.Enabled = false;
                 MenuSon.Tools["menuSonMoins"].SharedProps.Enabled = false;
 
-                string dAudio = utilitaire.secondeToString(0.0);
-                barreDeStatuts.Panels[2].Text = "Audio : "+dAudio;
+                barreDeStatuts.Panels[2].Text = "Audio : "+utilitaire.secondeToString(0.0);
             }
 
 

@@ -516,8 +516,7 @@ namespace DidjEdit
 				FileInfo	fileAudio = new FileInfo( _repertoire_son + _fichierRecordTmpTotal );
 				if(fileAudio.Exists==true)
 				{
-					string fileName = DXUtil.FindMediaFile(_repertoire_son, fileAudio.Name);
-					audioPlayer = new Audio(fileName);
+					audioPlayer = new Audio(DXUtil.FindMediaFile(_repertoire_son, fileAudio.Name));
 				}
 			}
 			catch (System.IO.FileNotFoundException) 

@@ -92,8 +92,7 @@ namespace DidjEdit
 		{
 			// Linear mapping where each step adds 200: a setting of 20 gives 0, 10 gives -2000,
 			// and values below 20 go negative.
-			int volume = 200*val-4000;
-            return  volume; 
+			return 200*val-4000;
 		}
         
         // ZIP
@@ -245,8 +244,7 @@ namespace DidjEdit
         {
             // Beat length in milliseconds, truncated: 120 bpm gives 500, 90 bpm gives 666; zero
             // bpm throws.
-            int msBpm = 60000/valBpm;
-            return msBpm;
+            return 60000/valBpm;
         }
 
         # endregion
