@@ -128,11 +128,11 @@ namespace DidjEdit
 			commentaire1Column.AllowDBNull = true;
 			commentaire1Column.Caption = "commentaire";
 			commentaire1Column.ColumnName = "commentaire";
-			DataColumn indexDco1Column = new System.Data.DataColumn();
-			indexDco1Column.DataType = System.Type.GetType("System.Decimal");
-			indexDco1Column.AllowDBNull = true;
-			indexDco1Column.Caption = "indexDoc";
-			indexDco1Column.ColumnName = "indexDoc";
+			DataColumn indexDoc1Column = new System.Data.DataColumn();
+			indexDoc1Column.DataType = System.Type.GetType("System.Decimal");
+			indexDoc1Column.AllowDBNull = true;
+			indexDoc1Column.Caption = "indexDoc";
+			indexDoc1Column.ColumnName = "indexDoc";
 			DataColumn rtf1Column = new System.Data.DataColumn();
 			rtf1Column.DataType = System.Type.GetType("System.String");
 			rtf1Column.AllowDBNull = true;
@@ -145,7 +145,7 @@ namespace DidjEdit
 			myTable.Columns.Add(image1Column);
 			myTable.Columns.Add(niveau1Column);
 			myTable.Columns.Add(commentaire1Column);
-			myTable.Columns.Add(indexDco1Column);
+			myTable.Columns.Add(indexDoc1Column);
 			myTable.Columns.Add(rtf1Column);
 			ds.Tables.Add(myTable);
 			return ds;
@@ -198,9 +198,9 @@ namespace DidjEdit
 
 					// ExtractZip returns the path of the XML description that was unpacked from
 					// the package; the media files go to the three media folders passed here.
-					String chiffreur = utilitaire.ExtractZip(fi.FullName, this._repertoire_rythme, this._repertoire_son, this._repertoire_video, this._repertoire_rtf);
+					String nouveauFichier = utilitaire.ExtractZip(fi.FullName, this._repertoire_rythme, this._repertoire_son, this._repertoire_video, this._repertoire_rtf);
 
-					FileInfo fi2 = new FileInfo(chiffreur);
+					FileInfo fi2 = new FileInfo(nouveauFichier);
 
 					String nom = "";
 					String texte = "";
@@ -218,7 +218,7 @@ namespace DidjEdit
 						// The extracted XML file is read as a stream and is not loaded through a
 						// DataSet, so columns missing from the package keep the defaults declared
 						// above (empty strings and 0).
-						reader = new XmlTextReader(chiffreur);
+						reader = new XmlTextReader(nouveauFichier);
 						// With a null resolver, external entities and DTDs named in an imported
 						// package are not fetched.
 						reader.XmlResolver = null;
@@ -482,7 +482,7 @@ namespace DidjEdit
 			int returnVal = 0;
 			int valeurMin = 10;
 			int valeurMax = 300;
-			int valeurRetour = 100;
+			int valeurDefaut = 100;
 
 			try
 			{
@@ -506,10 +506,10 @@ namespace DidjEdit
 			catch
 			{
 				// Any exception, not only a failed parse, ends here with the default tempo.
-				timerMetronome.Interval = this.utilitaire.BpmToMs(valeurRetour);
-				((Infragistics.Win.UltraWinToolbars.TextBoxTool)ultraToolbarsManager.Toolbars["ToolBarMetronome"].Tools["MetronomeTempo"]).Text = valeurRetour.ToString();
+				timerMetronome.Interval = this.utilitaire.BpmToMs(valeurDefaut);
+				((Infragistics.Win.UltraWinToolbars.TextBoxTool)ultraToolbarsManager.Toolbars["ToolBarMetronome"].Tools["MetronomeTempo"]).Text = valeurDefaut.ToString();
 
-				return valeurRetour;
+				return valeurDefaut;
 			}
 
 			

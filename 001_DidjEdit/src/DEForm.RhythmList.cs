@@ -440,15 +440,15 @@ namespace DidjEdit
 			String rtf = "";
 
 			//MessageEffacerBase Response
-			String message1 = "Voulez-vous mettre à zéro la base avant l'import complet ? (Tous les fichiers (audio, vidéo, ...) seront supprimés) ?";
-			String message2 = "PlayDidj";
-			System.Windows.Forms.MessageBoxButtons message3 = MessageBoxButtons.YesNo;
-			DialogResult result1;
-			result1 = System.Windows.Forms.MessageBox.Show(this, message1, message2,message3, System.Windows.Forms.MessageBoxIcon.Question,
+			String message = "Voulez-vous mettre à zéro la base avant l'import complet ? (Tous les fichiers (audio, vidéo, ...) seront supprimés) ?";
+			String caption = "PlayDidj";
+			System.Windows.Forms.MessageBoxButtons buttons = MessageBoxButtons.YesNo;
+			DialogResult result;
+			result = System.Windows.Forms.MessageBox.Show(this, message, caption,buttons, System.Windows.Forms.MessageBoxIcon.Question,
 				System.Windows.Forms.MessageBoxDefaultButton.Button1, System.Windows.Forms.MessageBoxOptions.RightAlign); 
 
 			//Execution de la MessageBox
-			if (result1 == DialogResult.Yes)
+			if (result == DialogResult.Yes)
 			{
 				//Effacement de la base
 				this.listeRythmeRAZBase();
@@ -537,10 +537,10 @@ namespace DidjEdit
 			String fichierRtf = "";
 			// The row count doubles as the emptiness test. Zero rows means nothing is exported and
 			// the method returns after the message.
-			int indexRythme = this.rythmeDS.Tables["rythme"].Rows.Count;
+			int nbrRythmes = this.rythmeDS.Tables["rythme"].Rows.Count;
 
 			//Creation du string[] des nom des fichiers a importer
-			int nbrFichierAExporter = indexRythme * 5 ;
+			int nbrFichierAExporter = nbrRythmes * 5 ;
 			String[]fichiersAExporter = new String[nbrFichierAExporter];
 
 			int j = 0;
@@ -672,14 +672,14 @@ namespace DidjEdit
 				// The delete acts on rythmeActif.
 				if (this.RythmeLV.SelectedItems != null)
 				{
-					String message1 = "Suppression du rythme ?  -  Do you really want to delete the rythm ?";
-					String message2 = "PlayDidj";
-					System.Windows.Forms.MessageBoxButtons message3 = MessageBoxButtons.YesNo;
-					DialogResult result1;
-					result1 = System.Windows.Forms.MessageBox.Show(this, message1, message2,message3, System.Windows.Forms.MessageBoxIcon.Question,
+					String message = "Suppression du rythme ?  -  Do you really want to delete the rythm ?";
+					String caption = "PlayDidj";
+					System.Windows.Forms.MessageBoxButtons buttons = MessageBoxButtons.YesNo;
+					DialogResult result;
+					result = System.Windows.Forms.MessageBox.Show(this, message, caption,buttons, System.Windows.Forms.MessageBoxIcon.Question,
 						System.Windows.Forms.MessageBoxDefaultButton.Button1, System.Windows.Forms.MessageBoxOptions.RightAlign); 
 					//Execution de la MessageBox
-					if (result1 == DialogResult.Yes)
+					if (result == DialogResult.Yes)
 					{
 						//Supprimer le rythme
 						this.listeRythmeSuppression(rythmeActif);
