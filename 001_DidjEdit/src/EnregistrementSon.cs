@@ -276,15 +276,15 @@ namespace DidjEdit
 
 				// Leftover temp files are removed first; a file that cannot be deleted is ignored
 				// and recording still starts.
-				FileInfo	fileRecord1 = new FileInfo( _repertoire_son + _fichierRecordTmp + ".mp3");
-				FileInfo	fileRecord2 = new FileInfo( _repertoire_son + _fichierRecordTmp + ".wav");
-				if( fileRecord1.Exists )
+				FileInfo	fileRecordMp3 = new FileInfo( _repertoire_son + _fichierRecordTmp + ".mp3");
+				FileInfo	fileRecordWav = new FileInfo( _repertoire_son + _fichierRecordTmp + ".wav");
+				if( fileRecordMp3.Exists )
 				{
-					try { fileRecord1.Delete(); } catch (Exception) { }
+					try { fileRecordMp3.Delete(); } catch (Exception) { }
 				}
-				if( fileRecord2.Exists )
+				if( fileRecordWav.Exists )
 				{
-					try { fileRecord2.Delete(); } catch (Exception) { }
+					try { fileRecordWav.Delete(); } catch (Exception) { }
 				}
 				try
 				{
@@ -322,15 +322,15 @@ namespace DidjEdit
 			if( sonRecording==true )
 			{
 				sonRecording = false;
-				string sfN = _fichierRecordTmp+ ".wav";
+				string fichierWav = _fichierRecordTmp+ ".wav";
 				// The wave file is written before the conversion, which is given its name.
-				cs.mciWaveSave(sfN);
+				cs.mciWaveSave(fichierWav);
 				cs.StopMp3Thread();
 
 				try
 				{
 					// A failed conversion is swallowed so the wave is still closed below.
-					EncodeMP3(sfN, true, _repertoire_courant);
+					EncodeMP3(fichierWav, true, _repertoire_courant);
 				}
 				catch(Exception)
 				{
@@ -355,9 +355,9 @@ namespace DidjEdit
 		//*****************************************************************
 		// Encode MP3 du fichier temp.wav
 		//*****************************************************************
-		private void EncodeMP3(string sfN, bool wait, string rep)
+		private void EncodeMP3(string fichierWav, bool wait, string rep)
 		{
-			cs.mciConvertWavMP3( sfN, wait, rep);
+			cs.mciConvertWavMP3( fichierWav, wait, rep);
 		}
 		//*****************************************************************
 		// Sauve l'enregistrement dans un fichier MP3
@@ -415,13 +415,13 @@ namespace DidjEdit
 				// until the next recording.
 				if( fileSave.Exists==true )
 				{
-					string sfN = fileSave.FullName;
+					string cheminSave = fileSave.FullName;
 					// Supprime le fichier
 					try
 					{
 						fileSave.Delete();
 						// Sauve l'enregistrement.
-						fileRecord.CopyTo( sfN );
+						fileRecord.CopyTo( cheminSave );
 					}
 					catch(Exception)
 					{
