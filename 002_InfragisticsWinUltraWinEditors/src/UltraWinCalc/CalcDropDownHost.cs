@@ -579,8 +579,8 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
         /// <summary>
         /// Fires the OnOkClick Event. Called by the OK button element when it is clicked.
         /// </summary>
-        /// <param name="ukElement">The button that was clicked.</param>
-        internal void RaiseOkClick(ButtonUIElement ukElement)
+        /// <param name="buttonElement">The button that was clicked.</param>
+        internal void RaiseOkClick(ButtonUIElement buttonElement)
         {
             // The element argument is not used; subscribers get this host and empty event
             // arguments.
@@ -593,8 +593,8 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
         /// <summary>
         /// Fires the OnCancelClick Event. Called by the Cancel button element when it is clicked.
         /// </summary>
-        /// <param name="ukElement">The button that was clicked.</param>
-        internal void RaiseCancelClick(ButtonUIElement ukElement)
+        /// <param name="buttonElement">The button that was clicked.</param>
+        internal void RaiseCancelClick(ButtonUIElement buttonElement)
         {
             if ( this.onCancelClick != null )
             {
