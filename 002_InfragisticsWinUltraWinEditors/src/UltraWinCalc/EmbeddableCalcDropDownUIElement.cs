@@ -77,11 +77,11 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 				}
 				else if ( null != val && typeof( float ) == val.GetType( ) )
 				{
-					decVal = (decimal)(float)((float)val);
+					decVal = (decimal)(float)val;
 				}
 				else if ( null != val && typeof( double ) == val.GetType( ) )
 				{
-					decVal = (decimal)(double)((double)val);
+					decVal = (decimal)(double)val;
 				}
 			}
 			catch
