@@ -298,7 +298,7 @@ namespace Infragistics.Win.UltraWinEditors
 				}
 				
 				// Not found, so uncheck all options.
-				this.CheckedIndex = -1;					
+				this.CheckedIndex = NotSet;					
 			}
 		}
 
@@ -360,7 +360,7 @@ namespace Infragistics.Win.UltraWinEditors
 
 				// -1 means no option is checked. This is the same value as NotSet, which
 				// ShouldSerializeCheckedIndex relies on.
-				return -1;
+				return NotSet;
 			}
 			set
 			{
