@@ -156,8 +156,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 			int mainWidth = mainGrid.GetLength( 1 ) * columnWidth + ( mainGrid.GetLength( 1 ) - 1 ) * GAP;
 			int top = displayRect.Bottom + 2 * GAP;
 
-			string memoryText = calculator.GetMemoryDisplayText();
-			this.memoryElement.Text = memoryText;
+			this.memoryElement.Text = calculator.GetMemoryDisplayText();
 
 			if ( memoryColumns > 0 )
 			{
