@@ -15,14 +15,14 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		/// <summary>
 		/// Returns true if ch may stand at this position.
 		/// </summary>
-		internal virtual bool __n0f2e64419cf137a2c5281fe7( char ch )
+		internal virtual bool IsValidCharCore( char ch )
 		{
 			return this.AutoCompleteValidate( ch );
 		}
 
 		internal bool IsValidChar( char ch )
 		{
-			return this.__n0f2e64419cf137a2c5281fe7( ch );
+			return this.IsValidCharCore( ch );
 		}
 
 		/// <summary>
@@ -40,7 +40,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		/// <summary>
 		/// Copies the settings of this character into copy.
 		/// </summary>
-		internal virtual void __n901dc2f75f2f22d6bb6daa78( DisplayCharBase copy )
+		internal virtual void CopyState( DisplayCharBase copy )
 		{
 			this.InitializeCopy( copy );
 		}
@@ -48,7 +48,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		/// <summary>
 		/// Creates a copy of this character for the given section.
 		/// </summary>
-		internal virtual DisplayCharBase __n0e95e09b66b4de6878d1a6f4( SectionBase section )
+		internal virtual DisplayCharBase CreateDisplayChar( SectionBase section )
 		{
 			return this.Copy( section );
 		}

@@ -894,7 +894,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 				return false;  // came from key, but is invalid
 			}
 
-			if( false == ddchTemp.__n0f2e64419cf137a2c5281fe7( charNewVal ) )
+			if( false == ddchTemp.IsValidCharCore( charNewVal ) )
 			{
 				return false;
 			}
@@ -1463,14 +1463,14 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			}
 			#endregion // IsEditable
 			
-			#region __n0f2e64419cf137a2c5281fe7
+			#region IsValidCharCore
 			/// <summary>
 			/// A char is accepted if it matches, ignoring case, the char at this index in either
 			/// marker. Past index 0, the previous position must also accept the preceding char of a
 			/// matching marker, and this repeats back to index 0. With "AM" and "PM", 'm' is
 			/// accepted at index 1 and rejected at index 0.
 			/// </summary>
-			internal override bool __n0f2e64419cf137a2c5281fe7( char newChar )
+			internal override bool IsValidCharCore( char newChar )
 			{
 				ReplaceRestrictedChars( newChar );
 
@@ -1510,9 +1510,9 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 					return true;
 				}
 
-				if ( (IsMatchToAM && this.PrevDisplayChar.__n0f2e64419cf137a2c5281fe7( theSection.m_AM[idxChar - 1] ) )
+				if ( (IsMatchToAM && this.PrevDisplayChar.IsValidCharCore( theSection.m_AM[idxChar - 1] ) )
 					||
-					(IsMatchToPM && this.PrevDisplayChar.__n0f2e64419cf137a2c5281fe7( theSection.m_PM[idxChar - 1] ) )
+					(IsMatchToPM && this.PrevDisplayChar.IsValidCharCore( theSection.m_PM[idxChar - 1] ) )
 					)
 				{
 					return true;
@@ -1531,7 +1531,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 					
 					// The stored char is revalidated on every read, so one that no longer fits the
 					// markers reads as '\0'.
-					if ( !this.__n0f2e64419cf137a2c5281fe7( m_ch ) )
+					if ( !this.IsValidCharCore( m_ch ) )
 					{
 						return '\0';
 					}
@@ -1547,7 +1547,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 					// have matched m_AM or m_PM but this section might longer
 					// have it because of a change
 					//
-					if( value != '\0' && false == __n0f2e64419cf137a2c5281fe7( newChar ) )
+					if( value != '\0' && false == IsValidCharCore( newChar ) )
 					{
 						newChar = '\0';
 					}
@@ -1570,20 +1570,20 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 			internal override bool AutoCompleteValidate( char overtype )
 			{
-				return this.__n0f2e64419cf137a2c5281fe7( overtype );
+				return this.IsValidCharCore( overtype );
 			}
 
 			internal override DisplayCharBase Copy( SectionBase section )
 			{
-				return this.__n0e95e09b66b4de6878d1a6f4( section );
+				return this.CreateDisplayChar( section );
 			}
 			#endregion // AutoCompleteValidate / Copy
 
 			#region CopyState (protected)
 
-			internal override void __n901dc2f75f2f22d6bb6daa78(DisplayCharBase copyFrom )
+			internal override void CopyState(DisplayCharBase copyFrom )
 			{
-				base.__n901dc2f75f2f22d6bb6daa78(copyFrom);
+				base.CopyState(copyFrom);
 
 				AMPMSection.AmPmChar copy = (AMPMSection.AmPmChar)copyFrom;
 				copy.m_ch = this.m_ch;
@@ -1592,10 +1592,10 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 			#region CreateDisplayChar
 
-			internal override DisplayCharBase __n0e95e09b66b4de6878d1a6f4(SectionBase section)
+			internal override DisplayCharBase CreateDisplayChar(SectionBase section)
 			{
 				AMPMSection.AmPmChar ampmChar = new AMPMSection.AmPmChar( (AMPMSection)section );
-				this.__n901dc2f75f2f22d6bb6daa78(ampmChar);
+				this.CopyState(ampmChar);
 				return ampmChar;
 			}
 			#endregion
