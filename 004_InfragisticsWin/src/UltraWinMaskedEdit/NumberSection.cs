@@ -317,16 +317,16 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 		#endregion
 
-		#region __ne2890f1802c5264df7a16ef0
+		#region CanSpinCore
 		
 		/// <summary>
 		/// An empty section reports true without checking the limits, and a value that can't be
 		/// read reports false. Otherwise a step is allowed only if it stays within
 		/// MinValue..MaxValue; 999 with MaxValue 999 cannot go up.
 		/// </summary>
-		internal override bool __ne2890f1802c5264df7a16ef0( bool up )
+		internal override bool CanSpinCore( bool up )
 		{
-			string rawVal = this.__n5f41ff75e88864571698faf6( MaskMode.Raw );
+			string rawVal = this.GetTextCore( MaskMode.Raw );
 			
 			// the section is already emtpy, don't do anything
 			//
@@ -358,16 +358,16 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			return (val - 1) >= this.MinValue;
 		}
 
-		#endregion //__ne2890f1802c5264df7a16ef0
+		#endregion //CanSpinCore
 
-		#region __n282784c03ba4c1402f62a05d
+		#region SpinCore
 		/// <summary>
 		/// With autoDirection the section jumps to MaxValue when direction is true, otherwise to
 		/// MinValue. Without it, an empty or non-numeric section starts from MinValue going up and
 		/// from MaxValue going down. A result outside the limits leaves the section unchanged, yet
 		/// true is still returned.
 		/// </summary>
-		internal override bool __n282784c03ba4c1402f62a05d( bool direction, bool autoDirection )
+		internal override bool SpinCore( bool direction, bool autoDirection )
 		{
 			decimal val;
 
@@ -379,7 +379,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			}
 			else
 			{
-				string rawVal = this.__n5f41ff75e88864571698faf6( MaskMode.Raw );
+				string rawVal = this.GetTextCore( MaskMode.Raw );
 			
 				if ( null != rawVal && 0 < rawVal.Length && this.IsNumericString( rawVal ) )
 				{
@@ -425,14 +425,14 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		}
 		#endregion //GetPaddedString (static)
 
-		#region __nb60a9372a0214ab7e03ab0c1
+		#region IsSectionFullCore
 		/// <summary>
 		/// True when the leftmost position holds a non-empty char other than '0', a sign included.
 		/// For a signed section with more than one position, it is also true when the second
 		/// position holds a digit other than '0'. The typing check rejects input whenever this is
 		/// true.
 		/// </summary>
-		internal override bool __nb60a9372a0214ab7e03ab0c1()
+		internal override bool IsSectionFullCore()
 		{
 			// when the sign type is not invisible, we need at least
 			// two chars in this section to determine whether it 
@@ -476,9 +476,9 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			
 			return false;
 		}
-		#endregion //__nb60a9372a0214ab7e03ab0c1
+		#endregion //IsSectionFullCore
 
-		#region __n7b0be554e021975d45343588		
+		#region SetTextCore		
 
 		/// <summary>
 		/// Clears the section and loads str right to left into editable positions only, skipping
@@ -486,7 +486,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		/// don't fit are dropped from the left. For example, three positions loaded with "1,234"
 		/// hold "234".
 		/// </summary>
-		internal override void __n7b0be554e021975d45343588( string str )
+		internal override void SetTextCore( string str )
 		{
 			int idxStr = str.Length -1;
 
@@ -576,7 +576,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			
 			// review the raw text of the element
 			//
-			string rawText = this.__n5f41ff75e88864571698faf6( MaskMode.Raw );
+			string rawText = this.GetTextCore( MaskMode.Raw );
 
 			// there is no valid text
 			//
@@ -609,13 +609,13 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 		#endregion //DataGeterSetters
 
-		#region __n5f41ff75e88864571698faf6
+		#region GetTextCore
 		/// <summary>
 		/// Returns null for a section with no display chars. Empty chars are skipped, so three
 		/// positions holding empty, 1 and 2 give "12". A comma follows a char only where that char
 		/// reports it should be shown for maskMode, and only when CommaChar is not '\0'.
 		/// </summary>
-		internal override string __n5f41ff75e88864571698faf6( MaskMode maskMode ) 
+		internal override string GetTextCore( MaskMode maskMode ) 
 		{
 			// this section doesn't store any decimal chars
 			//
@@ -720,7 +720,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 		internal virtual bool Check_Letter( int position, char letter )
 		{
-			return this.__n2b6e03ad559558776cdc7f09( position, letter );
+			return this.IsValidCharCore( position, letter );
 		}
 
 		#endregion // Check_Letter
@@ -738,7 +738,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 		internal virtual void ConvertNonNumeralValSettingToNumeralValSetting( string textNonNumeralSetting )
 		{
-			this.__n7b0be554e021975d45343588( textNonNumeralSetting );
+			this.SetTextCore( textNonNumeralSetting );
 		}
 
 		#endregion // ConvertNonNumeralValSettingToNumeralValSetting
@@ -769,7 +769,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 		#endregion // IsNumericString
 
-		#region __nc5ff8c0aa99f88950464c124
+		#region ClearCharsCore
 
 		/// <summary>
 		/// Shifts chars right by numPositions from ddCharIndex down to 0, taking each from the
@@ -777,7 +777,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		/// source become empty, so nothing spills past ddCharIndex. For example, 1, 2, 3 shifted by
 		/// one from index 2 give empty, 1, 2.
 		/// </summary>
-		internal override bool __nc5ff8c0aa99f88950464c124( int ddCharIndex, int numPositions )
+		internal override bool ClearCharsCore( int ddCharIndex, int numPositions )
 		{
 			if ( ddCharIndex < 0 || ddCharIndex >= this.DisplayChars.Count )
 				return false;
@@ -823,18 +823,18 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			return true;
 		}
 
-		#endregion //__nc5ff8c0aa99f88950464c124
+		#endregion //ClearCharsCore
 
-		#region __n08e73ba544da25ba5f8b5430
+		#region ClearCharCore
 
-		internal override bool __n08e73ba544da25ba5f8b5430( int ddCharIndex )
+		internal override bool ClearCharCore( int ddCharIndex )
 		{
-			return this.__nc5ff8c0aa99f88950464c124( ddCharIndex, 1 );
+			return this.ClearCharsCore( ddCharIndex, 1 );
 		}
 
-		#endregion //__n08e73ba544da25ba5f8b5430
+		#endregion //ClearCharCore
 
-		#region __n2b6e03ad559558776cdc7f09
+		#region IsValidCharCore
 
 		/// <summary>
 		/// Builds the text the section would hold with newChar inserted right after the char at
@@ -880,7 +880,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		/// A char may be typed only if the position accepts it and this check passes. A digit must
 		/// also keep the resulting value at or below MaxValue. MinValue is not checked here.
 		/// </summary>
-		internal  override bool __n2b6e03ad559558776cdc7f09( int nDisplayCharIndex, char charNewVal  )
+		internal  override bool IsValidCharCore( int nDisplayCharIndex, char charNewVal  )
 		{
 			// Boundary case
 			//
@@ -899,7 +899,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 				return false;
 			}
 
-			if ( this.__nb60a9372a0214ab7e03ab0c1() ) //Not valid to type a zero
+			if ( this.IsSectionFullCore() ) //Not valid to type a zero
 			{
 				return false;
 			}
@@ -931,15 +931,15 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			}
 			return false;
 		}
-		#endregion //__n2b6e03ad559558776cdc7f09
+		#endregion //IsValidCharCore
 
-		#region __n02ef84e777a4642ae6c24025
+		#region StuffCharCore
 		/// <summary>
 		/// Types newChar at the given index by moving every editable char left of it one editable
 		/// place to the left, dropping the leftmost, then writing newChar. For example, positions
 		/// holding 0, 1 and 2 with '3' typed at index 2 end up holding 1, 2 and 3.
 		/// </summary>
-		internal override bool __n02ef84e777a4642ae6c24025( int inToDDChCopyPositionsFrom, char newChar )
+		internal override bool StuffCharCore( int inToDDChCopyPositionsFrom, char newChar )
 		{
 			// Boundary case
 			//
@@ -949,7 +949,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			DisplayCharBase ddchTemp = this.SafeDisplayCharAt( inToDDChCopyPositionsFrom );
 
 			// Runs before the shift, so a rejected char leaves the section unchanged.
-			if ( !this.__n2b6e03ad559558776cdc7f09( inToDDChCopyPositionsFrom, newChar ) )
+			if ( !this.IsValidCharCore( inToDDChCopyPositionsFrom, newChar ) )
 			{
 				return false;
 			}
@@ -987,7 +987,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			return true;
 					
 		}
-		#endregion //__n02ef84e777a4642ae6c24025
+		#endregion //StuffCharCore
 
 		#region ValidateString
 
@@ -1033,14 +1033,14 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 			// first try to get the value as a string
 			//
-			strTemp = this.__n5f41ff75e88864571698faf6( MaskMode.Raw );
+			strTemp = this.GetTextCore( MaskMode.Raw );
 			
 			// strTemp may carry commas. Reloading skips them and right-aligns the digits.
 			if ( this.IsNumericString( strTemp ) )
 			{
 				if ( contentModificationsAllowed )
 				{                                          
-					__n7b0be554e021975d45343588( strTemp );
+					SetTextCore( strTemp );
 				}                
 				return true;
 			}
@@ -1115,14 +1115,14 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		/// runtime type. Digit count and sign type are not copied here; the new section gets them
 		/// from its constructor.
 		/// </summary>
-		internal override void __n1b22b7fbd2aeb1be7362e30e( SectionBase section )
+		internal override void CopyState( SectionBase section )
 		{
 			// Only a section of the same type can be copied into
 			//
 			if ( base.GetType() != section.GetType() )
 				throw new System.ArgumentException( SR.GetString( "LE_ArgumentException_146" ), SR.GetString( "LE_ArgumentException_146" ) );
 
-			base.__n1b22b7fbd2aeb1be7362e30e( section );
+			base.CopyState( section );
 			
 			this.m_numberOfDigits = this.m_numberOfDigits;
 			
@@ -1138,14 +1138,14 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		}
 		#endregion
 
-		#region __n3943703c0a1128a53245c1b0
+		#region CreateSection
 
-		internal override SectionBase __n3943703c0a1128a53245c1b0( SectionsCollection owner )
+		internal override SectionBase CreateSection( SectionsCollection owner )
 		{
 			// The clone starts with the same comma array instance. The copy step that follows
 			// gives it its own array, so the two sections never share one.
 			NumberSection newSection = new NumberSection( this.m_numberOfDigits, this.m_commaPositions, this.m_SignType );
-			__n1b22b7fbd2aeb1be7362e30e( newSection );
+			CopyState( newSection );
 			newSection.InitOwner( owner );
 			return (SectionBase)newSection;
 		}
@@ -1245,7 +1245,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 						// is converted before being padded to four digits. If reading the value
 						// throws, the section is left as it is and still counts as valid.
 						int yearVal = this.ValueInt32;
-						__n7b0be554e021975d45343588( NumberSection.GetPaddedString( yearVal, 4 ) );
+						SetTextCore( NumberSection.GetPaddedString( yearVal, 4 ) );
 					}
 				}
 				catch( System.Exception )
@@ -1257,10 +1257,10 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		}
 		#endregion //ValidateSection
 		
-		#region __n282784c03ba4c1402f62a05d
-		internal override bool __n282784c03ba4c1402f62a05d( bool direction, bool autoDirection )
+		#region SpinCore
+		internal override bool SpinCore( bool direction, bool autoDirection )
 		{
-			string rawVal = this.__n5f41ff75e88864571698faf6( MaskMode.Raw );
+			string rawVal = this.GetTextCore( MaskMode.Raw );
 
 			// when the section holds no valid number, fill in the current year;
 			// otherwise, or if that fails, resort to using the base
@@ -1273,7 +1273,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 					// current year instead of stepping. A two-digit section keeps only the year's
 					// last two digits, because loading drops characters that don't fit from the
 					// left. If loading throws, the base stepping runs instead.
-					this.__n7b0be554e021975d45343588( DateTime.Now.Year.ToString() );
+					this.SetTextCore( DateTime.Now.Year.ToString() );
 					return true;
 				}
 				catch( System.Exception )
@@ -1281,25 +1281,25 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 				}
 			}
 
-			return base.__n282784c03ba4c1402f62a05d( direction, autoDirection );
+			return base.SpinCore( direction, autoDirection );
 		}
-		#endregion //__n282784c03ba4c1402f62a05d
+		#endregion //SpinCore
 
-		#region __n7b0be554e021975d45343588
-		internal override void __n7b0be554e021975d45343588( string str )
+		#region SetTextCore
+		internal override void SetTextCore( string str )
 		{
 			// Padding fills unused leading positions with '0' instead of leaving them empty, so
 			// "7" in a four-digit section becomes "0007".
-			base.__n7b0be554e021975d45343588( str.PadLeft( this.NumberOfDigits, '0' ) );
+			base.SetTextCore( str.PadLeft( this.NumberOfDigits, '0' ) );
 		}
-		#endregion // __n7b0be554e021975d45343588
+		#endregion // SetTextCore
 
 		#region CreateSection
 
-		internal override SectionBase __n3943703c0a1128a53245c1b0( SectionsCollection owner )
+		internal override SectionBase CreateSection( SectionsCollection owner )
 		{
 			YearSection newSection = new YearSection( this.m_bIsFourDigits );
-			__n1b22b7fbd2aeb1be7362e30e( newSection );
+			CopyState( newSection );
 			newSection.InitOwner( owner );
 			return (SectionBase)newSection;
 		}
@@ -1359,21 +1359,21 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		}
 		#endregion
 
-		#region __ne2890f1802c5264df7a16ef0
+		#region CanSpinCore
 		/// <summary>
 		/// Spinning is always allowed.
 		/// </summary>
-		internal override bool __ne2890f1802c5264df7a16ef0( bool down )
+		internal override bool CanSpinCore( bool down )
 		{
 			return true;
 		}
-		#endregion //__ne2890f1802c5264df7a16ef0
+		#endregion //CanSpinCore
 
-		#region __n282784c03ba4c1402f62a05d
+		#region SpinCore
 		/// <summary>
 		/// Either direction toggles, since there are only two states.
 		/// </summary>
-		internal override bool __n282784c03ba4c1402f62a05d( bool direction, bool autoDirection )
+		internal override bool SpinCore( bool direction, bool autoDirection )
 		{
 			this.ToggleAMPM();
 			return true;
@@ -1384,31 +1384,31 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 		internal void ToggleAMPM()
 		{
-			string val = __n5f41ff75e88864571698faf6( MaskMode.Raw );
+			string val = GetTextCore( MaskMode.Raw );
 
 			// Comparisons ignore case. Text matching neither marker, empty text included, becomes
 			// the AM marker.
 			if ( string.Compare( val, m_AM, true ) == 0 ) 
 			{
-				__n7b0be554e021975d45343588( m_PM );
+				SetTextCore( m_PM );
 			} 
 			else if ( string.Compare( val, m_PM, true ) == 0 ) 
 			{
-				__n7b0be554e021975d45343588( m_AM );
+				SetTextCore( m_AM );
 			} 
 			else 
 			{
-				__n7b0be554e021975d45343588( m_AM );
+				SetTextCore( m_AM );
 			}
 			
 		}
 		#endregion // ToggleAMPM
 		
-		#region __nb60a9372a0214ab7e03ab0c1
+		#region IsSectionFullCore
 
-		internal override bool __nb60a9372a0214ab7e03ab0c1()
+		internal override bool IsSectionFullCore()
 		{
-			string strVal = __n5f41ff75e88864571698faf6( MaskMode.Raw );
+			string strVal = GetTextCore( MaskMode.Raw );
 			
 			if ( string.Compare( m_AM, strVal, true ) == 0 ||
 				string.Compare( m_PM, strVal, true ) == 0 )
@@ -1605,10 +1605,10 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		
 		#region CreateSection
 
-		internal override SectionBase __n3943703c0a1128a53245c1b0( SectionsCollection owner )
+		internal override SectionBase CreateSection( SectionsCollection owner )
 		{
 			AMPMSection newSection = new AMPMSection( m_AM, m_PM );
-			__n1b22b7fbd2aeb1be7362e30e( newSection );
+			CopyState( newSection );
 			newSection.InitOwner( owner );
 			return (SectionBase)newSection;
 		}

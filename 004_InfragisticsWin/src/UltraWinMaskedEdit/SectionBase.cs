@@ -283,7 +283,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		/// <summary>
 		/// Copies the display characters, with their settings and values, into the target section.
 		/// </summary>
-		internal virtual void __n1b22b7fbd2aeb1be7362e30e( SectionBase section )
+		internal virtual void CopyState( SectionBase section )
 		{
 			DisplayCharsCollection oldDisplayChars = section.displayChars;
 
@@ -295,17 +295,17 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 		internal void CopyTo( SectionBase section )
 		{
-			this.__n1b22b7fbd2aeb1be7362e30e( section );
+			this.CopyState( section );
 		}
 
 		internal void CopyToSection( SectionBase section )
 		{
-			this.__n1b22b7fbd2aeb1be7362e30e( section );
+			this.CopyState( section );
 		}
 
 		internal void AssignValues( SectionBase section )
 		{
-			this.__n1b22b7fbd2aeb1be7362e30e( section );
+			this.CopyState( section );
 		}
 
 		/// <summary>
@@ -313,10 +313,10 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		/// </summary>
 		internal virtual SectionBase CreateCopy( SectionsCollection owner )
 		{
-			return this.__n3943703c0a1128a53245c1b0( owner );
+			return this.CreateSection( owner );
 		}
 
-		internal virtual SectionBase __n3943703c0a1128a53245c1b0( SectionsCollection owner )
+		internal virtual SectionBase CreateSection( SectionsCollection owner )
 		{
 			return this.DuplicateTemplate( owner );
 		}
@@ -529,10 +529,10 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 		internal override void SetText( string text )
 		{
-			this.__n7b0be554e021975d45343588( text );
+			this.SetTextCore( text );
 		}
 
-		internal virtual void __n7b0be554e021975d45343588( string str )
+		internal virtual void SetTextCore( string str )
 		{
 			this.SetString( str );
 		}
@@ -560,10 +560,10 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 		internal override string GetText( MaskMode maskMode )
 		{
-			return this.__n5f41ff75e88864571698faf6( maskMode );
+			return this.GetTextCore( maskMode );
 		}
 
-		internal virtual string __n5f41ff75e88864571698faf6( MaskMode maskMode )
+		internal virtual string GetTextCore( MaskMode maskMode )
 		{
 			return base.GetText( maskMode );
 		}
@@ -582,10 +582,10 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		/// </summary>
 		internal virtual bool IsValidChar( int nDisplayCharIndex, char ch )
 		{
-			return this.__n2b6e03ad559558776cdc7f09( nDisplayCharIndex, ch );
+			return this.IsValidCharCore( nDisplayCharIndex, ch );
 		}
 
-		internal virtual bool __n2b6e03ad559558776cdc7f09( int nDisplayCharIndex, char ch )
+		internal virtual bool IsValidCharCore( int nDisplayCharIndex, char ch )
 		{
 			DisplayCharBase displayChar = this.SafeDisplayCharAt( nDisplayCharIndex );
 
@@ -597,10 +597,10 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		/// </summary>
 		internal virtual bool StuffChar( int nDisplayCharIndex, char ch )
 		{
-			return this.__n02ef84e777a4642ae6c24025( nDisplayCharIndex, ch );
+			return this.StuffCharCore( nDisplayCharIndex, ch );
 		}
 
-		internal virtual bool __n02ef84e777a4642ae6c24025( int nDisplayCharIndex, char ch )
+		internal virtual bool StuffCharCore( int nDisplayCharIndex, char ch )
 		{
 			if ( ! this.IsValidChar( nDisplayCharIndex, ch ) )
 				return false;
@@ -614,10 +614,10 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		/// </summary>
 		internal virtual bool IsSectionFull()
 		{
-			return this.__nb60a9372a0214ab7e03ab0c1();
+			return this.IsSectionFullCore();
 		}
 
-		internal virtual bool __nb60a9372a0214ab7e03ab0c1()
+		internal virtual bool IsSectionFullCore()
 		{
 			for ( int i = 0; i < this.DisplayChars.Count; i++ )
 			{
@@ -634,17 +634,17 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 		internal virtual bool ClearChar( int nDisplayCharIndex )
 		{
-			return this.__n08e73ba544da25ba5f8b5430( nDisplayCharIndex );
+			return this.ClearCharCore( nDisplayCharIndex );
 		}
 
-		internal virtual bool __n08e73ba544da25ba5f8b5430( int nDisplayCharIndex )
+		internal virtual bool ClearCharCore( int nDisplayCharIndex )
 		{
 			return this.ClearChars( nDisplayCharIndex, 1 );
 		}
 
 		internal virtual bool ClearChars( int nDisplayCharIndex, int charCount )
 		{
-			return this.__nc5ff8c0aa99f88950464c124( nDisplayCharIndex, charCount );
+			return this.ClearCharsCore( nDisplayCharIndex, charCount );
 		}
 
 		/// <summary>
@@ -652,7 +652,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		/// left and the vacated ones at the end become empty. A character that does not fit the position it
 		/// moves to is emptied.
 		/// </summary>
-		internal virtual bool __nc5ff8c0aa99f88950464c124( int nDisplayCharIndex, int charCount )
+		internal virtual bool ClearCharsCore( int nDisplayCharIndex, int charCount )
 		{
 			if ( nDisplayCharIndex < 0 || nDisplayCharIndex >= this.DisplayChars.Count )
 				return false;
@@ -729,10 +729,10 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		/// </summary>
 		internal virtual bool CanSpinInternal( bool isNext )
 		{
-			return this.__ne2890f1802c5264df7a16ef0( isNext );
+			return this.CanSpinCore( isNext );
 		}
 
-		internal virtual bool __ne2890f1802c5264df7a16ef0( bool up )
+		internal virtual bool CanSpinCore( bool up )
 		{
 			return false;
 		}
@@ -742,10 +742,10 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		/// </summary>
 		internal virtual bool Spin( bool isNext, bool toLimit )
 		{
-			return this.__n282784c03ba4c1402f62a05d( isNext, toLimit );
+			return this.SpinCore( isNext, toLimit );
 		}
 
-		internal virtual bool __n282784c03ba4c1402f62a05d( bool direction, bool autoDirection )
+		internal virtual bool SpinCore( bool direction, bool autoDirection )
 		{
 			return false;
 		}
