@@ -1581,11 +1581,11 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 			#region CopyState (protected)
 
-			internal override void CopyState(DisplayCharBase copyFrom )
+			internal override void CopyState(DisplayCharBase target )
 			{
-				base.CopyState(copyFrom);
+				base.CopyState(target);
 
-				AMPMSection.AmPmChar copy = (AMPMSection.AmPmChar)copyFrom;
+				AMPMSection.AmPmChar copy = (AMPMSection.AmPmChar)target;
 				copy.m_ch = this.m_ch;
 			}
 			#endregion CopyState (protected)
