@@ -30,7 +30,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			int strPosition = 0;
 			for ( int i = 0; i < this.DisplayChars.Count; i++ )
 			{
-				DisplayCharBase dispChar = this.DisplayChars[i] as DisplayCharBase;
+				DisplayCharBase dispChar = this.DisplayChars[i];
                 
 				if ( dispChar.IsEditable )
 				{
@@ -62,7 +62,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
             
 			for ( int i = 0; i < this.DisplayChars.Count; i ++ )
 			{
-				DisplayCharBase dispChar = DisplayChars[ i ] as DisplayCharBase;
+				DisplayCharBase dispChar = DisplayChars[ i ];
 				if ( !dispChar.IsValidChar ( str[ i ] ) )
 				{
 					return false;
@@ -83,7 +83,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			// section, so only this section's own characters are checked.
 			for ( int i = 0; ( i < DisplayChars.Count ) && ( this == DisplayChars[i].Section ); i ++ ) //make sure the section hasn't changed!
 			{
-				DisplayCharBase dispChar = DisplayChars[ i ] as DisplayCharBase;
+				DisplayCharBase dispChar = DisplayChars[ i ];
                 
 				if ( dispChar != null )
 				{

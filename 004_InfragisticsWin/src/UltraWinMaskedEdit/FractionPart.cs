@@ -66,7 +66,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			}
 
 			// now get the actual display char and check IsEditable
-			DisplayCharBase chDisplay = this.DisplayChars[ nDisplayCharIndex ] as DisplayCharBase ;
+			DisplayCharBase chDisplay = this.DisplayChars[ nDisplayCharIndex ];
 
 			if( chDisplay == null )
 			{
@@ -115,8 +115,8 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 				// shift the chars from left to right because it's an insert - the current char gets replaced.
 				for( int i = this.DisplayChars.Count - 1; i > nDisplayCharIndex; i-- )
 				{
-					DisplayCharBase	temp			= this.DisplayChars[ i ] as DisplayCharBase;
-					DisplayCharBase	prevTemp		= this.DisplayChars[ i - 1 ] as DisplayCharBase;
+					DisplayCharBase	temp			= this.DisplayChars[ i ];
+					DisplayCharBase	prevTemp		= this.DisplayChars[ i - 1 ];
 
 					temp.Char = prevTemp.Char;
 				}
@@ -162,17 +162,17 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 				if( charCount + i < displayCharCount )
 				{
-					tempChar = ( this.DisplayChars[ charCount + i ] as DisplayCharBase ).Char;
+					tempChar = this.DisplayChars[ charCount + i ].Char;
 				}
 
-				( this.DisplayChars[ i ]as DisplayCharBase ).Char = tempChar;
+				this.DisplayChars[ i ].Char = tempChar;
 			}
 
 
 			for( int i = 0; i < charCount; i++ )
 			{
 				// now clear charCount chars from right to left
-				( this.DisplayChars[ displayCharCount - i - 1] as DisplayCharBase ).Char = '\0';
+				this.DisplayChars[ displayCharCount - i - 1].Char = '\0';
 			}
 
 			
@@ -189,7 +189,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 
 			for ( int i = 0; i < this.DisplayChars.Count; i++ )
 			{
-				DisplayCharBase dispChar = this.DisplayChars[ i ] as DisplayCharBase;
+				DisplayCharBase dispChar = this.DisplayChars[ i ];
 
 				if ( dispChar.IsEditable == false )
 					continue;
@@ -395,7 +395,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			// start from the end and work backwards
 			for ( int i = count - 1; i >= 0; i-- )
 			{
-				DisplayCharBase dispChar = this.DisplayChars[ i ] as DisplayCharBase;
+				DisplayCharBase dispChar = this.DisplayChars[ i ];
 
 				if ( dispChar == null )
 					continue;

@@ -259,7 +259,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			}
 			// Bounds come from MinValue and MaxValue rather than fixed numbers, so a section
 			// narrowed to a 12-hour range rejects 13 to 23 here as well.
-			if (((decimal)result >= (decimal)this.MinValue) && ((decimal)result <= (decimal)this.MaxValue))
+			if (((decimal)result >= this.MinValue) && ((decimal)result <= this.MaxValue))
 			{
 				str = result.ToString();
 				return true;

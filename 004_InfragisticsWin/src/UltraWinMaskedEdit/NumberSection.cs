@@ -94,7 +94,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			}
 			
 			// For 3 digits this gives 999.
-			maxValue = (decimal)Decimal.Floor( (decimal)Math.Pow( 10, digits ) - 1 );				
+			maxValue = Decimal.Floor( (decimal)Math.Pow( 10, digits ) - 1 );				
 			this.m_minValue = minValue;
 			this.m_maxValue = maxValue;
 			this.CreateDisplayChars();
@@ -442,7 +442,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 				&&
 				this.DisplayChars.Count > 1 )
 			{
-				DisplayCharBase secondBase = this.FirstDisplayChar.NextDisplayChar as DisplayCharBase;
+				DisplayCharBase secondBase = this.FirstDisplayChar.NextDisplayChar;
 
 				if ( null != secondBase
 					&&

@@ -72,7 +72,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 			// the defaults.
 			this.VerifyMappingsAreLoaded();
 
-			return (ScrollBarKeyActionMappingEnumerator)new ScrollBarKeyActionMappingEnumerator( this );
+			return new ScrollBarKeyActionMappingEnumerator( this );
 		}
 
 		#endregion //GetEnumerator
