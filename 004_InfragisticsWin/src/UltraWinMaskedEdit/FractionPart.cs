@@ -44,9 +44,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			get
 			{
 				// One unit in the last digit: 2 digits give 0.01, 3 digits give 0.001.
-				double	deltaValue	= Math.Pow( 10.0, -fractionDigits );
-
-				return deltaValue;
+				return Math.Pow( 10.0, -fractionDigits );
 			}
 		}
 
@@ -306,8 +304,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			} 
 			sb.Append( '0' );
 			string str = sb.ToString();
-			double fraction = Double.Parse(str, this.CultureInfo);
-			return fraction;
+			return Double.Parse(str, this.CultureInfo);
 		}
 
 

@@ -872,8 +872,7 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 			{					
 				strDecimalValue += newChar.ToString();
 			}
-			decimal decValue = NumberSection.ParseString( strDecimalValue );
-			return decValue;
+			return NumberSection.ParseString( strDecimalValue );
 		}
 
 		/// <summary>

@@ -68,8 +68,7 @@ namespace Infragistics.Win.UltraWinProgressBar
 				// a value outside the range gives a result below 0 or above 100.
 				decimal diff = (info.Maximum-info.Minimum);
 				decimal percent = (diff == 0) ? 0 : (decimal)((info.Value-info.Minimum))/diff;
-				int iPercent = (int)(percent*100);
-				return iPercent; 
+				return (int)(percent*100);
 			}
 		}
 

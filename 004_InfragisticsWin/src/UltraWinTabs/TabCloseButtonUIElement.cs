@@ -21,8 +21,7 @@ namespace Infragistics.Win.UltraWinTabs
 			{
 				// The TabInfo is resolved from this element's context or an ancestor's, so it can
 				// be null when no ancestor has one. ButtonStyle then falls back to the base style.
-				TabInfo info = this.GetContext( typeof( TabInfo ), true ) as TabInfo;
-				return info;
+				return this.GetContext( typeof( TabInfo ), true ) as TabInfo;
 			}
 		}
 
