@@ -64,7 +64,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 			{
 				// Below 8 pixels the track shows no thumb and no page areas, so it simply paints
 				// as a bare track.
-				if ( this.RectInsideBorders.Height < 8 )
+				if ( this.RectInsideBorders.Height < ScrollBarInfo.MinimumThumbSize )
 					return;
 			}
 
@@ -72,7 +72,7 @@ namespace Infragistics.Win.UltraWinScrollBar
 			// 
 			if ( Orientation.Horizontal == scrollInfo.Orientation )
 			{
-				if ( this.RectInsideBorders.Width < 8 )
+				if ( this.RectInsideBorders.Width < ScrollBarInfo.MinimumThumbSize )
 					return;
 			}
 

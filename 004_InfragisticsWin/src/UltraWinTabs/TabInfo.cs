@@ -2084,7 +2084,7 @@ namespace Infragistics.Win.UltraWinTabs
 
 			// A TabHeight of -1 means it is not set. Otherwise it overrides the measured
 			// cross-axis size.
-			if ( limitToTabWidth && this.Settings.TabHeight != -1 )
+			if ( limitToTabWidth && this.Settings.TabHeight != TabSettings.TabHeightDefault )
 			{
 				if (isVertical)
 					size.Width = this.Settings.TabHeight;
@@ -2167,7 +2167,7 @@ namespace Infragistics.Win.UltraWinTabs
 				{
 					// A tab's own TabWidth takes precedence over the global TabWidth. When neither
 					// is set, the tab keeps its natural size.
-					if ( fixedTabWidth == -1 && tabItem.TabWidth == -1)
+					if ( fixedTabWidth == TabSettings.TabWidthDefault && tabItem.TabWidth == TabSettings.TabWidthDefault)
 					{
 						// Default to first tabs size
 						//
@@ -2176,7 +2176,7 @@ namespace Infragistics.Win.UltraWinTabs
 						else
 							tabItem.DisplaySize = new Size( tabItem.TotalSize.Width, totalDispSize.Height );
 					}
-					else if ( tabItem.TabWidth != -1 )
+					else if ( tabItem.TabWidth != TabSettings.TabWidthDefault )
 					{
 						// Use this tabs own size
 						//

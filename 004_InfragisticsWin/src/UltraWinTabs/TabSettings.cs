@@ -919,7 +919,7 @@ namespace Infragistics.Win.UltraWinTabs
                 // An explicit value always wins. For example, with the default -1, StateButtons
                 // gives a spacing of 6 and every other style gives 0, while an explicit 3 gives 3
                 // whatever the style.
-                if ( this.InterTabSpacing != -1 )
+                if ( this.InterTabSpacing != defaultInterTabSpacing )
                     return this.InterTabSpacing;
                 else if ( this.TabStyleResolved == TabStyle.StateButtons )
                     return 6;
@@ -1221,7 +1221,7 @@ namespace Infragistics.Win.UltraWinTabs
         /// <summary>
         /// -1 is the marker for an unset height, so any value of 0 or more counts as set.
         /// </summary>
-        internal bool IsTabHeightSet { get { return -1 != this.TabHeight; } }
+        internal bool IsTabHeightSet { get { return TabHeightDefault != this.TabHeight; } }
 
 		#endregion TabHeight
 
