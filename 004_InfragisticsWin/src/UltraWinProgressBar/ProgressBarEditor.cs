@@ -29,7 +29,7 @@ namespace Infragistics.Win.UltraWinProgressBar
         /// <summary>
         /// The value -1 means no explicit width, so the segment width is derived from the bar size.
         /// </summary>
-        private int segmentWidth = -1;
+        private int segmentWidth = UltraProgressBar.DefaultSegmentWidth;
 
         #endregion //Private Members
 

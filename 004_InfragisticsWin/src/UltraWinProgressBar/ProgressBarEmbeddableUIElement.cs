@@ -54,7 +54,7 @@ namespace Infragistics.Win.UltraWinProgressBar
                 if (editor != null)
                     return editor.SegmentWidth;
 
-                return -1;
+                return UltraProgressBar.DefaultSegmentWidth;
             }
         }
 

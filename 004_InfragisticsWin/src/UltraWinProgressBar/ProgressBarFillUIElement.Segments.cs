@@ -25,7 +25,7 @@ namespace Infragistics.Win.UltraWinProgressBar
 
 			// The same segment width as the clipping of the fill uses.
 			int segmentWidth = Math.Min( Math.Max( length * 1 / 5, 1 ), breadth * 2 / 3 );
-			if ( info != null && info.SegmentWidth != -1 )
+			if ( info != null && info.SegmentWidth != UltraProgressBar.DefaultSegmentWidth )
 				segmentWidth = info.SegmentWidth;
 
 			segmentWidth = Math.Max( segmentWidth, 1 );

@@ -229,7 +229,7 @@ namespace Infragistics.Win.UltraWinProgressBar
                         // The default segment is 1/5 of the length, at least 1, and capped at 2/3
                         // of the height. For example, 200 by 18 gives min(40, 12) = 12.
                         int segmentWidth = Math.Min( Math.Max( bounds.Width * 1 / 5, 1 ), unpaddedSegmentWidth * 2 / 3 );
-                        if( prog != null && prog.SegmentWidth != -1 )
+                        if( prog != null && prog.SegmentWidth != UltraProgressBar.DefaultSegmentWidth )
                             segmentWidth = prog.SegmentWidth;
 
                         // This guards against a SegmentWidth of 0 or less, which would divide by
@@ -251,7 +251,7 @@ namespace Infragistics.Win.UltraWinProgressBar
 					{
 						int unpaddedSegmentWidth = bounds.Width;
 						int segmentWidth = Math.Min( Math.Max( bounds.Height * 1 / 5, 1 ), unpaddedSegmentWidth * 2 / 3 );
-						if ( prog != null && prog.SegmentWidth != -1 )
+						if ( prog != null && prog.SegmentWidth != UltraProgressBar.DefaultSegmentWidth )
 							segmentWidth = prog.SegmentWidth;
 
 						segmentWidth = Math.Max( segmentWidth, 1 );
