@@ -1326,7 +1326,7 @@ namespace Infragistics.Win
 			}
 		}
 
-		void IValueList.MoveNextItemPreviousItem(bool moveNext)
+		void IValueList.MoveNextItemPreviousItem(bool previous)
 		{
 			if ( null != this.DropDown && this.DropDown.Items.Count == 0 )
 			{
@@ -1342,7 +1342,7 @@ namespace Infragistics.Win
 			if (this.DropDown.SelectedIndex == -1)
 				this.DropDown.SelectedIndex = 0;
 
-			else if (moveNext)
+			else if (previous)
 			{
 				if (this.DropDown.SelectedIndex > 0)
 					this.DropDown.SelectedIndex = this.DropDown.SelectedIndex - 1;
@@ -1352,7 +1352,7 @@ namespace Infragistics.Win
 				this.DropDown.SelectedIndex = this.DropDown.SelectedIndex + 1;
 		}
 
-		void IValueList.MoveFirstItemLastItem(bool moveFirst)
+		void IValueList.MoveFirstItemLastItem(bool last)
 		{
 			if ( null != this.DropDown && this.DropDown.Items.Count == 0 )
 			{
@@ -1365,7 +1365,7 @@ namespace Infragistics.Win
 			if ( this.DropDown.Items.Count == 0)
 				return;
 
-			if ( moveFirst )
+			if ( last )
 				this.DropDown.SelectedIndex = this.DropDown.Items.Count - 1;
 
 			else
