@@ -201,7 +201,7 @@ namespace Infragistics.Win
 
             // check for an existing font
             if ( this.dataValue.HasFontData )
-                appNew.CloneFontData( appNew, this.FontData.Clone() as FontData );
+                appNew.CloneFontData( appNew, this.FontData.Clone() );
             else
                 appNew.CloneFontData( appNew, null );
 

@@ -1104,7 +1104,7 @@ namespace Infragistics.Win
             // back into this method forever. The base hash is used instead, and the same happens
             // when there is no root.
             if (apprBase != null && apprBase != this)
-                return ((Appearance)apprBase).GetHashCode();
+                return apprBase.GetHashCode();
 
 			// Used for a plain Appearance, for a rootless LinkedAppearance, and for any other
 			// subclass. Each of these equals only itself, so a per-instance hash is consistent

@@ -261,7 +261,7 @@ namespace Infragistics.Win
 
                 // Centers the text box vertically. For example, a rectangle 24 high and a box 20
                 // high gives an offset of 2.
-                int n = (int)(( textRect.Height - ( textBox as System.Windows.Forms.Control ).Height ) / 2) ;
+                int n = ( textRect.Height - ( textBox as System.Windows.Forms.Control ).Height ) / 2 ;
                 textRect.Y += n;
                 (textBox as System.Windows.Forms.Control).Size = textRect.Size;
                 textRect.X += 2;

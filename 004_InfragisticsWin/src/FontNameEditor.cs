@@ -1073,7 +1073,7 @@ namespace Infragistics.Win
 
 			// Divider lines mark the edges of the MRU section; the bottom one sits two pixels
 			// above the row's lower edge.
-			if ( this.HasMRUList == true && ( this.InternalValueList as ValueList ).IsLastMRUItem( itemEvent.Index ) == true )
+			if ( this.HasMRUList == true && this.InternalValueList.IsLastMRUItem( itemEvent.Index ) == true )
 			{
 				Pen divider = new Pen (SystemColors.ControlDark, 1.0f);
 
@@ -1084,7 +1084,7 @@ namespace Infragistics.Win
 				divider.Dispose();
 			}
 
-			if ( this.HasMRUList == true && ( this.InternalValueList as ValueList ).IsDividerItem( itemEvent.Index ) == true )
+			if ( this.HasMRUList == true && this.InternalValueList.IsDividerItem( itemEvent.Index ) == true )
 			{
 				Pen divider = new Pen (SystemColors.ControlDark, 1.0f);
 

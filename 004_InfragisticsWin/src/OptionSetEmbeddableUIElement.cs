@@ -522,7 +522,7 @@ namespace Infragistics.Win
 				{
 					if ( collection[i] != null )
 					{
-						result = (OptionSetOptionButtonUIElement) ( (UIElement) collection[i] );
+						result = (OptionSetOptionButtonUIElement) collection[i];
 
 						if ( null != result && valueListIndex == result.ValueListIndex )
 						{

@@ -411,7 +411,7 @@ namespace Infragistics.Win
 			// The release can come over a different item, or an item of another kind than the
 			// pressed one; in that case the selection is left as it is.
 			this.SelectionManager.TranslateItem( ref item );
-			if ( item == null || ((ISelectableItem)item).GetType() != this.item.GetType() )
+			if ( item == null || item.GetType() != this.item.GetType() )
 				return false;
 
 			// if the shift key is pressed, dont do anything

@@ -993,7 +993,7 @@ namespace Infragistics.Win {
             this.InitAppearance(ref returnAppData, ref requestedProps );
 
             // Mask out the back color 2 and back color alpha including any normal border.
-            requestedProps &=  ( AppearancePropFlags )~( 
+            requestedProps &=  ~( 
                                 AppearancePropFlags.BackColor2 | 
                                 AppearancePropFlags.BackColorAlpha | 
                                 AppearancePropFlags.BorderColor ); 

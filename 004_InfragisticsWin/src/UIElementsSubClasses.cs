@@ -1575,7 +1575,7 @@ namespace Infragistics.Win {
             this.CheckUIElement.CheckEditor.ResolveAppearance( ref appearance, ref requestedProps, this.IsMouseOver );
 
             // Force evaluation of the appearance of the embeddable element being edited (if edit mode is on).
-            EmbeddableUIElementBase valueUIElement = CheckUIElement.CheckEditor.ElementBeingEdited as EmbeddableUIElementBase;
+            EmbeddableUIElementBase valueUIElement = CheckUIElement.CheckEditor.ElementBeingEdited;
             // When a value element is being edited, its owner's appearance is also resolved into
             // the same data.
             if ( null != valueUIElement )

@@ -329,7 +329,7 @@ namespace Infragistics.Win
 				lp |= 1L << 24;
 			}
 
-			UnsafeNativeMethods.GetKeyNameText( (int)lp, sb, (int)256 );
+			UnsafeNativeMethods.GetKeyNameText( (int)lp, sb, 256 );
 
 			return sb.ToString();
 		}

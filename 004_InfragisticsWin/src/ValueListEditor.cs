@@ -553,7 +553,7 @@ namespace Infragistics.Win
 				// is in the right place ( attach it to the
 				// top of the cell
 				rectTotal.Y = rect.Y - size.Height;
-				rectTotal.Height = (int)size.Height;
+				rectTotal.Height = size.Height;
 			}
 
 			// then check the top
