@@ -392,7 +392,7 @@ namespace Infragistics.Win
 
 					// If an adjustable cursor was returned, use it.
 					//
-					if ( ((System.Windows.Forms.Cursor)null) != cursor )
+					if ( null != cursor )
 						return cursor;
 				}
 

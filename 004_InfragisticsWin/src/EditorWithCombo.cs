@@ -1398,7 +1398,7 @@ namespace Infragistics.Win
 							if ( this.ValueList != null )
 								this.ValueList.SelectedItemIndex = this.selectedIndex;
 
-							IValueListOwner owner = this as IValueListOwner;
+							IValueListOwner owner = this;
 					
 							// Fire the selection committed event
 							owner.OnSelectionChangeCommitted();
@@ -1407,7 +1407,7 @@ namespace Infragistics.Win
 							ValueList vl = this.ValueList as ValueList;
 							if ( null != vl )
 							{
-								IMRUListProvider provider = this as IMRUListProvider;
+								IMRUListProvider provider = this;
 								// Without an MRU list, this break leaves the switch early, so
 								// e.Handled is not set on this path and the DropDownList repaint
 								// after the switch still runs.

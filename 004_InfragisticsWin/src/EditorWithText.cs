@@ -80,7 +80,7 @@ namespace Infragistics.Win
 
 				// Not in edit mode means the text box is not hosted, so the editor never reports
 				// focus.
-				return ((Control)this.TextBox).Focused;
+				return this.TextBox.Focused;
 			}
 		}
 		#endregion
@@ -93,7 +93,7 @@ namespace Infragistics.Win
 			if ( false == this.IsInEditMode )
 				return false;
 
-			return ((Control)this.TextBox).Focus( );
+			return this.TextBox.Focus( );
 		}
 		#endregion
 
@@ -183,7 +183,7 @@ namespace Infragistics.Win
 		{
 			get
 			{
-				return ((TextBoxBase)this.TextBox).SelectedText;
+				return this.TextBox.SelectedText;
 			}
 
 			set
@@ -194,7 +194,7 @@ namespace Infragistics.Win
 				if ( null != this.embeddableTextBox && null == this.TextBox.OwningElement )
 					this.TextBox.Initialize( this.ElementBeingEdited );
 
-				((TextBoxBase)this.TextBox).SelectedText = value;
+				this.TextBox.SelectedText = value;
 			}
 		}
 		#endregion
@@ -207,7 +207,7 @@ namespace Infragistics.Win
 		{
 			get
 			{
-				return ((TextBoxBase)this.TextBox).SelectionStart;
+				return this.TextBox.SelectionStart;
 			}
 
 			set
@@ -215,7 +215,7 @@ namespace Infragistics.Win
 				if ( null != this.embeddableTextBox && null == this.TextBox.OwningElement )
 					this.TextBox.Initialize( this.ElementBeingEdited );
 
-				((TextBoxBase)this.TextBox).SelectionStart = value;
+				this.TextBox.SelectionStart = value;
 			}
 		}
         #endregion // SelectionStartInternal
@@ -228,7 +228,7 @@ namespace Infragistics.Win
 		{
 			get
 			{
-				return ((TextBoxBase)this.TextBox).SelectionLength;
+				return this.TextBox.SelectionLength;
 			}
 
 			set
@@ -236,7 +236,7 @@ namespace Infragistics.Win
 				if ( null != this.embeddableTextBox && null == this.TextBox.OwningElement )
 					this.TextBox.Initialize( this.ElementBeingEdited );
 
-				((TextBoxBase)this.TextBox).SelectionLength = value;
+				this.TextBox.SelectionLength = value;
 			}
 		}
         #endregion // SelectionLengthInternal
@@ -264,7 +264,7 @@ namespace Infragistics.Win
 
 				}
 
-				return ((TextBoxBase)this.TextBox).TextLength;
+				return this.TextBox.TextLength;
 			}
 		}
         #endregion // TextLengthInternal
@@ -312,7 +312,7 @@ namespace Infragistics.Win
 				if ( ! this.IsInEditMode )
 					throw new System.InvalidOperationException( Shared.SR.GetString("LE_InvalidOperationException_141") );
 				
-				return ((Control)this.TextBox).Text;
+				return this.TextBox.Text;
 			}
 		}
 	
@@ -422,8 +422,8 @@ namespace Infragistics.Win
 		/// </summary>
 		public bool AcceptsTab
 		{
-			get { return ((TextBoxBase)this.TextBox).AcceptsTab; }
-			set { ((TextBoxBase)this.TextBox).AcceptsTab = value; }
+			get { return this.TextBox.AcceptsTab; }
+			set { this.TextBox.AcceptsTab = value; }
 		}
 		#endregion // AcceptsTab
 
@@ -455,7 +455,7 @@ namespace Infragistics.Win
 			// Every keystroke replaces editorValue with the raw text, so the value is a string
 			// until converted, and IsValid compares it against typed bounds only if they are
 			// strings too.
-			this.editorValue = ((Control)this.TextBox).Text;
+			this.editorValue = this.TextBox.Text;
 
 			this.RaiseValueChangedEvent();
 		}
@@ -664,7 +664,7 @@ namespace Infragistics.Win
 					}
 				}
 
-				((Control)this.TextBox).Hide();
+				this.TextBox.Hide();
 
 				this.TextBox.UnInitialize( );
 
@@ -976,8 +976,8 @@ namespace Infragistics.Win
             
 			this.TextBox.PositionControl( this.textBoxRect );
             
-			((Control)this.TextBox).Show();
-			((Control)this.TextBox).Focus();
+			this.TextBox.Show();
+			this.TextBox.Focus();
 
             this.positionTextBoxOnNextPosition = false;
         }

@@ -256,21 +256,21 @@ namespace Infragistics.Win
             if ( this.ColorPickerEditor.IsInEditMode && this.ColorPickerEditor.ElementBeingEdited == this && !this.Owner.DesignMode )
             {
                 EmbeddableTextBox textBox = this.ColorPickerEditor.TextBox;
-                if ( !this.Control.Controls.Contains( textBox as System.Windows.Forms.Control ) )
-                    this.Control.Controls.Add( textBox as System.Windows.Forms.Control );
+                if ( !this.Control.Controls.Contains( textBox ) )
+                    this.Control.Controls.Add( textBox );
 
                 // Centers the text box vertically. For example, a rectangle 24 high and a box 20
                 // high gives an offset of 2.
-                int n = ( textRect.Height - ( textBox as System.Windows.Forms.Control ).Height ) / 2 ;
+                int n = ( textRect.Height - textBox.Height ) / 2 ;
                 textRect.Y += n;
-                (textBox as System.Windows.Forms.Control).Size = textRect.Size;
+                textBox.Size = textRect.Size;
                 textRect.X += 2;
-                (textBox as System.Windows.Forms.Control).Location = textRect.Location;
-                (textBox as System.Windows.Forms.Control).Visible = true;
+                textBox.Location = textRect.Location;
+                textBox.Visible = true;
                 // Focus moves to the text box only when the host control already has focus, so
                 // that layout does not take focus from another control.
-                if ( !(textBox as System.Windows.Forms.Control).Focused && this.Control.Focused )
-                    (textBox as System.Windows.Forms.Control).Focus();
+                if ( !textBox.Focused && this.Control.Focused )
+                    textBox.Focus();
 
             }
             else
@@ -397,7 +397,7 @@ namespace Infragistics.Win
             // mode returns the new color for the text box. The element is then marked dirty so
             // that it is positioned again.
             this.ColorPickerEditor.Color = this.ColorPickerEditor.TabbedColorPicker.Color;
-            ((System.Windows.Forms.Control)this.ColorPickerEditor.TextBox).Text = this.GetColorName( this.GetCurrentColor() );
+            this.ColorPickerEditor.TextBox.Text = this.GetColorName( this.GetCurrentColor() );
             this.DirtyChildElements();
         }
 

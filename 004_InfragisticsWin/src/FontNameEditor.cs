@@ -410,7 +410,7 @@ namespace Infragistics.Win
 			{
 				// With the list closed, Enter commits the current item to the MRU list and bumps
 				// the version so the MRU section redraws.
-				IMRUListProvider provider = (IMRUListProvider)this;
+				IMRUListProvider provider = this;
 				
 				ValueListItem item = this.InternalValueList.SelectedItem as ValueListItem;
 
@@ -625,7 +625,7 @@ namespace Infragistics.Win
 
 			int newWidth = this.ElementBeingEdited.Owner.GetDropDownListAdditionalWidth( this.ElementBeingEdited.OwnerContext ) + this.ElementBeingEdited.Rect.Width;
 
-			((Control)this.InternalValueList.DropDown).Parent = this.ElementBeingEdited.Owner.GetControl( this.ElementBeingEdited.OwnerContext );
+			this.InternalValueList.DropDown.Parent = this.ElementBeingEdited.Owner.GetControl( this.ElementBeingEdited.OwnerContext );
 
 
 			this.InternalValueList.DropDownListWidth = Math.Max( this.InternalValueList.DropDownListWidth, newWidth );
@@ -645,11 +645,11 @@ namespace Infragistics.Win
 					appData.FontData.SizeInPoints = FontNameEditor.FallBackFontSize;
 
 
-				((Control)this.InternalValueList.DropDown).Font = new Font(FontFamily.GenericSansSerif,appData.FontData.SizeInPoints);
+				this.InternalValueList.DropDown.Font = new Font(FontFamily.GenericSansSerif,appData.FontData.SizeInPoints);
 			}
 			else
 			{
-				IValueListOwner iValueListOwner = (IValueListOwner)this;
+				IValueListOwner iValueListOwner = this;
 				if (iValueListOwner != null)
 				{
 					AppearanceData appData	= new AppearanceData();
@@ -661,17 +661,17 @@ namespace Infragistics.Win
 
 					if (appData.HasFontData)
 					{
-						Font itemFont = appData.CreateFont(((Control)this.InternalValueList.DropDown).Font );
+						Font itemFont = appData.CreateFont(this.InternalValueList.DropDown.Font );
 
 						if (itemFont != null )
-							((Control)this.InternalValueList.DropDown).Font = itemFont;
+							this.InternalValueList.DropDown.Font = itemFont;
 					}
 					else
 					{
 						// This should resolve to the grid's font, not the control's
 						Control grid = this.ElementBeingEdited.Owner.GetControl( this.ElementBeingEdited.OwnerContext );
 						if ( grid != null )
-							((Control)this.InternalValueList.DropDown).Font = grid.Font;
+							this.InternalValueList.DropDown.Font = grid.Font;
 					}
 				}
 			}
@@ -977,7 +977,7 @@ namespace Infragistics.Win
 			{
 				ImageList imageList = null;
 				
-				IValueListOwner iValueListOwner = (IValueListOwner)this;
+				IValueListOwner iValueListOwner = this;
 
 				if (iValueListOwner != null)
 				{

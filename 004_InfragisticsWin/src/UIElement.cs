@@ -2047,7 +2047,7 @@ namespace Infragistics.Win {
             }
 
             if ( null != UIElement.panManager.PanManagerControl ) {
-                ((Control)UIElement.panManager.PanManagerControl).Hide();                
+                UIElement.panManager.PanManagerControl.Hide();                
                 UIElement.panManager.PanManagerControl = null;
             }
         }

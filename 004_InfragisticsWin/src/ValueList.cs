@@ -775,7 +775,7 @@ namespace Infragistics.Win
 			// does a starts-with search. Default with an empty string, and any other style, gives
 			// null.
 			return  ((this.DisplayStyle == ValueListDisplayStyle.DataValue || this.DisplayStyle == ValueListDisplayStyle.DataValueAndPicture) ? 
-					listItems.Lookup( ref contents, (object)originalValue ) :
+					listItems.Lookup( ref contents, originalValue ) :
 					(( this.DisplayStyle == ValueListDisplayStyle.DisplayText || this.DisplayStyle == ValueListDisplayStyle.DisplayTextAndPicture) ?
 						listItems.GetExactMatchOrContainedWithinLookup( ref contents, originalValue, -1, false ) :
 						((this.DisplayStyle != ValueListDisplayStyle.Default || originalValue.Length == 0) ? null : listItems.GetMatchingStartLookup( ref contents, originalValue)) ));
@@ -1683,7 +1683,7 @@ namespace Infragistics.Win
 		/// <returns>Item's display string.</returns>
 		public string GetItemText( object item )
 		{
-			return ( (System.Windows.Forms.ListControl)this.DropDown ).GetItemText( item );
+			return this.DropDown.GetItemText( item );
 		}
 
 		#region MRUListProvider
