@@ -17,7 +17,7 @@ namespace Infragistics.Win
 		/// Set once by the static constructor from the platform check and cleared if initialization
 		/// fails; every themed query returns false while this is false.
 		/// </summary>
-		private static bool	m_true			= false;
+		private static bool	m_themesSupported	= false;
 		private static bool	m_isAppThemed	= false;
 		private static bool	m_isThemeActive	= false;
 		private static EventHandler	m_appExit	= null;
@@ -46,7 +46,7 @@ namespace Infragistics.Win
 		private static void InitializeThemes ()
 		{
 			// Only set up state and events if themes are supported.
-			if ( m_true == true )
+			if ( m_themesSupported == true )
 			{
 				// Both flags are read only once here. Afterwards only m_isThemeActive is
 				// refreshed, on a theme change, so m_isAppThemed keeps its startup value.
@@ -71,7 +71,7 @@ namespace Infragistics.Win
 				catch (Exception)
 				{
 					// The Form, which requires user32.dll, couldn't load.
-					m_true = false;
+					m_themesSupported = false;
 				}
 			}
 		}
@@ -83,8 +83,8 @@ namespace Infragistics.Win
 		static XPThemes ()
 		{
 			// Verify that the system supports themes.
-			m_true = IsThemingSupportedOnThisPlatform ();
-			if ( m_true == true )
+			m_themesSupported = IsThemingSupportedOnThisPlatform ();
+			if ( m_themesSupported == true )
 			{
 				// The .Assert call is necessary to guard against SecurityExceptions. It will
 				// allow full usage of the unmanaged code privilege while this assertion is in
@@ -102,7 +102,7 @@ namespace Infragistics.Win
 				catch
 				{
 					// Unexpected.
-					m_true = false;
+					m_themesSupported = false;
 				}
 			}
 		}
@@ -114,7 +114,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public static bool ThemesSupported
 		{
-			get { return m_true; }
+			get { return m_themesSupported; }
 		}
 		
 		/// <summary>
