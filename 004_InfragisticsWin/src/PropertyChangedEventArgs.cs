@@ -9,7 +9,7 @@ namespace Infragistics.Win
 	/// </summary>
 	public class PropertyChangedEventArgs : EventArgs
 	{
-		private Infragistics.Shared.PropChangeInfo infragisticsType;
+		private Infragistics.Shared.PropChangeInfo changeInfo;
 
 		/// <summary>
 		/// Constructor
@@ -17,7 +17,7 @@ namespace Infragistics.Win
 		/// <param name="propChangeInfo">The info structure describing the property change.</param>
 		public PropertyChangedEventArgs( Infragistics.Shared.PropChangeInfo propChangeInfo )
 		{
-			this.infragisticsType = propChangeInfo;
+			this.changeInfo = propChangeInfo;
 		}
 
 		/// <summary>
@@ -25,7 +25,7 @@ namespace Infragistics.Win
 		/// </summary>
 		public Infragistics.Shared.PropChangeInfo ChangeInfo
 		{
-			get {return this.infragisticsType;}
+			get {return this.changeInfo;}
 		}
 	}
 
