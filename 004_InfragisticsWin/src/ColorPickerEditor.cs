@@ -861,17 +861,17 @@ namespace Infragistics.Win
 
 		private int ParseHex(char character)
 		{
-			char char2 = Char.ToUpper(character);
+			char upperCharacter = Char.ToUpper(character);
 			int value;
 			try
 			{
 				// Digits 0 to 9 parse directly; anything else throws and is mapped below, with -1
 				// for a non-hex character.
-				value = int.Parse(char2.ToString());
+				value = int.Parse(upperCharacter.ToString());
 			}
 			catch
 			{
-				switch (char2)
+				switch (upperCharacter)
 				{
 					case 'A':
 						return 10;

@@ -453,9 +453,9 @@ namespace Infragistics.Win
 		{
             // When the palette reports a colour dialog as already loaded, no dialog is opened and
             // the colour passed in is returned unchanged.
-            bool bFirstFalse = this.CustomColorBoxUIElement.CustomColorBox.IsColorDialogLoaded();
+            bool colorDialogLoaded = this.CustomColorBoxUIElement.CustomColorBox.IsColorDialogLoaded();
             
-			if (!bFirstFalse)
+			if (!colorDialogLoaded)
 			{
 				ColorDialog cd = new System.Windows.Forms.ColorDialog();
 				

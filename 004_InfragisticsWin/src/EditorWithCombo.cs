@@ -90,8 +90,8 @@ namespace Infragistics.Win
 				string result = string.Empty;
 				if ( this.ValueList.SelectedItemIndex == -1 )
 					return result;
-				int index1 = this.ValueList.SelectedItemIndex;
-				return this.ValueList.GetText( editorValue,  ref index1 );
+				int index = this.ValueList.SelectedItemIndex;
+				return this.ValueList.GetText( editorValue,  ref index );
 			}
 		}
 		#endregion //CurrentEditText

@@ -30,7 +30,7 @@ namespace Infragistics.Win
 
 		// The form is shown and hidden once before it is first displayed.
 		//
-		private bool firstBeDirty = true;
+		private bool isFirstDisplay = true;
 		
 		internal PanningFormInternal( UltraControlBase owningControl, bool supportsVerticalPanning, bool supportsHorizontalPanning )
 		{
@@ -123,11 +123,11 @@ namespace Infragistics.Win
 		{
 			// The first call shows and hides the form once so that its window exists before it is
 			// placed and shown.
-			if ( this.firstBeDirty )
+			if ( this.isFirstDisplay )
 			{
 				this.Show( );
 				this.Hide( );
-				this.firstBeDirty = false;
+				this.isFirstDisplay = false;
 			}
 
 			Point topLeftCorner = screenPoint;

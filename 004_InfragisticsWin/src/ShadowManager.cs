@@ -761,9 +761,9 @@ namespace Infragistics.Win
 
                 try
                 {
-                    int flags = (isMenuDropDown) ? HWND_TOPMOST : HWND_BOTTOM;
+                    int hWndInsertAfter = (isMenuDropDown) ? HWND_TOPMOST : HWND_BOTTOM;
                     UnsafeNativeMethods.SetWindowPos(
-                        this.Handle.ToInt32(), flags, this.Location.X, this.Location.Y, 
+                        this.Handle.ToInt32(), hWndInsertAfter, this.Location.X, this.Location.Y, 
 						0, 0, SWP_NOACTIVATE | SWP_NOSIZE );
 
                     UnsafeNativeMethods.ShowWindow(this.Handle.ToInt32(), SW_SHOWNA);

@@ -689,11 +689,11 @@ namespace Infragistics.Win
 			{
 				int itemWidth = 0;
 
-				bool isTicket = ( 0 == i % incr );
+				bool measureText = ( 0 == i % incr );
 
                 ddList.ComputeItemWidthAndHeight( this.ValueListItems[i], graphics, 
                     imageSize, ref defaultData, 
-                    ref itemWidth, isTicket );
+                    ref itemWidth, measureText );
 
                 if ( this.dropDownTextWidth < itemWidth )
 					this.dropDownTextWidth = itemWidth;
