@@ -21,7 +21,7 @@ namespace Infragistics.Win
 		private static bool	m_isAppThemed	= false;
 		private static bool	m_isThemeActive	= false;
 		private static EventHandler	m_appExit	= null;
-		private static F			m_host		= null;
+		private static ThemeNotificationForm	m_host		= null;
 		private static EventHandler	m_hostTheme	= null;
 		// Component data members.
 		private static ThemedComboBox	m_comboBox		= null;
@@ -60,7 +60,7 @@ namespace Infragistics.Win
 				{
 					// The hidden form is the only source of theme change notifications. If it
 					// cannot be created, theming is reported as unsupported.
-					m_host		= new F ();
+					m_host		= new ThemeNotificationForm ();
 					m_hostTheme	= new EventHandler (OnThemeChanged);
 					m_host.ThemeChanged += m_hostTheme;
 					// The form has to be shown once so that its window handle exists and it can
@@ -1231,7 +1231,7 @@ namespace Infragistics.Win
 		/// A hidden, borderless window that never appears in the taskbar. Its only job is to
 		/// receive WM_THEMECHANGED.
 		/// </summary>
-		private class F : Form
+		private class ThemeNotificationForm : Form
 		{
 			// this form is here to receive the WM_THEMECHANGED messages.
 			EventHandler	m_themeChanged;
@@ -1241,7 +1241,7 @@ namespace Infragistics.Win
 				remove { m_themeChanged -= value; }
 			}
 			
-			public F ()
+			public ThemeNotificationForm ()
 				: base ()
 			{
 				ControlBox		= false;
