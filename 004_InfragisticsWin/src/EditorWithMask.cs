@@ -3312,7 +3312,7 @@ namespace Infragistics.Win
 
 			// try and get the key without modifiers
 			//
-			Keys keyCode  = (Keys)((int)keyDataArg & 0xFFFF);
+			Keys keyCode  = (Keys)((int)keyDataArg & (int)Keys.KeyCode);
 
 			// get the current State
 			//

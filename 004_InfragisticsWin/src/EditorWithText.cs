@@ -766,7 +766,7 @@ namespace Infragistics.Win
 
 			// A partial size always uses a fixed width of 100, whatever the text.
 			if(!full)
-				valSize.Width = 100;
+				valSize.Width = DEFAULT_EMBEDDABLE_ELEMENT_WIDTH;
 
 			if ( includeBorders )
 				this.AdjustSizeForOwnerBorders( owner, ownerContext, ref valSize );

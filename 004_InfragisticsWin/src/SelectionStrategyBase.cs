@@ -161,9 +161,8 @@ namespace Infragistics.Win
         /// <returns></returns>
         internal bool IsLeftMouseButtonPressed()
         {
-            // 0x00100000 is the value of MouseButtons.Left, so this tests only the left button and
-            // ignores any other buttons held with it.
-            if ((((int)Control.MouseButtons) & 0x00100000) == 0x00100000)
+            // This tests only the left button and ignores any other buttons held with it.
+            if ((((int)Control.MouseButtons) & (int)MouseButtons.Left) == (int)MouseButtons.Left)
                 return true;
 
             return false;

@@ -225,7 +225,7 @@ namespace Infragistics.Win
 			bool bShift = 0 != ((long)keys & (long)Keys.Shift);
 
 			// This keeps the low 16 key-code bits. For example, Control|A (0x20041) becomes 0x41.
-			long nKey = (long)(int)keys & (long)0xFFFF; // remove all modifiers
+			long nKey = (long)(int)keys & (long)Keys.KeyCode; // remove all modifiers
 
 			Keys k = (Keys)Enum.ToObject( typeof( Keys ), nKey );
 
@@ -297,7 +297,7 @@ namespace Infragistics.Win
 		{
 			// Modifier bits are removed before mapping, because MapVirtualKey takes a bare virtual
 			// key.
-			long nKey = (long)key & 0xFFFF;
+			long nKey = (long)key & (long)Keys.KeyCode;
 
             StringBuilder sb = new StringBuilder(256);
 
