@@ -82,8 +82,7 @@ namespace Infragistics.Win
 			get
 			{
 				// Serialized only when the color differs from the default that Reset restores.
-				bool retVal = this.Color != System.Drawing.Color.FromArgb(0xFFFFFF);
-				return retVal;
+				return this.Color != System.Drawing.Color.FromArgb(0xFFFFFF);
 			}
 		}
 

@@ -50,8 +50,7 @@ namespace Infragistics.Win
 					// This is null when the parent is not an EmbeddableCheckUIElement. The members
 					// below dereference it without a check, so this button must only be parented
 					// by a check element.
-					EmbeddableCheckUIElement uiElement = this.parentElement as Infragistics.Win.EmbeddableCheckUIElement;
-					return uiElement;
+					return this.parentElement as Infragistics.Win.EmbeddableCheckUIElement;
 				}
 			}
 

@@ -87,9 +87,8 @@ namespace Infragistics.Win
 				// selected item's text, or an empty string when nothing is selected.
 				if ( DropDownStyle == Win.DropDownStyle.DropDown )
 					return this.TextBox.Text;
-				string result = string.Empty;
 				if ( this.ValueList.SelectedItemIndex == -1 )
-					return result;
+					return string.Empty;
 				int index = this.ValueList.SelectedItemIndex;
 				return this.ValueList.GetText( editorValue,  ref index );
 			}

@@ -140,9 +140,7 @@ namespace Infragistics.Win
 
 				if (editorOwner != null)
 				{
-					EmbeddableElementDisplayStyle ds = editorOwner.GetDisplayStyle(ownerContext);
-					
-					return ds;
+					return editorOwner.GetDisplayStyle(ownerContext);
 				}
 			
 				return EmbeddableElementDisplayStyle.Standard;

@@ -137,9 +137,7 @@ namespace Infragistics.Win
 				XPThemes.NativeMethods.RECT rc2 = rc;
 				XPThemes.NativeMethods.GetThemeBackgroundExtent( theme, gdc, partId, stateId, ref rc, ref rc2 );
 
-				Rectangle r = new Rectangle( rc2.Left, rc2.Top, rc2.Right-rc2.Left,rc2.Bottom-rc2.Top);
-					
-				return r;
+				return new Rectangle( rc2.Left, rc2.Top, rc2.Right-rc2.Left,rc2.Bottom-rc2.Top);
 			}
 			catch ( Exception )
 			{
@@ -200,8 +198,7 @@ namespace Infragistics.Win
 				// a location and size.
 				XPThemes.NativeMethods.GetThemeBackgroundContentRect( theme, gdc, partId, stateId, ref rc, ref rc2 );
 
-				Rectangle	r = new Rectangle( rc2.Left, rc2.Top, rc2.Right-rc2.Left,rc2.Bottom-rc2.Top);
-				return r;
+				return new Rectangle( rc2.Left, rc2.Top, rc2.Right-rc2.Left,rc2.Bottom-rc2.Top);
 			}
 			catch ( Exception  )
 			{

@@ -166,9 +166,7 @@ namespace Infragistics.Win
 			get 
 			{ 
 				// Fetched from the draw cache on every read, transformed for the current element.
-				System.Drawing.Graphics graphics = this.drawCache.GetTransformedGraphics( ref this );
-
-				return graphics;
+				return this.drawCache.GetTransformedGraphics( ref this );
 			} 
 		}
 		
