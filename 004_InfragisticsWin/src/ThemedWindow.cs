@@ -31,8 +31,8 @@ namespace Infragistics.Win
 		{
 			// Converts the Windows Forms state so that both overloads share one part and state
 			// mapping.
-			UIElementButtonState buttonState2 = XPThemes.UIElementButtonStateFromButtonState( buttonState );
-			return this.DrawButton( buttonType, buttonState2, isMaximizedMDIChild, ref drawParams, rect, clipRect );
+			UIElementButtonState state = XPThemes.UIElementButtonStateFromButtonState( buttonState );
+			return this.DrawButton( buttonType, state, isMaximizedMDIChild, ref drawParams, rect, clipRect );
 		}
 		/// <summary>
 		/// Draws a system button from Windows Theming API.
