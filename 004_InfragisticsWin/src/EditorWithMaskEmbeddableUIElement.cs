@@ -791,10 +791,10 @@ namespace Infragistics.Win
 
 			// The mouse down is passed to the ancestor embeddable element; returning true stops
 			// further processing.
-			EmbeddableUIElementBase aMergedCell	= (EmbeddableUIElementBase) this.GetAncestor( this.Editor.GetEmbeddableElementType() );
-			if (  aMergedCell != null )
+			EmbeddableUIElementBase parent	= (EmbeddableUIElementBase) this.GetAncestor( this.Editor.GetEmbeddableElementType() );
+			if (  parent != null )
 			{
-				if ( aMergedCell.RaiseMouseDownEvent( aMergedCell, e, occurredOverButtons ) )
+				if ( parent.RaiseMouseDownEvent( parent, e, occurredOverButtons ) )
 				
 					// Return true if we processed the mouse down event.
 					return true;
