@@ -1746,7 +1746,7 @@ namespace Infragistics.Win
 			return this.HasMRUItems ? this.MRUListProvider.MRUList.Count - 1 : 0;
 		}
 
-        internal int FindExactDisplayString( string a )
+        internal int FindExactDisplayString( string displayString )
         {
             int i;
 
@@ -1754,7 +1754,7 @@ namespace Infragistics.Win
             {
                 // Display strings are compared with a case-sensitive ordinal equality; the first
                 // match wins.
-                if( this.ValueListItems[ i ].DisplayString.Equals( a ) )
+                if( this.ValueListItems[ i ].DisplayString.Equals( displayString ) )
                 {
                     return i;
                 }

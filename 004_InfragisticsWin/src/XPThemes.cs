@@ -1273,10 +1273,10 @@ namespace Infragistics.Win
 					OnThemeChanged (EventArgs.Empty);
 			}
 
-			protected virtual void OnThemeChanged (EventArgs a)
+			protected virtual void OnThemeChanged (EventArgs e)
 			{
 				if ( m_themeChanged != null )
-					m_themeChanged (this,a);
+					m_themeChanged (this,e);
 			}
 		}
 		#endregion //Form Class
