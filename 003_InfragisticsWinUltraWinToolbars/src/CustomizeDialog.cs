@@ -4559,13 +4559,13 @@ namespace Infragistics.Win.UltraWinToolbars
         private void CustomizeDialog_MouseDown( object sender, MouseEventArgs e )
         {
             if ( this.tbManager.CustomizeDialogHasCapture )
-                this.tbManager.HandleMouseMoveNoOp( e );
+                this.tbManager.HandleMouseDown( e );
         }
 
         private void CustomizeDialog_MouseMove( object sender, MouseEventArgs e )
         {
             if ( this.tbManager.CustomizeDialogHasCapture )
-                this.tbManager.HandleMouseDown( e );
+                this.tbManager.HandleMouseMove( e );
         }
 
         private void CustomizeDialog_MouseUp( object sender, MouseEventArgs e )

@@ -673,7 +673,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region Mouse handling
 
-		internal void HandleMouseMoveNoOp( MouseEventArgs e )
+		internal void HandleMouseDown( MouseEventArgs e )
 		{
 		}
 
@@ -681,7 +681,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Tool drag takes precedence over focused-tool drag, which takes precedence over toolbar
 		/// drag.
 		/// </summary>
-		internal void HandleMouseDown( MouseEventArgs e )
+		internal void HandleMouseMove( MouseEventArgs e )
 		{
 			if ( this.draggedTool != null )
 			{
