@@ -4,7 +4,8 @@ namespace Infragistics.Win.UltraWinToolbars
 {
 	/// <summary>
 	/// Implemented by objects that own a tools collection; the collection asks through it whether
-	/// an add, remove, reorder, clone or create is allowed and reports each addition and removal.
+	/// it is read-only and whether a remove, reorder, clone or create is allowed, and reports each
+	/// addition and removal.
 	/// </summary>
 	internal interface IToolsCollectionOwner
 	{
@@ -15,7 +16,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		object Object { get; }
 
-		bool CanAddTools( ToolsCollectionBase tools );
+		bool IsReadOnly( ToolsCollectionBase tools );
 
 		bool CanRemoveTools( ToolsCollectionBase tools );
 

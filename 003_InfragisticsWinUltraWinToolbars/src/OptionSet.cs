@@ -460,7 +460,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			return false;
 		}
 
-		bool IToolsCollectionOwner.CanAddTools( ToolsCollectionBase toolsCollection )
+		bool IToolsCollectionOwner.IsReadOnly( ToolsCollectionBase toolsCollection )
 		{
 			return false;
 		}

@@ -1021,7 +1021,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			return true;
 		}
 
-		bool IToolsCollectionOwner.CanAddTools( ToolsCollectionBase parentCollection )
+		bool IToolsCollectionOwner.IsReadOnly( ToolsCollectionBase parentCollection )
 		{
 			return false;
 		}

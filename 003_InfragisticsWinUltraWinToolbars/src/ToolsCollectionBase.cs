@@ -240,7 +240,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		protected override int InitialCapacity { get { return this.initialCapacity; } }
 
 		/// <summary>Returns true if this object is read-only</summary>
-		public override bool IsReadOnly { get { return this.owner.CanAddTools(this); } }
+		public override bool IsReadOnly { get { return this.owner.IsReadOnly(this); } }
 
 		/// <summary>Returns the owner of this collection.</summary>
 		public object Owner { get { return this.owner.Object; } }

@@ -1841,7 +1841,7 @@ namespace Infragistics.Win.UltraWinToolbars
             return true;
         }
 
-        bool IToolsCollectionOwner.CanAddTools(ToolsCollectionBase collection)
+        bool IToolsCollectionOwner.IsReadOnly(ToolsCollectionBase collection)
         {
             // Tools can be added directly only to tearaway and bumped-tools toolbars.
             return this.tearawayToolOwner != null || this.rootToolbars != null;

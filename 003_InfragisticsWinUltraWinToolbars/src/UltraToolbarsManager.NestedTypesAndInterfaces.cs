@@ -792,9 +792,9 @@ namespace Infragistics.Win.UltraWinToolbars
 			return false;
 		}
 
-		bool IToolsCollectionOwner.CanAddTools( ToolsCollectionBase toolsCollection )
+		bool IToolsCollectionOwner.IsReadOnly( ToolsCollectionBase toolsCollection )
 		{
-			// Tools can be added to any collection except the root collection.
+			// Every collection except the root collection is read-only.
 			if ( toolsCollection.GetType() == typeof( RootToolsCollection ) )
 				return false;
 

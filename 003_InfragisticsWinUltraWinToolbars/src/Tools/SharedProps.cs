@@ -1117,7 +1117,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			get { return this; }
 		}
 
-		bool IToolsCollectionOwner.CanAddTools( ToolsCollectionBase tools )
+		bool IToolsCollectionOwner.IsReadOnly( ToolsCollectionBase tools )
 		{
 			return false;
 		}
