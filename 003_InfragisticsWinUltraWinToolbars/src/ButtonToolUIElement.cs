@@ -921,7 +921,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// </summary>
 	public class CheckMarkUIElement  : UIElement
 	{
-		bool isChecked = false;
+		bool drawAsActive = false;
 
 		private CheckMarkImageUIElement imageElement = null;
 
@@ -987,7 +987,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( null != ownerTool && ownerTool.OwnerIsMenu )
 				menuTool = ownerTool.OwningMenu;			
 
-			this.toolbarsManager.ResolveMenuItemCheckMarkAppearance( menuTool, ref appearance, ref requestedProps, this.isChecked );
+			this.toolbarsManager.ResolveMenuItemCheckMarkAppearance( menuTool, ref appearance, ref requestedProps, this.drawAsActive );
 		}
 
 		#endregion	// InitAppearance
@@ -1038,15 +1038,15 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 		#endregion // ImageElement
 
-		#region SetChecked
+		#region SetDrawAsActive
 		/// <summary>
-		/// Sets whether the checkmark is drawn as checked
+		/// Sets whether the checkmark is drawn active (hot)
 		/// </summary>
-		internal void SetChecked( bool isChecked )
+		internal void SetDrawAsActive( bool drawAsActive )
 		{
-			this.isChecked = isChecked;
+			this.drawAsActive = drawAsActive;
 		}
-		#endregion // SetChecked
+		#endregion // SetDrawAsActive
 
 		#region ToolbarsManager
 		/// <summary>

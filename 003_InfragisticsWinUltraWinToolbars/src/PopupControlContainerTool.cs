@@ -1598,7 +1598,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     // The checked state is taken from DrawAsActive, not from a pressed flag,
                     // because this branch is only reached while the item is already drawn as
                     // pressed.
-                    checkMarkElement.SetChecked(this.MenuItem.DrawAsActive);
+                    checkMarkElement.SetDrawAsActive(this.MenuItem.DrawAsActive);
 
                     Rectangle rectCheck = this.RectInsideBorders;
 

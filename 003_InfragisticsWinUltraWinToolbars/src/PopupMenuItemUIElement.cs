@@ -755,7 +755,7 @@ namespace Infragistics.Win.UltraWinToolbars
                         checkMarkElement = new CheckMarkUIElement(this, this.ToolbarsManager);
 
 					}
-					checkMarkElement.SetChecked(this.MenuItem.DrawAsActive);
+					checkMarkElement.SetDrawAsActive(this.MenuItem.DrawAsActive);
 					checkMarkElement.Rect = checkMarkRect;
 					this.ChildElements.Add(checkMarkElement);
 				}
@@ -787,7 +787,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					}
 
-					checkMarkElement.SetChecked(this.MenuItem.DrawAsActive);
+					checkMarkElement.SetDrawAsActive(this.MenuItem.DrawAsActive);
 					checkMarkElement.Rect = imageRect;
 					this.ChildElements.Add(checkMarkElement);
 				}
