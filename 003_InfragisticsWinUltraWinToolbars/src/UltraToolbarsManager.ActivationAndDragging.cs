@@ -46,16 +46,16 @@ namespace Infragistics.Win.UltraWinToolbars
 					case DefaultableBoolean.True:
 						// True prefers the toolbar image list and False prefers the fallback list,
 						// each falling back to the other when empty or null.
-						if ( this.imageList != null && this.imageList.Images.Count > 0 )
-							imageList = this.imageList;
+						if ( this.imageListSmall != null && this.imageListSmall.Images.Count > 0 )
+							imageList = this.imageListSmall;
 						else
-							imageList = this.fallbackImageList;
+							imageList = this.imageListLarge;
 						break;
 					case DefaultableBoolean.False:
-						if ( this.fallbackImageList != null && this.fallbackImageList.Images.Count > 0 )
-							imageList = this.fallbackImageList;
+						if ( this.imageListLarge != null && this.imageListLarge.Images.Count > 0 )
+							imageList = this.imageListLarge;
 						else
-							imageList = this.imageList;
+							imageList = this.imageListSmall;
 						break;
 					default:
 						if ( isOnToolbar )
@@ -121,7 +121,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			Point location = Point.Empty;
 
-			if ( this.activeToolbar == toolbar )
+			if ( this.toolbarBeingDragged == toolbar )
 			{
 				// While this toolbar is being dragged, it floats under the mouse minus the grab
 				// offset, and the drag start is reset to the current point.
@@ -592,7 +592,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		internal bool IsToolbarDragSource( UltraToolbar toolbar )
 		{
-			return this.activeToolbar != null && this.activeToolbar == toolbar;
+			return this.toolbarBeingDragged != null && this.toolbarBeingDragged == toolbar;
 		}
 
 		internal bool IsTearawayDragSource( TearawayToolBase tool )
@@ -689,13 +689,13 @@ namespace Infragistics.Win.UltraWinToolbars
 				return;
 			}
 
-			if ( this.focusedTool != null )
+			if ( this.toolBeingResized != null )
 			{
 				this.UpdateFocusedToolDrag();
 				return;
 			}
 
-			if ( this.activeToolbar != null )
+			if ( this.toolbarBeingDragged != null )
 				this.UpdateToolbarDrag();
 		}
 
@@ -707,13 +707,13 @@ namespace Infragistics.Win.UltraWinToolbars
 				return;
 			}
 
-			if ( this.focusedTool != null )
+			if ( this.toolBeingResized != null )
 			{
 				this.EndFocusedToolDrag();
 				return;
 			}
 
-			if ( this.activeToolbar != null )
+			if ( this.toolbarBeingDragged != null )
 				this.EndToolbarDrag();
 		}
 
@@ -725,8 +725,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			// The current last toolbar is kept so EndTearawayDrag can restore it when the tear-off
 			// is abandoned.
-			this.dockingToolbar = this.lastToolbar;
-			this.lastToolbar = null;
+			this.dockingToolbar = this.toolbarWithCapture;
+			this.toolbarWithCapture = null;
 			this.ActivateTool( null, true, true );
 			this.menuOffset = offset;
 			this.tearawayTool = tool;
@@ -809,11 +809,11 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( this.tearawayTool.MenuAgent.IsDropDownHidden )
 			{
 				this.PopupManager.CloseAllPopups();
-				this.lastToolbar = null;
+				this.toolbarWithCapture = null;
 			}
 			else
 			{
-				this.lastToolbar = this.dockingToolbar;
+				this.toolbarWithCapture = this.dockingToolbar;
 			}
 
 			if ( this.tearawayTool.OwnerIsToolbar )
@@ -1072,7 +1072,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// Drag state is cleared whether the drop succeeded, was cancelled or landed on the
 			// dragged tool itself.
 			this.draggedTool = null;
-			this.selectionState = null;
+			this.toolDragPointInfo = null;
 			this.SetToolbarCapture( false );
 			this.customizeDialog.RestoreDialogButtons();
 			this.DirtyChildElements();
@@ -1087,11 +1087,11 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( !base.Enabled && !base.DesignMode )
 				return;
 
-			this.lastToolbar = null;
+			this.toolbarWithCapture = null;
 			this.ActivateOwnerForm();
 			this.ActivateTool( null, true, true );
 			this.dragOffset = offset;
-			this.activeToolbar = toolbar;
+			this.toolbarBeingDragged = toolbar;
 			this.dragStartPoint = Control.MousePosition;
 			this.lastDragPosition = this.dragStartPoint;
 			this.dragCurrentPoint = this.dragStartPoint;
@@ -1135,7 +1135,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				foreach ( UltraToolbar toolbar in row.Toolbars )
 				{
-					if ( toolbar == this.activeToolbar )
+					if ( toolbar == this.toolbarBeingDragged )
 						containsToolbar = true;
 					else
 						toolbar.SetDockedRowValue( toolbar.DockedRow + 1, false );
@@ -1144,26 +1144,26 @@ namespace Infragistics.Win.UltraWinToolbars
 				// Removal happens after the inner loop, because removing inside the foreach would
 				// change the collection while it is being enumerated.
 				if ( containsToolbar )
-					row.Toolbars.Remove( this.activeToolbar );
+					row.Toolbars.Remove( this.toolbarBeingDragged );
 			}
 
 			DockRow newRow = new DockRow( dockArea );
 			dockArea.DockRows.Insert( 0, newRow );
-			newRow.Toolbars.Add( this.activeToolbar );
-			this.activeToolbar.SetDockedRowValue( 0, false );
-			this.activeToolbar.SetDockedColumnValue( 0, false );
+			newRow.Toolbars.Add( this.toolbarBeingDragged );
+			this.toolbarBeingDragged.SetDockedRowValue( 0, false );
+			this.toolbarBeingDragged.SetDockedColumnValue( 0, false );
 			dockArea.RefreshDockLayout();
 			dockArea.Update();
 
 			// True only if the toolbar ended up docked in this dock area.
-			return this.activeToolbar.DockedPosition == dockArea.DockedPosition;
+			return this.toolbarBeingDragged.DockedPosition == dockArea.DockedPosition;
 		}
 
 		private bool MoveToolbarOutOfFirstRow( UltraToolbarsDockArea dockArea, int column )
 		{
 			// Only acts when the first row holds just the dragged toolbar and another row follows;
 			// returns false otherwise, leaving the layout unchanged.
-			if ( dockArea.DockRows.Count < 2 || ((DockRow)dockArea.DockRows[0]).Toolbars.Count > 1 || ((DockRow)dockArea.DockRows[0]).Toolbars[0] != (object)this.activeToolbar )
+			if ( dockArea.DockRows.Count < 2 || ((DockRow)dockArea.DockRows[0]).Toolbars.Count > 1 || ((DockRow)dockArea.DockRows[0]).Toolbars[0] != (object)this.toolbarBeingDragged )
 				return false;
 
 			// A lone fill-entire-row toolbar in the second row cannot take a second toolbar, so
@@ -1171,7 +1171,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( dockArea.DockRows.Count > 1 && ((DockRow)dockArea.DockRows[1]).Toolbars.Count == 1 && ((UltraToolbar)((DockRow)dockArea.DockRows[1]).Toolbars[0]).SettingsResolved.FillEntireRowResolved )
 				return false;
 
-			if ( this.activeToolbar.SettingsResolved.FillEntireRowResolved )
+			if ( this.toolbarBeingDragged.SettingsResolved.FillEntireRowResolved )
 				return false;
 
 			if ( ((DockRow)dockArea.DockRows[0]).Toolbars.Count == 1 && ((UltraToolbar)((DockRow)dockArea.DockRows[0]).Toolbars[0]).SettingsResolved.FillEntireRowResolved )
@@ -1190,13 +1190,13 @@ namespace Infragistics.Win.UltraWinToolbars
 			// The emptied first row is dropped; the dragged toolbar then joins the new row 0 at
 			// the given column.
 			dockArea.DockRows.RemoveAt( 0 );
-			this.activeToolbar.SetDockedRowValue( 0, false );
-			this.activeToolbar.SetDockedColumnValue( column, false );
+			this.toolbarBeingDragged.SetDockedRowValue( 0, false );
+			this.toolbarBeingDragged.SetDockedColumnValue( column, false );
 			dockArea.RefreshDockLayout();
 			dockArea.Update();
 
 			// True only if the toolbar ended up docked in this dock area.
-			return this.activeToolbar.DockedPosition == dockArea.DockedPosition;
+			return this.toolbarBeingDragged.DockedPosition == dockArea.DockedPosition;
 		}
 
 		#endregion // Toolbar dragging

@@ -35,15 +35,15 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (this.ShouldSerializeAppearances())
 				Utils.SerializeProperty(info,"Appearances",this.appearances);
 			if (this.ShouldSerializeAlwaysShowFullMenus())
-				Utils.SerializeProperty(info,"AlwaysShowFullMenus",this.isClosingMenus);
+				Utils.SerializeProperty(info,"AlwaysShowFullMenus",this.alwaysShowFullMenus);
 			if (this.ShouldSerializeFloatingToolbarFadeDelay())
-				Utils.SerializeProperty(info,"FloatingToolbarFadeDelay",this.dockCount);
+				Utils.SerializeProperty(info,"FloatingToolbarFadeDelay",this.floatingToolbarFadeDelay);
 			if (this.ShouldSerializeImageTransparentColor())
-				Utils.SerializeProperty(info,"ImageTransparentColor",this.highlightColor);
+				Utils.SerializeProperty(info,"ImageTransparentColor",this.imageTransparentColor);
 			if (this.ShouldSerializeLockToolbars())
-				Utils.SerializeProperty(info,"LockToolbars",this.isMenuOpen);
+				Utils.SerializeProperty(info,"LockToolbars",this.lockToolbars);
 			if (this.ShouldSerializeMdiMergeable())
-				Utils.SerializeProperty(info,"MdiMergeable",this.isContextMenuShown);
+				Utils.SerializeProperty(info,"MdiMergeable",this.mdiMergeable);
 			if (this.ShouldSerializeMenuAnimationStyle())
 				Utils.SerializeProperty(info,"MenuAnimationStyle",this.menuAnimationStyle);
 			if (this.ShouldSerializeMenuSettings())
@@ -53,17 +53,17 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (this.ShouldSerializeOptionSets())
 				Utils.SerializeProperty(info,"OptionSets",this.optionSets);
 			if (this.ShouldSerializeShowFontNamesInFont())
-				Utils.SerializeProperty(info,"ShowFontNamesInFont",this.isRightToLeftLayout);
+				Utils.SerializeProperty(info,"ShowFontNamesInFont",this.showFontNamesInFont);
 			if (this.ShouldSerializeShowFullMenusDelay())
-				Utils.SerializeProperty(info,"ShowFullMenusDelay",this.dockStartIndex);
+				Utils.SerializeProperty(info,"ShowFullMenusDelay",this.showFullMenusDelay);
 			if (this.ShouldSerializeShowMenuShadows())
-				Utils.SerializeProperty(info,"ShowMenuShadows",this.defaultableBoolean);
+				Utils.SerializeProperty(info,"ShowMenuShadows",this.showMenuShadows);
 			if (this.ShouldSerializeShowQuickCustomizeButton())
-				Utils.SerializeProperty(info,"ShowQuickCustomizeButton",this.isDragging);
+				Utils.SerializeProperty(info,"ShowQuickCustomizeButton",this.showQuickCustomizeButton);
 			if (this.ShouldSerializeShowShortcutsInToolTips())
-				Utils.SerializeProperty(info,"ShowShortcutsInToolTips",this.isResizing);
+				Utils.SerializeProperty(info,"ShowShortcutsInToolTips",this.showShortcutsInToolTips);
 			if (this.ShouldSerializeShowToolTips())
-				Utils.SerializeProperty(info,"ShowToolTips",this.isDockingChanged);
+				Utils.SerializeProperty(info,"ShowToolTips",this.showToolTips);
 			if (this.ShouldSerializeStyle())
 				Utils.SerializeProperty(info,"Style",this.toolbarStyle);
 			if (this.ShouldSerializeToolbars())
@@ -71,9 +71,9 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (this.ShouldSerializeTools())
 				Utils.SerializeProperty(info,"Tools",this.rootTools);
 			if (this.ShouldSerializeUseLargeImagesOnMenu())
-				Utils.SerializeProperty(info,"UseLargeImagesOnMenu",this.isSizeDirty);
+				Utils.SerializeProperty(info,"UseLargeImagesOnMenu",this.useLargeImagesOnMenu);
 			if (this.ShouldSerializeUseLargeImagesOnToolbar())
-				Utils.SerializeProperty(info,"UseLargeImagesOnToolbar",this.isAppearanceDirty);
+				Utils.SerializeProperty(info,"UseLargeImagesOnToolbar",this.useLargeImagesOnToolbar);
 		}
 		#endregion //SerializationHelper 
         
@@ -352,11 +352,11 @@ namespace Infragistics.Win.UltraWinToolbars
 					if (this.mouseHookHandle != IntPtr.Zero)
 					{
 						// 11 = WM_SETREDRAW
-						if (!this.isToolbarsLocked)
+						if (!this.processingSysCommand)
 							NativeWindowMethods.SendMessage(fo.Handle, 11, NativeWindowMethods.FalseValue, IntPtr.Zero);
 
 						NativeWindowMethods.SetMenu(fo.Handle, IntPtr.Zero);
-						if (!this.isToolbarsLocked)
+						if (!this.processingSysCommand)
 						{
 							NativeWindowMethods.SendMessage(fo.Handle, 11, NativeWindowMethods.TrueValue, IntPtr.Zero);
 							NativeWindowMethods.RedrawWindow(fo.Handle, IntPtr.Zero, IntPtr.Zero, 1671u);
@@ -773,7 +773,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				UltraToolbarsDockArea dockArea = this.dockAreas[i];
 				if ( dockArea != null )
 				{
-					if ( dockArea.IsPointInDockArea( pt, this.activeToolbar ) == true )
+					if ( dockArea.IsPointInDockArea( pt, this.toolbarBeingDragged ) == true )
 						return dockArea;
 				}
             }

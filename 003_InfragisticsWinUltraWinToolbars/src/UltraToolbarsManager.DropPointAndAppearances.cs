@@ -54,7 +54,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						if (tool.ShouldDisplayToolTip)
 						{
 							tool.ShowImmediateToolTip();
-							// Returning here leaves isShowingDialog unchanged while the tool tip
+							// Returning here leaves immediateToolTipDisplayMode unchanged while the tool tip
 							// shows.
 							return;
 						}
@@ -62,7 +62,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				}
 			}
 
-			this.isShowingDialog = false;
+			this.immediateToolTipDisplayMode = false;
 		}
 		#endregion OnToolTipDisplayModeDelayTick
 

@@ -287,7 +287,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					targetForm = this.GetOwnerForm( );
 				}
-				else if ( targetForm.IsMdiContainer && null == this.captureState )
+				else if ( targetForm.IsMdiContainer && null == this.mdiSysCommandWindow )
 				{
 					try
 					{
@@ -296,13 +296,13 @@ namespace Infragistics.Win.UltraWinToolbars
 						permSet.AddPermission( new UIPermission( UIPermissionWindow.SafeTopLevelWindows ) );
 						permSet.Assert( );
 
-						// Only the first MdiClient gets the MdiSysCommandWindow. captureState
+						// Only the first MdiClient gets the MdiSysCommandWindow. mdiSysCommandWindow
 						// being non-null prevents a second one from being created.
 						foreach ( Control control in targetForm.Controls )
 						{
 							if ( control is MdiClient )
 							{
-								this.captureState = new MdiSysCommandWindow( this, control.Handle );
+								this.mdiSysCommandWindow = new MdiSysCommandWindow( this, control.Handle );
 								break;
 							}
 						}
@@ -384,29 +384,29 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				PopupManager.DismissAllPopups( );
 
-				this.lastToolbar = null;
+				this.toolbarWithCapture = null;
 
-				// previousManager is the manager of the child that is currently merged. Its state
+				// activeMdiChildManager is the manager of the child that is currently merged. Its state
 				// is undone before the new child is looked at, so two children are never merged at
 				// once.
-				if ( null != this.previousManager )
+				if ( null != this.activeMdiChildManager )
 				{
 					this.ResetMdiMergeState( );
 
-					Form previousForm = this.previousManager.GetOwnerForm( );
+					Form previousForm = this.activeMdiChildManager.GetOwnerForm( );
 					if ( null != previousForm )
 						previousForm.ResumeLayout( true );
 
 					if ( null == previousForm || null == previousForm.MdiParent )
-						this.previousManager.SetParentManager( null );
+						this.activeMdiChildManager.SetParentManager( null );
 
 					// Floating toolbars of an unmerged child are hidden only when merging did not
 					// absorb them, which means one side is not MdiMergeable. Line 410 shows them
 					// again under the same rule.
-					if ( ! this.MdiMergeable || ! this.previousManager.MdiMergeable )
-						this.previousManager.SetFloatingToolbarsVisible( false );
+					if ( ! this.MdiMergeable || ! this.activeMdiChildManager.MdiMergeable )
+						this.activeMdiChildManager.SetFloatingToolbarsVisible( false );
 
-					this.previousManager = null;
+					this.activeMdiChildManager = null;
 					relayout = true;
 				}
 
@@ -419,25 +419,25 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				// Try searching for the mdi child manager for the child.
 				//
-				this.previousManager = UltraToolbarsManager.FromForm( newActiveMdiChild );
+				this.activeMdiChildManager = UltraToolbarsManager.FromForm( newActiveMdiChild );
 
 				// A child without its own manager is still tracked through SetMdiParentForm, so
 				// its Layout and Closed events keep the window buttons current.
-				if ( null == this.previousManager )
+				if ( null == this.activeMdiChildManager )
 				{
 					this.SetMdiParentForm( newActiveMdiChild );
 					this.UpdateMdiChildWindowButtons( );
 					return;
 				}
 
-				this.previousManager.SetParentManager( this );
+				this.activeMdiChildManager.SetParentManager( this );
 
 				this.UpdateMdiChildWindowButtons( );
 
-				this.MergeMdiChild( newActiveMdiChild, this.previousManager );
+				this.MergeMdiChild( newActiveMdiChild, this.activeMdiChildManager );
 
-				if ( ! this.MdiMergeable || ! this.previousManager.MdiMergeable )
-					this.previousManager.SetFloatingToolbarsVisible( true );
+				if ( ! this.MdiMergeable || ! this.activeMdiChildManager.MdiMergeable )
+					this.activeMdiChildManager.SetFloatingToolbarsVisible( true );
 
 				// A visible floating toolbar that has lost its floating window is docked again so
 				// it does not become unreachable.
@@ -458,9 +458,9 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					this.DirtyChildElements( );
 
-					if ( null != this.parentManager2 )
+					if ( null != this.newMdiChildInitializing )
 					{
-						this.parentManager2.DockWithinContainer.ResumeLayout( true );
+						this.newMdiChildInitializing.DockWithinContainer.ResumeLayout( true );
 						this.DockWithinContainer.Width--;
 						this.DockWithinContainer.Width++;
 						this.SetDockContainerRedraw( true );
@@ -474,7 +474,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				// The finally block always clears this, so a later activation change without
 				// AttachMdiClient skips the redraw handling.
-				this.parentManager2 = null;
+				this.newMdiChildInitializing = null;
 			}
 		}
 
@@ -655,7 +655,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// Nothing below runs during a tool drag, while a tool has focus, or when there is no
 			// customize dialog.
-			if ( null != this.draggedTool || null != this.focusedTool || null == this.customizeDialog )
+			if ( null != this.draggedTool || null != this.toolBeingResized || null == this.customizeDialog )
 				return;
 
 			DockSlot messageType = this.ClassifyMouseMessage( e );
@@ -775,10 +775,10 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		private void AttachMdiClient( UltraToolbarsManager childManager, IntPtr mdiClientHandle )
 		{
-			// parentManager2 and the disabled redraw are both undone in the finally block of
+			// newMdiChildInitializing and the disabled redraw are both undone in the finally block of
 			// OnMdiActiveChildChanged. That block resumes layout, nudges the width, turns redraw
-			// back on and clears parentManager2.
-			this.parentManager2 = childManager;
+			// back on and clears newMdiChildInitializing.
+			this.newMdiChildInitializing = childManager;
 			this.SetDockContainerRedraw( false );
 
 			try
@@ -786,8 +786,8 @@ namespace Infragistics.Win.UltraWinToolbars
 				SecurityPermission perm = new SecurityPermission( SecurityPermissionFlag.UnmanagedCode );
 				perm.Assert( );
 
-				if ( null == this.captureState )
-					this.captureState = new MdiSysCommandWindow( this, mdiClientHandle );
+				if ( null == this.mdiSysCommandWindow )
+					this.mdiSysCommandWindow = new MdiSysCommandWindow( this, mdiClientHandle );
 
 				if ( null != this.ActiveMdiChildManager )
 				{
@@ -832,7 +832,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				return;
 
 			// The cached font is cleared so it is resolved again from the new window settings.
-			this.toolbarFont = null;
+			this.menuFont = null;
 			this.MarkChildElementsDirty( );
 		}
 
@@ -843,7 +843,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( ! this.IsFormActive )
 				return false;
 
-			if ( null != this.activeToolbar )
+			if ( null != this.toolbarBeingDragged )
 				return false;
 
 			if ( null != this.hoveredTool )
@@ -887,9 +887,9 @@ namespace Infragistics.Win.UltraWinToolbars
 					if ( menuAgent is PopupToolHostBase )
 						popupTool = ((PopupToolHostBase)menuAgent).PopupTool;
 
-					// isKeyboardActive is off only for the length of Dismiss, and it is restored
+					// allowToolbarCaptureRelease is off only for the length of Dismiss, and it is restored
 					// even if Dismiss throws.
-					this.isKeyboardActive = false;
+					this.allowToolbarCaptureRelease = false;
 
 					try
 					{
@@ -897,7 +897,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					}
 					finally
 					{
-						this.isKeyboardActive = true;
+						this.allowToolbarCaptureRelease = true;
 					}
 
 					// Dismissing a toolbar tool's dropdown hands keyboard activation back to that
@@ -913,7 +913,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 			else if ( null != this.ToolbarWithCapture )
 			{
-				this.lastToolbar = null;
+				this.toolbarWithCapture = null;
 
 				if ( null != this.activeTool )
 					this.ActivateTool( null, false, false );
@@ -1224,7 +1224,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		private void SetToolbarCapture( bool capture )
 		{
 			if ( null != this.customizeDialog )
-				this.customizeDialog.Capture = this.isClickHandled = capture;
+				this.customizeDialog.Capture = this.customizeDialogHasCapture = capture;
 		}
 
 		private void SetDockContainerRedraw( bool redraw )

@@ -307,11 +307,11 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( streamer.appearance != null )
 				this.appearanceHolder.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 			
-			this.isClosingMenus			= streamer.alwaysShowFullMenus;
-			this.dockCount				= streamer.floatingToolbarFadeDelay;
-			this.highlightColor			= streamer.imageTransparentColor;
-			this.isMenuOpen				= streamer.lockToolbars;
-			this.isContextMenuShown		= streamer.mdiMergeable;
+			this.alwaysShowFullMenus			= streamer.alwaysShowFullMenus;
+			this.floatingToolbarFadeDelay				= streamer.floatingToolbarFadeDelay;
+			this.imageTransparentColor			= streamer.imageTransparentColor;
+			this.lockToolbars				= streamer.lockToolbars;
+			this.mdiMergeable		= streamer.mdiMergeable;
 			this.menuAnimationStyle		= streamer.menuAnimationStyle;
 
 			if ( null != this.menuOptions )
@@ -338,12 +338,12 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( null != streamer.optionSets )
 				this.optionSets.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 
-			this.isRightToLeftLayout	= streamer.showFontNamesInFont;
-			this.dockStartIndex			= streamer.showFullMenusDelay;
-			this.defaultableBoolean		= streamer.showMenuShadows;
-			this.isDragging				= streamer.showQuickCustomizeButton;
-			this.isResizing				= streamer.showShortcutsInToolTips;
-			this.isDockingChanged		= streamer.showToolTips;
+			this.showFontNamesInFont	= streamer.showFontNamesInFont;
+			this.showFullMenusDelay			= streamer.showFullMenusDelay;
+			this.showMenuShadows		= streamer.showMenuShadows;
+			this.showQuickCustomizeButton				= streamer.showQuickCustomizeButton;
+			this.showShortcutsInToolTips				= streamer.showShortcutsInToolTips;
+			this.showToolTips		= streamer.showToolTips;
 			this.toolbarStyle			= streamer.style;
 
 			if ( null != this.toolbarList )
@@ -362,8 +362,8 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( null != streamer.tools )
 				this.rootTools.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 
-			this.isSizeDirty			= streamer.useLargeImagesOnMenu;
-			this.isAppearanceDirty		= streamer.useLargeImagesOnToolbar;
+			this.useLargeImagesOnMenu			= streamer.useLargeImagesOnMenu;
+			this.useLargeImagesOnToolbar		= streamer.useLargeImagesOnToolbar;
 		}
 
 		/// <summary>
@@ -408,25 +408,25 @@ namespace Infragistics.Win.UltraWinToolbars
 				// If there is already a hook, and the hook is still hooking to
 				// the same main menu bar and same window, do nothing.
 				// 
-				if (this.highlightState != null
-					&& this.highlightState.OwnerInternal == this.MainMenuBar
-					&& this.highlightState.Handle == hWnd)
+				if (this.systemMenu != null
+					&& this.systemMenu.OwnerInternal == this.MainMenuBar
+					&& this.systemMenu.Handle == hWnd)
 				{
 					return;
 				}
 
-				this.highlightState = new SystemMenuHandler(this.MainMenuBar, hWnd);
+				this.systemMenu = new SystemMenuHandler(this.MainMenuBar, hWnd);
 
-				this.highlightState.KeepHooked(false);
+				this.systemMenu.KeepHooked(false);
 			}
 			finally
 			{
-				if (this.highlightState != null)
+				if (this.systemMenu != null)
 				{
 					if (this.backgroundImage != null)
-						this.highlightState.SharedProps.AppearancesSmall.Appearance.Image = this.backgroundImage;
+						this.systemMenu.SharedProps.AppearancesSmall.Appearance.Image = this.backgroundImage;
 					else
-						this.highlightState.SharedProps.AppearancesSmall.Appearance.Image = this.LoadToolImage( CaptionButtonKind.SystemMenu );
+						this.systemMenu.SharedProps.AppearancesSmall.Appearance.Image = this.LoadToolImage( CaptionButtonKind.SystemMenu );
 				}
 
 				this.DirtyChildElements();
@@ -477,7 +477,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			try
 			{
-				this.isLayoutCompleted = true;
+				this.loading = true;
 
 				if ( null != form )
 					this.SetDockAreaDeferredLayout( false );
@@ -532,7 +532,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 			finally				
 			{
-				this.isLayoutCompleted = false;
+				this.loading = false;
 
 				if ( null != form )
 				{
@@ -1015,7 +1015,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				tool = toolsEnumerator.Current;
 				
-				if ( this.isInitializing )
+				if ( this.customizing )
 					tool.OnCustomizeModeBegin();
 				else
 					tool.OnCustomizeModeEnd();
@@ -1025,7 +1025,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					toolInstance = toolInstanceEnumerator.Current;
 
-					if ( this.isInitializing )
+					if ( this.customizing )
 						toolInstance.OnCustomizeModeBegin();
 					else
 						toolInstance.OnCustomizeModeEnd();
@@ -1083,9 +1083,9 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				contextMenuKey = this.GetContextMenuUltra(control);
 			}
-			else if ( null != this.streamTable )
+			else if ( null != this.contextMenuUltras )
 			{
-				IDictionaryEnumerator enumerator = this.streamTable.GetEnumerator();
+				IDictionaryEnumerator enumerator = this.contextMenuUltras.GetEnumerator();
 				
 				while (enumerator.MoveNext())
 				{

@@ -31,7 +31,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                return this.dockStartIndex;
+                return this.showFullMenusDelay;
             }
             set
             {
@@ -40,9 +40,9 @@ namespace Infragistics.Win.UltraWinToolbars
                 {
                     throw new ArgumentOutOfRangeException(ResourceStrings.GetString("LE_V2_Exception_100"), ResourceStrings.GetString("LE_V2_Exception_98"));
                 }
-                if (value != this.dockStartIndex)
+                if (value != this.showFullMenusDelay)
                 {
-                    this.dockStartIndex = value;
+                    this.showFullMenusDelay = value;
                     base.NotifyPropChange(PropertyIds.ShowFullMenusDelay);
                 }
             }
@@ -54,7 +54,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// </summary>
         protected internal bool ShouldSerializeShowFullMenusDelay()
         {
-            return (this.dockStartIndex != 0x1388);
+            return (this.showFullMenusDelay != 0x1388);
         }
 
         [EditorBrowsable(EditorBrowsableState.Advanced)]
@@ -68,13 +68,13 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                return this.defaultableBoolean;
+                return this.showMenuShadows;
             }
             set
             {
-                if (value != this.defaultableBoolean)
+                if (value != this.showMenuShadows)
                 {
-                    this.defaultableBoolean = value;
+                    this.showMenuShadows = value;
                     base.NotifyPropChange(PropertyIds.ShowMenuShadows);
                 }
             }
@@ -82,7 +82,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         protected bool ShouldSerializeShowMenuShadows()
         {
-            return (this.defaultableBoolean != DefaultableBoolean.Default);
+            return (this.showMenuShadows != DefaultableBoolean.Default);
         }
 
         [EditorBrowsable(EditorBrowsableState.Advanced)]
@@ -102,7 +102,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 }
                 // Default resolves to true only for the OfficeXP style. During customization,
                 // shadows are always off.
-                switch (this.defaultableBoolean)
+                switch (this.showMenuShadows)
                 {
                     case DefaultableBoolean.Default:
                         return (this.toolbarStyle == ToolbarStyle.OfficeXP);
@@ -122,13 +122,13 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                return this.isDragging;
+                return this.showQuickCustomizeButton;
             }
             set
             {
-                if (value != this.isDragging)
+                if (value != this.showQuickCustomizeButton)
                 {
-                    this.isDragging = value;
+                    this.showQuickCustomizeButton = value;
                     base.NotifyPropChange(PropertyIds.ShowQuickCustomizeButton);
                 }
             }
@@ -137,7 +137,7 @@ namespace Infragistics.Win.UltraWinToolbars
         protected bool ShouldSerializeShowQuickCustomizeButton()
         {
             bool flag = true;
-            return (this.isDragging != flag);
+            return (this.showQuickCustomizeButton != flag);
         }
 
         [EditorBrowsable(EditorBrowsableState.Advanced)]
@@ -151,13 +151,13 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                return this.isResizing;
+                return this.showShortcutsInToolTips;
             }
             set
             {
-                if (value != this.isResizing)
+                if (value != this.showShortcutsInToolTips)
                 {
-                    this.isResizing = value;
+                    this.showShortcutsInToolTips = value;
                     base.NotifyPropChange(PropertyIds.ShowShortcutsInToolTips);
                 }
             }
@@ -174,13 +174,13 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                return this.isDockingChanged;
+                return this.showToolTips;
             }
             set
             {
-                if (value != this.isDockingChanged)
+                if (value != this.showToolTips)
                 {
-                    this.isDockingChanged = value;
+                    this.showToolTips = value;
                     base.NotifyPropChange(PropertyIds.ShowToolTips);
                 }
             }
@@ -189,7 +189,7 @@ namespace Infragistics.Win.UltraWinToolbars
         protected bool ShouldSerializeShowToolTips()
         {
             bool flag = true;
-            return (this.isDockingChanged != flag);
+            return (this.showToolTips != flag);
         }
 
         [EditorBrowsable(EditorBrowsableState.Advanced)]
@@ -355,13 +355,13 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                return this.isSizeDirty;
+                return this.useLargeImagesOnMenu;
             }
             set
             {
-                if (value != this.isSizeDirty)
+                if (value != this.useLargeImagesOnMenu)
                 {
-                    this.isSizeDirty = value;
+                    this.useLargeImagesOnMenu = value;
                     // Cached images depend on the size setting and are discarded before the change
                     // is announced.
                     this.DisposeCachedImages();
@@ -381,13 +381,13 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                return this.isAppearanceDirty;
+                return this.useLargeImagesOnToolbar;
             }
             set
             {
-                if (value != this.isAppearanceDirty)
+                if (value != this.useLargeImagesOnToolbar)
                 {
-                    this.isAppearanceDirty = value;
+                    this.useLargeImagesOnToolbar = value;
                     // Toolbar image size changes also invalidate the cached images.
                     this.DisposeCachedImages();
                     base.NotifyPropChange(PropertyIds.UseLargeImagesOnToolbar);
@@ -418,11 +418,11 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                return this.isKeyboardActive;
+                return this.allowToolbarCaptureRelease;
             }
             set
             {
-                this.isKeyboardActive = value;
+                this.allowToolbarCaptureRelease = value;
             }
         }
 
@@ -505,11 +505,11 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                if ((this.floatingWindowList == null) || (this.floatingWindowList.Count < 1))
+                if ((this.popupControls == null) || (this.popupControls.Count < 1))
                 {
                     return null;
                 }
-                return (this.floatingWindowList[this.floatingWindowList.Count - 1] as PopupControlBase);
+                return (this.popupControls[this.popupControls.Count - 1] as PopupControlBase);
             }
         }
 
@@ -525,7 +525,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                return this.isClickHandled;
+                return this.customizeDialogHasCapture;
             }
         }
 
@@ -533,11 +533,11 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                if (this.selectionState == null)
+                if (this.toolDragPointInfo == null)
                 {
-                    this.selectionState = new DragState();
+                    this.toolDragPointInfo = new DragState();
                 }
-                return this.selectionState;
+                return this.toolDragPointInfo;
             }
         }
 
@@ -549,16 +549,16 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                if (this.defaultCursor == null)
+                if (this.copyCursor == null)
                 {
                     Stream manifestResourceStream = base.GetType().Module.Assembly.GetManifestResourceStream(base.GetType(), "CustomizeToolCopy.cur");
                     if (manifestResourceStream != null)
                     {
-                        this.defaultCursor = new Cursor(manifestResourceStream);
+                        this.copyCursor = new Cursor(manifestResourceStream);
                         manifestResourceStream.Close();
                     }
                 }
-                return this.defaultCursor;
+                return this.copyCursor;
             }
         }
 
@@ -583,43 +583,9 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                if (this.resizeCursor == null)
-                {
-                    Stream manifestResourceStream = base.GetType().Module.Assembly.GetManifestResourceStream(base.GetType(), "CustomizeToolNoDrop.cur");
-                    if (manifestResourceStream != null)
-                    {
-                        this.resizeCursor = new Cursor(manifestResourceStream);
-                        manifestResourceStream.Close();
-                    }
-                }
-                return this.resizeCursor;
-            }
-        }
-
-        internal Cursor CustomizeToolResizeCursorEW
-        {
-            get
-            {
-                if (this.copyCursor == null)
-                {
-                    Stream manifestResourceStream = base.GetType().Module.Assembly.GetManifestResourceStream(base.GetType(), "CustomizeToolResizeEW.cur");
-                    if (manifestResourceStream != null)
-                    {
-                        this.copyCursor = new Cursor(manifestResourceStream);
-                        manifestResourceStream.Close();
-                    }
-                }
-                return this.copyCursor;
-            }
-        }
-
-        internal Cursor CustomizeToolResizeCursorNS
-        {
-            get
-            {
                 if (this.noDropCursor == null)
                 {
-                    Stream manifestResourceStream = base.GetType().Module.Assembly.GetManifestResourceStream(base.GetType(), "CustomizeToolResizeNS.cur");
+                    Stream manifestResourceStream = base.GetType().Module.Assembly.GetManifestResourceStream(base.GetType(), "CustomizeToolNoDrop.cur");
                     if (manifestResourceStream != null)
                     {
                         this.noDropCursor = new Cursor(manifestResourceStream);
@@ -630,15 +596,49 @@ namespace Infragistics.Win.UltraWinToolbars
             }
         }
 
+        internal Cursor CustomizeToolResizeCursorEW
+        {
+            get
+            {
+                if (this.resizeCursorEW == null)
+                {
+                    Stream manifestResourceStream = base.GetType().Module.Assembly.GetManifestResourceStream(base.GetType(), "CustomizeToolResizeEW.cur");
+                    if (manifestResourceStream != null)
+                    {
+                        this.resizeCursorEW = new Cursor(manifestResourceStream);
+                        manifestResourceStream.Close();
+                    }
+                }
+                return this.resizeCursorEW;
+            }
+        }
+
+        internal Cursor CustomizeToolResizeCursorNS
+        {
+            get
+            {
+                if (this.resizeCursorNS == null)
+                {
+                    Stream manifestResourceStream = base.GetType().Module.Assembly.GetManifestResourceStream(base.GetType(), "CustomizeToolResizeNS.cur");
+                    if (manifestResourceStream != null)
+                    {
+                        this.resizeCursorNS = new Cursor(manifestResourceStream);
+                        manifestResourceStream.Close();
+                    }
+                }
+                return this.resizeCursorNS;
+            }
+        }
+
         internal bool Customizing
         {
             get
             {
-                return this.isInitializing;
+                return this.customizing;
             }
             set
             {
-                this.isInitializing = value;
+                this.customizing = value;
             }
         }
 
@@ -677,11 +677,11 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                if (this.dockHelper == null)
+                if (this.dropdownCloseupManager == null)
                 {
-                    this.dockHelper = new DelayTimerHolder(this);
+                    this.dropdownCloseupManager = new DelayTimerHolder(this);
                 }
-                return this.dockHelper;
+                return this.dropdownCloseupManager;
             }
         }
 
@@ -689,11 +689,11 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                if (this.displayState == null)
+                if (this.embeddableEditorOwner == null)
                 {
-                    this.displayState = new EditorOwner(this);
+                    this.embeddableEditorOwner = new EditorOwner(this);
                 }
-                return this.displayState;
+                return this.embeddableEditorOwner;
             }
         }
 
@@ -706,12 +706,12 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                if (this.suspendCount < 1)
+                if (this.captionTextHeight < 1)
                 {
                     Size size = this.MeasureTextSize(new AppearanceData(), UltraToolbarsManager.defaultFont, "Wy");
-                    this.suspendCount = size.Height;
+                    this.captionTextHeight = size.Height;
                 }
-                int num = this.suspendCount;
+                int num = this.captionTextHeight;
                 if (this.Style == ToolbarStyle.Office2000)
                 {
                     return (num + 4);
@@ -732,16 +732,16 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                if (this.dragTimer == null)
+                if (this.floatingToolbarFadeTimer == null)
                 {
-                    this.dragTimer = new System.Windows.Forms.Timer();
-                    this.dragTimer.Tick += new EventHandler(this.OnHostRefreshLayout);
-                    this.dragTimer.Enabled = false;
+                    this.floatingToolbarFadeTimer = new System.Windows.Forms.Timer();
+                    this.floatingToolbarFadeTimer.Tick += new EventHandler(this.OnHostRefreshLayout);
+                    this.floatingToolbarFadeTimer.Enabled = false;
                 }
                 // The interval is set on every read and never falls below 250 ms (0xfa). For
-                // example, a dockCount of 100 gives 250 and 400 gives 400.
-                this.dragTimer.Interval = Math.Max(0xfa, this.dockCount);
-                return this.dragTimer;
+                // example, a floatingToolbarFadeDelay of 100 gives 250 and 400 gives 400.
+                this.floatingToolbarFadeTimer.Interval = Math.Max(0xfa, this.floatingToolbarFadeDelay);
+                return this.floatingToolbarFadeTimer;
             }
         }
 
@@ -845,11 +845,11 @@ namespace Infragistics.Win.UltraWinToolbars
                 {
                     return false;
                 }
-                return this.isMouseCaptured;
+                return this.hideNonRecentlyUsedItems;
             }
             set
             {
-                this.isMouseCaptured = value;
+                this.hideNonRecentlyUsedItems = value;
             }
         }
 
@@ -878,7 +878,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                return this.isShowingDialog;
+                return this.immediateToolTipDisplayMode;
             }
             // Turning the mode off does not clear the flag here. It starts a 10 ms timer, and the
             // tick handler completes the change. Turning it on takes effect at once and shows the
@@ -892,7 +892,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 }
                 else
                 {
-                    this.isShowingDialog = value;
+                    this.immediateToolTipDisplayMode = value;
                     if ((this.ActiveTool != null) && !(this.ActiveTool is PopupMenuTool))
                     {
                         this.ActiveTool.ShowImmediateToolTip();
@@ -918,14 +918,14 @@ namespace Infragistics.Win.UltraWinToolbars
         }
 
         /// <summary>
-        /// Returns false unless the field checked first is set. It then takes MdiMergeable from
-        /// parentManager, or from previousManager when there is no parentManager.
+        /// Returns false unless MdiMergeable is set. It then takes MdiMergeable from
+        /// parentManager, or from activeMdiChildManager when there is no parentManager.
         /// </summary>
         internal bool IsMdiMerged
         {
             get
             {
-                if (!this.isContextMenuShown)
+                if (!this.mdiMergeable)
                 {
                     return false;
                 }
@@ -933,7 +933,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 {
                     return this.parentManager.MdiMergeable;
                 }
-                return ((this.previousManager != null) && this.previousManager.MdiMergeable);
+                return ((this.activeMdiChildManager != null) && this.activeMdiChildManager.MdiMergeable);
             }
         }
 
@@ -958,11 +958,11 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                return this.isReentrant;
+                return this.leftButtonDownOnMenuItem;
             }
             set
             {
-                this.isReentrant = value;
+                this.leftButtonDownOnMenuItem = value;
             }
         }
 
@@ -970,7 +970,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                return this.isLayoutCompleted;
+                return this.loading;
             }
         }
 
@@ -1001,11 +1001,11 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                return this.isDisposing;
+                return this.menuAnimationEnabled;
             }
             set
             {
-                this.isDisposing = value;
+                this.menuAnimationEnabled = value;
             }
         }
 
@@ -1013,11 +1013,11 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                if (this.toolbarFont == null)
+                if (this.menuFont == null)
                 {
-                    this.toolbarFont = SystemInformation.MenuFont;
+                    this.menuFont = SystemInformation.MenuFont;
                 }
-                return this.toolbarFont;
+                return this.menuFont;
             }
         }
 
@@ -1025,11 +1025,11 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                if (this.hitTester == null)
+                if (this.metrics == null)
                 {
-                    this.hitTester = new ToolbarLayoutMetrics(this);
+                    this.metrics = new ToolbarLayoutMetrics(this);
                 }
-                return this.hitTester;
+                return this.metrics;
             }
         }
 
@@ -1061,7 +1061,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                return this.parentManager2;
+                return this.newMdiChildInitializing;
             }
         }
 
@@ -1069,11 +1069,11 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                if (this.floatingWindowList == null)
+                if (this.popupControls == null)
                 {
-                    this.floatingWindowList = new ArrayList(5);
+                    this.popupControls = new ArrayList(5);
                 }
-                return this.floatingWindowList;
+                return this.popupControls;
             }
         }
 
@@ -1089,11 +1089,11 @@ namespace Infragistics.Win.UltraWinToolbars
                 {
                     return this.MdiParentManager.PopupManager;
                 }
-                if (this.animator == null)
+                if (this.popupManager == null)
                 {
-                    this.animator = new PopupControlCoordinator(this);
+                    this.popupManager = new PopupControlCoordinator(this);
                 }
-                return this.animator;
+                return this.popupManager;
             }
         }
 
@@ -1101,11 +1101,11 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                return this.isToolbarsLocked;
+                return this.processingSysCommand;
             }
             set
             {
-                this.isToolbarsLocked = value;
+                this.processingSysCommand = value;
             }
         }
 
@@ -1134,7 +1134,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                return this.dockEndIndex;
+                return this.settingsSequence;
             }
         }
 
@@ -1142,11 +1142,11 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                if (this.isInitializing)
+                if (this.customizing)
                 {
                     return null;
                 }
-                return this.highlightState;
+                return this.systemMenu;
             }
         }
 
@@ -1167,11 +1167,11 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                if (this.dragState == null)
+                if (this.toolbarListMenuAgent == null)
                 {
-                    this.dragState = new ToolbarDragState(this);
+                    this.toolbarListMenuAgent = new ToolbarDragState(this);
                 }
-                return this.dragState;
+                return this.toolbarListMenuAgent;
             }
         }
 
@@ -1179,17 +1179,17 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                return this.currentTool;
+                return this.customizedTool;
             }
             set
             {
                 // Both the newly customized tool and the previous one are invalidated, so the
                 // highlight moves from one to the other.
-                ToolBase toolBeingCustomized = this.currentTool;
-                this.currentTool = value;
-                if ((this.currentTool != null) && (this.currentTool.UIElement != null))
+                ToolBase toolBeingCustomized = this.customizedTool;
+                this.customizedTool = value;
+                if ((this.customizedTool != null) && (this.customizedTool.UIElement != null))
                 {
-                    this.currentTool.UIElement.Invalidate(true);
+                    this.customizedTool.UIElement.Invalidate(true);
                 }
                 if ((toolBeingCustomized != null) && (toolBeingCustomized.UIElement != null))
                 {
@@ -1229,7 +1229,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                return this.focusedTool;
+                return this.toolBeingResized;
             }
         }
 
@@ -1264,7 +1264,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 {
                     return this.parentManager.ToolbarWithCapture;
                 }
-                return this.lastToolbar;
+                return this.toolbarWithCapture;
             }
             // When this manager has a parent manager, the setter and getter forward to it, so only
             // the topmost manager holds the capturing toolbar.
@@ -1287,20 +1287,20 @@ namespace Infragistics.Win.UltraWinToolbars
                         // On release, non-recently-used items are hidden again and any popups on
                         // the previous toolbar are closed before the field is cleared.
                         this.HideNonRecentlyUsedItems = true;
-                        if (this.lastToolbar != null)
+                        if (this.toolbarWithCapture != null)
                         {
-                            this.lastToolbar.IsMenuAnimationActive = true;
-                            this.lastToolbar.CloseOpenPopups(null);
+                            this.toolbarWithCapture.IsMenuAnimationActive = true;
+                            this.toolbarWithCapture.CloseOpenPopups(null);
                         }
                     }
                     else if (value.RootToolbars != null)
                     {
                         return;
                     }
-                    this.lastToolbar = value;
-                    if (this.lastToolbar != null)
+                    this.toolbarWithCapture = value;
+                    if (this.toolbarWithCapture != null)
                     {
-                        this.lastToolbar.AutoDropDownMode = false;
+                        this.toolbarWithCapture.AutoDropDownMode = false;
                     }
                 }
             }
@@ -1318,7 +1318,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 {
                     return this.hoveredTool;
                 }
-                if (this.lastToolbar == null)
+                if (this.toolbarWithCapture == null)
                 {
                     return null;
                 }
@@ -1373,17 +1373,17 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                if (this.pendingCount != this.Tools.Version)
+                if (this.cachedToolsVersion != this.Tools.Version)
                 {
-                    this.pendingToolbars = new ArrayList(this.Tools.Count);
+                    this.cachedToolsList = new ArrayList(this.Tools.Count);
                     foreach (ToolBase base2 in this.Tools)
                     {
-                        this.pendingToolbars.Add(base2);
+                        this.cachedToolsList.Add(base2);
                     }
-                    this.pendingToolbars.Sort(new ToolComparer());
-                    this.pendingCount = this.Tools.Version;
+                    this.cachedToolsList.Sort(new ToolComparer());
+                    this.cachedToolsVersion = this.Tools.Version;
                 }
-                return this.pendingToolbars;
+                return this.cachedToolsList;
             }
         }
 
@@ -1391,11 +1391,11 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                if (this.streamTable == null)
+                if (this.contextMenuUltras == null)
                 {
-                    this.streamTable = new Hashtable();
+                    this.contextMenuUltras = new Hashtable();
                 }
-                return this.streamTable;
+                return this.contextMenuUltras;
             }
         }
 
@@ -1403,13 +1403,13 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                if (this.autoHideTimer == null)
+                if (this.toolTipDisplayModeDelayTimer == null)
                 {
-                    this.autoHideTimer = new System.Windows.Forms.Timer();
-                    this.autoHideTimer.Enabled = false;
-                    this.autoHideTimer.Tick += new EventHandler(this.OnToolTipDisplayModeDelayTick);
+                    this.toolTipDisplayModeDelayTimer = new System.Windows.Forms.Timer();
+                    this.toolTipDisplayModeDelayTimer.Enabled = false;
+                    this.toolTipDisplayModeDelayTimer.Tick += new EventHandler(this.OnToolTipDisplayModeDelayTick);
                 }
-                return this.autoHideTimer;
+                return this.toolTipDisplayModeDelayTimer;
             }
         }
 
@@ -1440,17 +1440,17 @@ namespace Infragistics.Win.UltraWinToolbars
             if (this.customizeDialog != null)
             {
                 bool flag = false;
-                // The dockCount value is saved here so that the finally block can compare against
+                // The floatingToolbarFadeDelay value is saved here so that the finally block can compare against
                 // it. Only when it has changed during customization are the fade timer updated and
                 // the floating windows refreshed.
-                int num = this.dockCount;
+                int num = this.floatingToolbarFadeDelay;
                 this.ExitActiveEditModes();
                 try
                 {
                     // Customizing reads this flag. ShowMenuShadowsResolved and
                     // HideNonRecentlyUsedItems return false while it is set, and SystemMenu
                     // returns null.
-                    this.isInitializing = true;
+                    this.customizing = true;
                     this.InvalidateColorTable();
                     // The four dock area slots may be null, so each one is checked before its
                     // metrics are cached.
@@ -1466,7 +1466,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     // created.
                     flag = true;
                     this.ApplyCustomizeModeToAllTools();
-                    this.lastToolbar = null;
+                    this.toolbarWithCapture = null;
                     // The toolbar capture is cleared and no tool is left active before the dialog
                     // shows. Otherwise a menu or tool from normal mode would remain open during
                     // customization.
@@ -1511,8 +1511,8 @@ namespace Infragistics.Win.UltraWinToolbars
                     // Everything here runs whether the dialog was shown, cancelled or failed.
                     // State is restored to normal mode, and ApplyCustomizeModeToAllTools runs
                     // again with the flag cleared.
-                    this.isInitializing = false;
-                    this.currentTool = null;
+                    this.customizing = false;
+                    this.customizedTool = null;
                     this.layoutCache = null;
                     this.customizeDialog = null;
                     if (flag)
@@ -1529,9 +1529,9 @@ namespace Infragistics.Win.UltraWinToolbars
                     this.ClearToolbarOverrides();
                     this.DirtyChildElements();
                     this.InvalidateColorTable();
-                    // Floating windows are refreshed only at run time and only when dockCount
+                    // Floating windows are refreshed only at run time and only when floatingToolbarFadeDelay
                     // changed while the dialog was open.
-                    if ((num != this.dockCount) && !base.DesignMode)
+                    if ((num != this.floatingToolbarFadeDelay) && !base.DesignMode)
                     {
                         this.UpdateFloatingFadeTimer();
                         this.RefreshFloatingWindows();

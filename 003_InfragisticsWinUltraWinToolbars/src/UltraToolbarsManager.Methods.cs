@@ -341,7 +341,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal void ShowPopupAtPoint(PopupToolBase popupTool, Point screenPoint, Rectangle exclusionRect, DropDownPosition dropdownPosition, Control sourceControl)
 		{
 			// Clear the last toolbar before showing the popup.
-			this.lastToolbar = null;
+			this.toolbarWithCapture = null;
 
 			// Leave edit mode and deactivate the active tool before the popup opens, so focus and
 			// the edited value do not stay with a tool behind the popup.
@@ -456,9 +456,9 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// An open toolbar list is dismissed before being rebuilt, so the same menu is not open
 			// twice.
-			if (this.dragState != null &&
-				this.dragState.IsOpen)
-				this.dragState.DismissMenu(false);
+			if (this.toolbarListMenuAgent != null &&
+				this.toolbarListMenuAgent.IsOpen)
+				this.toolbarListMenuAgent.DismissMenu(false);
 
 			BeforeToolbarListDropdownEventArgs eventArgs = new BeforeToolbarListDropdownEventArgs(screenPoint);
 
@@ -474,7 +474,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			this.ExitActiveEditModes();
 
-			this.lastToolbar = null;
+			this.toolbarWithCapture = null;
 
 			// The menu items are rebuilt on every call, so toolbars added, removed or hidden since
 			// the last call are reflected.
@@ -491,7 +491,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					ToolbarListMenuItem tli = new ToolbarListMenuItem(tb);
 
-					this.dragState.MenuItems.Add(tli);
+					this.toolbarListMenuAgent.MenuItems.Add(tli);
 				}
 			}
 
@@ -502,16 +502,16 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			if (eventArgs.ShowLockToolbarsMenuItem)
 			{
-				this.dragState.MenuItems.Add(new LockToolbarsMenuItem(this.dragState, needsMenuSeparator));
+				this.toolbarListMenuAgent.MenuItems.Add(new LockToolbarsMenuItem(this.toolbarListMenuAgent, needsMenuSeparator));
 
 				// don't need a separator!
 				needsMenuSeparator = false;
 			}
 				
 			if (eventArgs.ShowCustomizeMenuItem)
-				this.dragState.MenuItems.Add(new CustomizeMenuItem((MenuAgentBase)this.dragState, needsMenuSeparator));
+				this.toolbarListMenuAgent.MenuItems.Add(new CustomizeMenuItem((MenuAgentBase)this.toolbarListMenuAgent, needsMenuSeparator));
 
-			this.dragState.ShowPopup(
+			this.toolbarListMenuAgent.ShowPopup(
 				this.DockWithinContainer, 
 				screenPoint, 
 				new Rectangle(screenPoint.X-1, screenPoint.Y-1, 1, 1), 
@@ -874,7 +874,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( this.IsDesignMode ||
 				!this.Initialized ||
 				this.Customizing ||
-				this.dockCount < 1 ||
+				this.floatingToolbarFadeDelay < 1 ||
 				!this.IsFormActive )
 			{
 				this.FloatingToolbarFadeTimer.Enabled = false;
@@ -1045,7 +1045,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		internal void CancelToolDrag()
 		{
-			if ( this.draggedTool != null && this.selectionState != null )
+			if ( this.draggedTool != null && this.toolDragPointInfo != null )
 			{
 				// The cancel flag is set before EndToolDrag, so the drag is ended as cancelled.
 				ToolDragPointInfo.DragCancelled = true;
@@ -1159,7 +1159,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal void DrawBorderRectangle( Rectangle r, ref UIElementDrawParams drawParams)
 		{
 			// The border is drawn only while no tool has focus.
-			if(this.focusedTool == null)
+			if(this.toolBeingResized == null)
 			{
 				Pen pen = new Pen(SystemBrushes.ControlText, 2);
 				drawParams.Graphics.DrawRectangle(pen, r);
@@ -1291,7 +1291,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				this.ToolBeingEdited.Editor.IsInputKey(e.KeyData) )
 			{
 				this.isPreferenceHooked = true;
-				this.displayState.RaiseKeyDown(e);
+				this.embeddableEditorOwner.RaiseKeyDown(e);
 				e.Handled = true;
 			}
 		}
@@ -1307,7 +1307,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				!this.ToolBeingEdited.Editor.Focused &&
 				!e.Handled )
 			{
-				this.displayState.RaiseKeyPress(e);
+				this.embeddableEditorOwner.RaiseKeyPress(e);
 				e.Handled = true;
 			}
 		}
@@ -1322,7 +1322,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					!this.ToolBeingEdited.Editor.Focused &&
 					!e.Handled )
 				{
-					this.displayState.RaiseKeyUp(e);
+					this.embeddableEditorOwner.RaiseKeyUp(e);
 					e.Handled = true;
 				}
 
@@ -1355,12 +1355,12 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				if ( enabled )
 				{
-					if ( this.isAppearanceDirty )
+					if ( this.useLargeImagesOnToolbar )
 						kind = CaptionButtonKind.LargeImage;
 					else
 						kind = CaptionButtonKind.SmallImage;
 				}
-				else if ( this.isAppearanceDirty )
+				else if ( this.useLargeImagesOnToolbar )
 					kind = CaptionButtonKind.LargeAlternateImage;
 				else
 					kind = CaptionButtonKind.SmallAlternateImage;

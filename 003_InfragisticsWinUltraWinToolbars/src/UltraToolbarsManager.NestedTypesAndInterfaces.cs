@@ -708,11 +708,11 @@ namespace Infragistics.Win.UltraWinToolbars
 			get
 			{
 				// Use the image list if it exists and contains one or more images
-				if  (this.imageList != null && this.imageList.Images.Count > 0) 
-					return this.imageList;
+				if  (this.imageListSmall != null && this.imageListSmall.Images.Count > 0) 
+					return this.imageListSmall;
 
 				// An image list with no images counts as absent, so the fallback list is returned.
-				return this.fallbackImageList;
+				return this.imageListLarge;
 			}
 		}
 
@@ -1363,7 +1363,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						// ProcessingSysCommand guards against reentry. Activation or destroy
 						// messages sent while one is being handled pass straight to the default
 						// handling.
-						if ( !this.manager.ProcessingSysCommand && null != this.manager.highlightState )
+						if ( !this.manager.ProcessingSysCommand && null != this.manager.systemMenu )
 						{
 							try
 							{

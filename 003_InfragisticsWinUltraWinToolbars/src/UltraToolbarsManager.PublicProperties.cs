@@ -46,12 +46,12 @@ namespace Infragistics.Win.UltraWinToolbars
 
                 // The drag timer is stopped and its Tick handler removed before disposal, so a
                 // tick already queued cannot reach OnHostRefreshLayout on a half-disposed manager.
-                if ( null != this.dragTimer )
+                if ( null != this.floatingToolbarFadeTimer )
                 {
-                    this.dragTimer.Enabled = false;
-                    this.dragTimer.Tick -= new EventHandler( this.OnHostRefreshLayout );
-                    this.dragTimer.Dispose( );
-                    this.dragTimer = null;
+                    this.floatingToolbarFadeTimer.Enabled = false;
+                    this.floatingToolbarFadeTimer.Tick -= new EventHandler( this.OnHostRefreshLayout );
+                    this.floatingToolbarFadeTimer.Dispose( );
+                    this.floatingToolbarFadeTimer = null;
                 }
 
 				// Passing null detaches this manager from any MDI parent form before the dock host
@@ -81,9 +81,9 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				// Each context menu binding owns its menu. The Popup handler is removed before the
 				// menu is disposed so a disposed menu cannot call back into this manager.
-				if ( null != this.streamTable )
+				if ( null != this.contextMenuUltras )
 				{
-					foreach( System.Collections.DictionaryEntry de in this.streamTable )
+					foreach( System.Collections.DictionaryEntry de in this.contextMenuUltras )
 					{
 						// Entries whose value is not a ContextMenuBinding, or whose menu is null,
 						// are skipped rather than treated as errors.
@@ -98,16 +98,16 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					// The table is cleared only after the loop, because changing it during the
 					// foreach would invalidate the enumerator.
-					streamTable.Clear( );
-					streamTable = null;
+					contextMenuUltras.Clear( );
+					contextMenuUltras = null;
 				}
 
 				// Drag state is disposed before the cursors further down, which it may still
 				// reference.
-				if ( null != this.dragState )
+				if ( null != this.toolbarListMenuAgent )
 				{
-					this.dragState.Dispose( );
-					this.dragState = null;
+					this.toolbarListMenuAgent.Dispose( );
+					this.toolbarListMenuAgent = null;
 				}
 
 				// Cached images go before the editors and the tooltip. The order among these
@@ -144,14 +144,14 @@ namespace Infragistics.Win.UltraWinToolbars
 					this.toolTip = null;
 				}
 
-				if ( null != this.autoHideTimer )
+				if ( null != this.toolTipDisplayModeDelayTimer )
 				{
 					// Same pattern as the drag timer: disable, unhook the tick handler, dispose,
 					// then null the field so a second Dispose call skips it.
-					this.autoHideTimer.Enabled = false;
-					this.autoHideTimer.Tick -= new EventHandler( this.OnToolTipDisplayModeDelayTick );
-					this.autoHideTimer.Dispose( );
-					this.autoHideTimer = null;
+					this.toolTipDisplayModeDelayTimer.Enabled = false;
+					this.toolTipDisplayModeDelayTimer.Tick -= new EventHandler( this.OnToolTipDisplayModeDelayTick );
+					this.toolTipDisplayModeDelayTimer.Dispose( );
+					this.toolTipDisplayModeDelayTimer = null;
 				}
 
 				// Parent form and designer events are unhooked before the host control reference
@@ -174,10 +174,10 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				// Each cursor field is nulled after disposal, so calling Dispose twice does not
 				// dispose the same cursor again.
-				if ( null != this.defaultCursor )
+				if ( null != this.copyCursor )
 				{
-					this.defaultCursor.Dispose( );
-					this.defaultCursor = null;
+					this.copyCursor.Dispose( );
+					this.copyCursor = null;
 				}
 
 				if ( null != this.moveCursor )
@@ -186,22 +186,22 @@ namespace Infragistics.Win.UltraWinToolbars
 					this.moveCursor = null;
 				}
 
-				if ( null != this.resizeCursor )
-				{
-					this.resizeCursor.Dispose( );
-					this.resizeCursor = null;
-				}
-
-				if ( null != this.copyCursor )
-				{
-					this.copyCursor.Dispose( );
-					this.copyCursor = null;
-				}
-			
 				if ( null != this.noDropCursor )
 				{
 					this.noDropCursor.Dispose( );
 					this.noDropCursor = null;
+				}
+
+				if ( null != this.resizeCursorEW )
+				{
+					this.resizeCursorEW.Dispose( );
+					this.resizeCursorEW = null;
+				}
+			
+				if ( null != this.resizeCursorNS )
+				{
+					this.resizeCursorNS.Dispose( );
+					this.resizeCursorNS = null;
 				}
 
 				if ( null != this.backgroundImage )
@@ -278,10 +278,10 @@ namespace Infragistics.Win.UltraWinToolbars
                     // The counter wraps back to 1 instead of overflowing. For example, at
                     // int.MaxValue - 1 the next change sets it to 1, so it never reaches
                     // int.MaxValue and never returns to 0.
-                    if ( this.dockEndIndex < int.MaxValue - 1 )
-                        this.dockEndIndex++;
+                    if ( this.settingsSequence < int.MaxValue - 1 )
+                        this.settingsSequence++;
                     else
-                        this.dockEndIndex = 1;
+                        this.settingsSequence = 1;
 
                     // Only these property ids end active edit modes and dirty the child elements.
                     // Other ids fall through to the base notification alone.
@@ -382,7 +382,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get 
             { 
-                return this.previousManager; 
+                return this.activeMdiChildManager; 
             }
         }
 
@@ -447,8 +447,8 @@ namespace Infragistics.Win.UltraWinToolbars
 
                         // The cached last toolbar is cleared when the new tool lives on a
                         // different toolbar.
-                        if ( value.OwningToolbar != this.lastToolbar )
-							this.lastToolbar = null;
+                        if ( value.OwningToolbar != this.toolbarWithCapture )
+							this.toolbarWithCapture = null;
                     }
 
                     // A null value deactivates. The second argument is true only when a tool is
@@ -471,15 +471,14 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                // The backing field is named isClosingMenus. It holds this property's value and
-                // defaults to false.
-                return this.isClosingMenus;
+                // The backing field defaults to false.
+                return this.alwaysShowFullMenus;
             }
             set
             {
-				if ( value != this.isClosingMenus ) 
+				if ( value != this.alwaysShowFullMenus ) 
 				{
-                    this.isClosingMenus = value;
+                    this.alwaysShowFullMenus = value;
 					this.NotifyPropChange (PropertyIds.AlwaysShowFullMenus);
 				}
             }
@@ -807,20 +806,19 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                // The backing field is named dockCount. It holds the delay in milliseconds, and 0
-                // means floating toolbars do not fade.
-                return this.dockCount;
+                // The delay is in milliseconds, and 0 means floating toolbars do not fade.
+                return this.floatingToolbarFadeDelay;
             }
             set
             {
-                if ( value != this.dockCount )
+                if ( value != this.floatingToolbarFadeDelay )
                 {
                     // Negative delays are rejected. The check runs only when the value differs
                     // from the current one.
                     if (value < 0 )
 						throw new ArgumentOutOfRangeException( ResourceStrings.GetString("LE_V2_Exception_97"), ResourceStrings.GetString("LE_V2_Exception_98") );
 
-                    this.dockCount = value;
+                    this.floatingToolbarFadeDelay = value;
 					this.NotifyPropChange (PropertyIds.FloatingToolbarFadeDelay);
 
                     // The fade timer is updated after the notification, so it picks up the new
@@ -838,7 +836,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// </remarks>
         protected internal bool ShouldSerializeFloatingToolbarFadeDelay()
         {
-            return this.dockCount != 0;
+            return this.floatingToolbarFadeDelay != 0;
         }
         
         /// <summary>
@@ -867,15 +865,15 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				return this.isSelectionChanged;
+				return this.hideToolbars;
 			}
 			set
 			{
 				// Changes are accepted only in design mode. At run time the setter silently
 				// ignores the value.
-				if ( value != this.isSelectionChanged && base.DesignMode )
+				if ( value != this.hideToolbars && base.DesignMode )
 				{
-					this.isSelectionChanged = value;
+					this.hideToolbars = value;
 
 					this.OnHideToolbarsChanged();
 
@@ -897,7 +895,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			// Sets the field directly. No hide-toolbars update and no change notification happen
 			// here.
-			this.isSelectionChanged = false;
+			this.hideToolbars = false;
 		}
 		#endregion HideToolbars
 
@@ -919,13 +917,13 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get 
             { 
-                return this.imageList;
+                return this.imageListSmall;
             }
             set 
             {
-                if ( this.imageList != value )
+                if ( this.imageListSmall != value )
                 {
-                    this.imageList = value;
+                    this.imageListSmall = value;
 
                     this.NotifyPropChange( PropertyIds.ImageListSmall );
                 }
@@ -941,7 +939,7 @@ namespace Infragistics.Win.UltraWinToolbars
         [ EditorBrowsable( EditorBrowsableState.Never ) ]
         protected bool ShouldSerializeImageListSmall()
         {
-			return this.imageList != null;
+			return this.imageListSmall != null;
         }
 
 		/// <summary>
@@ -953,7 +951,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			// Sets the field directly, so no property change notification is raised. The same
 			// applies to ResetImageListLarge.
-			this.imageList = null;
+			this.imageListSmall = null;
 		}
 
 
@@ -977,13 +975,13 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get 
             { 
-                return this.fallbackImageList;
+                return this.imageListLarge;
             }
             set 
             {
-                if ( this.fallbackImageList != value )
+                if ( this.imageListLarge != value )
                 {
-                    this.fallbackImageList = value;
+                    this.imageListLarge = value;
 
                     this.NotifyPropChange( PropertyIds.ImageListLarge );
                 }
@@ -999,7 +997,7 @@ namespace Infragistics.Win.UltraWinToolbars
         [EditorBrowsable(EditorBrowsableState.Never)]
         protected bool ShouldSerializeImageListLarge()
         {
-			return this.fallbackImageList != null;
+			return this.imageListLarge != null;
         }
 
         /// <summary>
@@ -1009,7 +1007,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		[EditorBrowsable(EditorBrowsableState.Never)]
         public virtual void ResetImageListLarge()
         {
-            this.fallbackImageList = null;
+            this.imageListLarge = null;
         }
 
         #endregion //ImageListLarge
@@ -1142,15 +1140,14 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                // The backing field is named minimumSize. It holds the large image size, which
-                // defaults to 32x32.
-                return this.minimumSize;
+                // The large image size defaults to 32x32.
+                return this.imageSizeLarge;
             }
             set
             {
-                if ( value != this.minimumSize )
+                if ( value != this.imageSizeLarge )
                 {
-                    this.minimumSize = value;
+                    this.imageSizeLarge = value;
 					this.NotifyPropChange(PropertyIds.ImageSizeLarge);
                 }
             }
@@ -1165,7 +1162,7 @@ namespace Infragistics.Win.UltraWinToolbars
         protected internal bool ShouldSerializeImageSizeLarge()
         {
             // Serialized only when the size differs from the 32x32 default that Reset restores.
-            return this.minimumSize != new Size(32,32);
+            return this.imageSizeLarge != new Size(32,32);
         }
 
         /// <summary>
@@ -1200,15 +1197,14 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                // The backing field is named maximumSize. It holds the small image size, which
-                // defaults to 16x16.
-                return this.maximumSize;
+                // The small image size defaults to 16x16.
+                return this.imageSizeSmall;
             }
             set
             {
-                if ( value != this.maximumSize )
+                if ( value != this.imageSizeSmall )
                 {
-                    this.maximumSize = value;
+                    this.imageSizeSmall = value;
 					this.NotifyPropChange(PropertyIds.ImageSizeSmall);
                 }
             }
@@ -1222,7 +1218,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// </remarks>
         protected internal bool ShouldSerializeImageSizeSmall()
         {
-            return this.maximumSize != new Size(16,16);
+            return this.imageSizeSmall != new Size(16,16);
         }
 
         /// <summary>
@@ -1323,13 +1319,13 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                return this.highlightColor;
+                return this.imageTransparentColor;
             }
             set
             {
-                if ( value != this.highlightColor )
+                if ( value != this.imageTransparentColor )
                 {
-                    this.highlightColor = value;
+                    this.imageTransparentColor = value;
                     this.NotifyPropChange( PropertyIds.ImageTransparentColor );
                 }
             }
@@ -1344,7 +1340,7 @@ namespace Infragistics.Win.UltraWinToolbars
         protected internal bool ShouldSerializeImageTransparentColor()
         {
             // Color.Transparent is the default and means no transparent color is applied.
-            return this.highlightColor != Color.Transparent;
+            return this.imageTransparentColor != Color.Transparent;
         }
 
         /// <summary>
@@ -1370,15 +1366,14 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				// The backing field is named isMenuOpen. It holds the lock flag, which defaults to
-				// false.
-				return this.isMenuOpen;
+				// The backing field defaults to false.
+				return this.lockToolbars;
 			}
 			set
 			{
-				if ( value != this.isMenuOpen ) 
+				if ( value != this.lockToolbars ) 
 				{
-					this.isMenuOpen = value;
+					this.lockToolbars = value;
 
 					this.NotifyPropChange (PropertyIds.LockToolbars);
 				}
@@ -1409,13 +1404,12 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				// The backing field is named isContextMenuShown. It holds the mergeable flag,
-				// whose default is true.
-				return this.isContextMenuShown;
+				// The backing field defaults to true.
+				return this.mdiMergeable;
 			}
 			set
 			{
-				if ( value != this.isContextMenuShown ) 
+				if ( value != this.mdiMergeable ) 
 				{
 					// Do not allow setting the mdi mergeable after the initializing has been
 					// completed.
@@ -1423,7 +1417,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if ( this.Initialized && this.hasParentManager )
 						throw new InvalidOperationException( ResourceStrings.GetString("LER_Exception_14") );
 
-					this.isContextMenuShown = value;
+					this.mdiMergeable = value;
 					this.NotifyPropChange ( PropertyIds.MdiMergeable );
 				}
 			}
@@ -1440,7 +1434,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		    // The default is true, so only false is serialized, and Reset restores true.
 		    bool defaultValue = true;
 		
-            return this.isContextMenuShown != defaultValue;
+            return this.mdiMergeable != defaultValue;
 		}
 
         /// <summary>
@@ -1721,15 +1715,14 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				// The backing field is named isRightToLeftLayout. It holds this flag, whose
-				// default is true.
-				return this.isRightToLeftLayout;
+				// The backing field defaults to true.
+				return this.showFontNamesInFont;
 			}
 			set
 			{
-				if ( value != this.isRightToLeftLayout ) 
+				if ( value != this.showFontNamesInFont ) 
 				{
-					this.isRightToLeftLayout = value;
+					this.showFontNamesInFont = value;
 					
 					// Update the underlying editor
 					//
@@ -1751,7 +1744,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// The default is true, so only false is serialized.
 			bool defaultValue = true;
 
-            return this.isRightToLeftLayout != defaultValue;
+            return this.showFontNamesInFont != defaultValue;
 		}
 		#endregion //ShowFontNamesInFont
 

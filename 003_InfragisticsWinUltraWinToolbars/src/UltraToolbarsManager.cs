@@ -46,53 +46,53 @@ namespace Infragistics.Win.UltraWinToolbars
 		private System.Windows.Forms.FormWindowState			formWindowState = System.Windows.Forms.FormWindowState.Normal;
 
 		private IntPtr					mouseHookHandle  = IntPtr.Zero;
-		private int					suspendCount	= 0;
+		private int					captionTextHeight	= 0;
 		
 		private UltraLicense license = null;
 
 		private System.Drawing.Image[]				images		= new System.Drawing.Image[ 0 ];
 		private Stream[]				imageStreams    = new System.IO.Stream[ 0 ];
 
-		private Hashtable streamTable;
+		private Hashtable contextMenuUltras;
 
 		private bool					isLayoutSuspended;
 		private bool					initializing;
 		private bool					designerEventsHooked;
-		private bool					isMenuOpen;
-		private bool					isDragging;
-		private bool					isResizing;
-		private bool					isDockingChanged;
-		private bool					isSizeDirty;
-		private bool					isAppearanceDirty;
-		private bool					isInitializing;
+		private bool					lockToolbars;
+		private bool					showQuickCustomizeButton;
+		private bool					showShortcutsInToolTips;
+		private bool					showToolTips;
+		private bool					useLargeImagesOnMenu;
+		private bool					useLargeImagesOnToolbar;
+		private bool					customizing;
 		private bool					isLoaded;
-		private bool					isMouseCaptured;
-		private bool					isKeyboardActive;
-		private bool					isClosingMenus;
-		private bool					isShowingDialog;
-		private bool					isRightToLeftLayout;
+		private bool					hideNonRecentlyUsedItems;
+		private bool					allowToolbarCaptureRelease;
+		private bool					alwaysShowFullMenus;
+		private bool					immediateToolTipDisplayMode;
+		private bool					showFontNamesInFont;
 		private bool					isAutoMerging;
 		private bool					auxiliaryFlag;
-		private bool					isDisposing;
+		private bool					menuAnimationEnabled;
 		private bool					isPreferenceHooked;
 		private bool					isTooltipVisible;
-		private bool					isSelectionChanged;
-		private bool					isToolbarsLocked;
+		private bool					hideToolbars;
+		private bool					processingSysCommand;
 		private bool					isMdiChildActive;
-		private bool					isContextMenuShown;
+		private bool					mdiMergeable;
 		private bool					hasParentManager;
-		private bool					isLayoutCompleted;
-		private bool					isReentrant;
+		private bool					loading;
+		private bool					leftButtonDownOnMenuItem;
 
-		private System.Windows.Forms.Timer			dragTimer;
-		private DefaultableBoolean			defaultableBoolean;
+		private System.Windows.Forms.Timer			floatingToolbarFadeTimer;
+		private DefaultableBoolean			showMenuShadows;
 
-		private int					dockCount;
-		private int					dockStartIndex;
-		private int					dockEndIndex;
+		private int					floatingToolbarFadeDelay;
+		private int					showFullMenusDelay;
+		private int					settingsSequence;
 
-		private System.Drawing.Size		minimumSize;
-		private System.Drawing.Size		maximumSize;
+		private System.Drawing.Size		imageSizeLarge;
+		private System.Drawing.Size		imageSizeSmall;
 
 		private IContainer				components = null;
 
@@ -100,7 +100,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		private AppearancesCollection			appearances;
 
-		private UltraToolbarsManager.EditorOwner	displayState;
+		private UltraToolbarsManager.EditorOwner	embeddableEditorOwner;
 		
 		// The eventing frame work of this component.
 		//
@@ -110,8 +110,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		private MergedToolsCollection			mergedTools;
 		private ToolbarsCollection			toolbarList;
 		private ToolBase				hoveredTool;
-		private UltraToolbar				activeToolbar;
-		private UltraToolbar				lastToolbar;
+		private UltraToolbar				toolbarBeingDragged;
+		private UltraToolbar				toolbarWithCapture;
 		private System.Drawing.Point			dragStartPoint;
 		private System.Drawing.Point			dragCurrentPoint;
 		private System.Drawing.Point			dragOffset;
@@ -123,35 +123,35 @@ namespace Infragistics.Win.UltraWinToolbars
 		private OptionSetsCollection			optionSets;
 		private System.Windows.Forms.Control		hostControl;
 		private ArrayList				floatingWindows;
-		private ArrayList				floatingWindowList;
+		private ArrayList				popupControls;
 		private UltraToolbarsDockArea[]			dockAreas;
 		private ArrayList				pendingControls;
 		private MenuSettings				menuOptions;
 		private ToolbarSettings				toolbarOptions;
 		private ToolbarStyle				toolbarStyle;
 		private ToolBase				activeTool;
-		private ToolBase				currentTool;
+		private ToolBase				customizedTool;
 		private MenuItemBase				layoutCache;
-		private ToolbarDragState			dragState;
+		private ToolbarDragState			toolbarListMenuAgent;
 		private EditorWithText				textEditor;
 		private EditorWithCombo				comboEditor;
 		private FontNameEditor				fontNameEditor;
-		private System.Windows.Forms.ImageList		imageList;
-		private System.Windows.Forms.ImageList		fallbackImageList;
+		private System.Windows.Forms.ImageList		imageListSmall;
+		private System.Windows.Forms.ImageList		imageListLarge;
 		private MenuAnimationStyle			menuAnimationStyle;
-		private System.Drawing.Color			highlightColor;
-		private PopupControlCoordinator			animator;
-		private ToolbarLayoutMetrics			hitTester;
+		private System.Drawing.Color			imageTransparentColor;
+		private PopupControlCoordinator			popupManager;
+		private ToolbarLayoutMetrics			metrics;
 		private UltraToolbarsManager			parentManager;
-		private UltraToolbarsManager			previousManager;
-		private UltraToolbarsManager			parentManager2;
-		private UltraToolbarsManager.MdiSysCommandWindow	captureState;
+		private UltraToolbarsManager			activeMdiChildManager;
+		private UltraToolbarsManager			newMdiChildInitializing;
+		private UltraToolbarsManager.MdiSysCommandWindow	mdiSysCommandWindow;
 		private ToolTip					toolTip;
-		private System.Windows.Forms.Timer		autoHideTimer;
+		private System.Windows.Forms.Timer		toolTipDisplayModeDelayTimer;
 		private System.Windows.Forms.Form		ownerForm;
 		private System.Random				random;
 		private TearawayToolBase			tearawayTool;
-		private SystemMenuHandler			highlightState;
+		private SystemMenuHandler			systemMenu;
 		private System.Drawing.Image			backgroundImage;
 		private System.IO.Stream			backgroundStream;
 		private System.Drawing.Point			menuLocation;
@@ -159,26 +159,26 @@ namespace Infragistics.Win.UltraWinToolbars
 		private System.Drawing.Rectangle		dropBounds;
 		private bool					isCaptured;
 		private UltraToolbar				dockingToolbar;
-		private DelayTimerHolder			dockHelper;
+		private DelayTimerHolder			dropdownCloseupManager;
 		private CustomizeDialog				customizeDialog;
-		private System.Windows.Forms.Cursor		defaultCursor;
-		private System.Windows.Forms.Cursor		moveCursor;
-		private System.Windows.Forms.Cursor		resizeCursor;
 		private System.Windows.Forms.Cursor		copyCursor;
+		private System.Windows.Forms.Cursor		moveCursor;
 		private System.Windows.Forms.Cursor		noDropCursor;
+		private System.Windows.Forms.Cursor		resizeCursorEW;
+		private System.Windows.Forms.Cursor		resizeCursorNS;
 		private ToolBase				draggedTool;
 		private System.Drawing.Point			clickPoint;
 		private bool					isPopupOpen;
-		private DragState				selectionState;
-		private ToolBase				focusedTool;
+		private DragState				toolDragPointInfo;
+		private ToolBase				toolBeingResized;
 		private System.Drawing.Rectangle		clientBounds;
 		private System.Drawing.Rectangle		workingBounds;
 		private ToolOptions				resizeState;
-		private bool					isClickHandled;
-		private ArrayList				pendingToolbars;
-		private int					pendingCount;
+		private bool					customizeDialogHasCapture;
+		private ArrayList				cachedToolsList;
+		private int					cachedToolsVersion;
 		private bool					isDefaultFontSet;
-		private System.Drawing.Font			toolbarFont;
+		private System.Drawing.Font			menuFont;
 		private Microsoft.Win32.UserPreferenceChangedEventHandler	userPreferenceChangedHandler;
 		private System.Windows.Forms.Form		parentForm;
 		private bool					isTearawayAllowed;

@@ -29,14 +29,14 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.imageStreams		= new System.IO.Stream[ imageKinds ];
 
 			// The defaults that the ShouldSerialize and Reset methods of the properties use.
-			this.isContextMenuShown	= true;					// MdiMergeable
-			this.isRightToLeftLayout	= true;				// ShowFontNamesInFont
-			this.dockStartIndex		= 5000;					// ShowFullMenusDelay
-			this.isDragging			= true;					// ShowQuickCustomizeButton
-			this.isDockingChanged	= true;					// ShowToolTips
-			this.minimumSize		= new Size( 32, 32 );	// ImageSizeLarge
-			this.maximumSize		= new Size( 16, 16 );	// ImageSizeSmall
-			this.highlightColor		= Color.Transparent;	// ImageTransparentColor
+			this.mdiMergeable	= true;					// MdiMergeable
+			this.showFontNamesInFont	= true;				// ShowFontNamesInFont
+			this.showFullMenusDelay		= 5000;					// ShowFullMenusDelay
+			this.showQuickCustomizeButton			= true;					// ShowQuickCustomizeButton
+			this.showToolTips	= true;					// ShowToolTips
+			this.imageSizeLarge		= new Size( 32, 32 );	// ImageSizeLarge
+			this.imageSizeSmall		= new Size( 16, 16 );	// ImageSizeSmall
+			this.imageTransparentColor		= Color.Transparent;	// ImageTransparentColor
 		}
 
 		/// <summary>
@@ -167,7 +167,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		internal void UpdateToolbarDrag()
 		{
-			UltraToolbar toolbar = this.activeToolbar;
+			UltraToolbar toolbar = this.toolbarBeingDragged;
 
 			if ( null == toolbar )
 				return;
@@ -217,9 +217,9 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		internal void EndToolbarDrag()
 		{
-			UltraToolbar toolbar = this.activeToolbar;
+			UltraToolbar toolbar = this.toolbarBeingDragged;
 
-			this.activeToolbar	= null;
+			this.toolbarBeingDragged	= null;
 			this.floatingWindow	= null;
 			this.isDockedDrag	= false;
 
@@ -273,7 +273,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// A drag that is already going on (the mouse hook and the control both report the
 			// press) is not started again.
-			if ( null != this.draggedTool || null != this.focusedTool || null != this.activeToolbar )
+			if ( null != this.draggedTool || null != this.toolBeingResized || null != this.toolbarBeingDragged )
 				return true;
 
 			Point point = new Point( e.X, e.Y );
@@ -323,7 +323,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			if ( ToolOptions.None != edge && tool.CanSetToolWidth )
 			{
-				this.focusedTool		= tool;
+				this.toolBeingResized		= tool;
 				this.resizeState		= edge;
 				this.dragStartPoint		= Control.MousePosition;
 				this.dragCurrentPoint	= this.dragStartPoint;
@@ -341,7 +341,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		internal void UpdateFocusedToolDrag()
 		{
-			if ( null == this.focusedTool )
+			if ( null == this.toolBeingResized )
 				return;
 
 			Point mousePosition = Control.MousePosition;
@@ -360,7 +360,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		internal void EndFocusedToolDrag()
 		{
-			ToolBase tool = this.focusedTool;
+			ToolBase tool = this.toolBeingResized;
 
 			if ( null == tool )
 				return;
@@ -381,7 +381,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		internal void ResizeAbort()
 		{
-			this.focusedTool	= null;
+			this.toolBeingResized	= null;
 			this.resizeState	= ToolOptions.None;
 			this.SetToolbarCapture( false );
 			Cursor.Current		= Cursors.Default;
@@ -394,7 +394,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		internal void DrawToolbarSizeOutline( Control control, ref UIElementDrawParams drawParams )
 		{
-			ToolBase tool = this.focusedTool;
+			ToolBase tool = this.toolBeingResized;
 
 			if ( null == tool || null == tool.UIElement || tool.UIElement.Control != control )
 				return;
@@ -555,13 +555,13 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		internal void ResetActiveMdiChildManager()
 		{
-			if ( null != this.previousManager )
+			if ( null != this.activeMdiChildManager )
 			{
 				this.ResetMdiMergeState();
-				this.previousManager = null;
+				this.activeMdiChildManager = null;
 			}
 
-			this.parentManager2 = null;
+			this.newMdiChildInitializing = null;
 
 			this.UpdateMdiChildWindowButtons();
 			this.DirtyChildElements();
@@ -573,9 +573,9 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		private void OnMdiChildMenu()
 		{
-			if ( null != this.highlightState )
+			if ( null != this.systemMenu )
 			{
-				this.highlightState = null;
+				this.systemMenu = null;
 				this.DirtyChildElements();
 			}
 		}
