@@ -723,14 +723,14 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		internal void BeginTearawayDrag( TearawayToolBase tool, Point offset, Rectangle dropBounds )
 		{
-			// The current last toolbar is kept so EndTearawayDrag can restore it when the tear-off
+			// The current toolbar with capture is kept so EndTearawayDrag can restore it when the tear-off
 			// is abandoned.
-			this.dockingToolbar = this.toolbarWithCapture;
+			this.toolbarWithCaptureBeforeTearaway = this.toolbarWithCapture;
 			this.toolbarWithCapture = null;
 			this.ActivateTool( null, true, true );
-			this.menuOffset = offset;
+			this.tearawayOffset = offset;
 			this.tearawayTool = tool;
-			this.menuLocation = Control.MousePosition;
+			this.tearawayStartPoint = Control.MousePosition;
 			this.dropBounds = dropBounds;
 			this.isCaptured = true;
 			this.RaiseToolbarEvent( ToolbarEventIds.ToolbarModified, new ToolbarModifiedEventArgs( tool.TearawayToolbar, ToolbarChangeType.StartDrag ) );
@@ -745,7 +745,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			Point mousePosition = Control.MousePosition;
 
-			if ( mousePosition == this.menuLocation )
+			if ( mousePosition == this.tearawayStartPoint )
 				return;
 
 			// While captured, the toolbar stays inside the menu until the mouse leaves dropBounds;
@@ -762,7 +762,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						toolbar.ChangeDockedPosition( DockedPosition.Floating );
 
 					location = mousePosition;
-					location.Offset( -this.menuOffset.X, -this.menuOffset.Y );
+					location.Offset( -this.tearawayOffset.X, -this.tearawayOffset.Y );
 					this.FindFloatingWindow( toolbar ).Location = location;
 
 					if ( !toolbar.VisibleResolved )
@@ -794,7 +794,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 
 			location = mousePosition;
-			location.Offset( -this.menuOffset.X, -this.menuOffset.Y );
+			location.Offset( -this.tearawayOffset.X, -this.tearawayOffset.Y );
 			this.FindFloatingWindow( this.tearawayTool.TearawayToolbar ).Location = location;
 		}
 
@@ -804,8 +804,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.RaiseToolbarEvent( ToolbarEventIds.ToolbarModified, new ToolbarModifiedEventArgs( this.tearawayTool.TearawayToolbar, ToolbarChangeType.EndDrag ) );
 
 			// If the dropdown stayed hidden the toolbar was torn off, so all popups close;
-			// otherwise the toolbar that was docking before the drag is restored as the last
-			// toolbar.
+			// otherwise the toolbar that had capture before the drag gets it back.
 			if ( this.tearawayTool.MenuAgent.IsDropDownHidden )
 			{
 				this.PopupManager.CloseAllPopups();
@@ -813,7 +812,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 			else
 			{
-				this.toolbarWithCapture = this.dockingToolbar;
+				this.toolbarWithCapture = this.toolbarWithCaptureBeforeTearaway;
 			}
 
 			if ( this.tearawayTool.OwnerIsToolbar )
@@ -835,7 +834,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.customizeDialog.ClearDialogButtons();
 			this.draggedTool = tool;
 			this.clickPoint = Control.MousePosition;
-			this.isPopupOpen = true;
+			this.toolDragWithinThreshold = true;
 			this.ComputeDragPoint( Control.MousePosition );
 		}
 
@@ -851,7 +850,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			this.ComputeDragPoint( mousePosition );
 
-			if ( this.isPopupOpen )
+			if ( this.toolDragWithinThreshold )
 			{
 				int threshold = 2;
 				// A 4x4 pixel box around the drag start point absorbs small jitter before the drag
@@ -860,7 +859,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				if ( !dragRect.Contains( mousePosition ) )
 				{
-					this.isPopupOpen = false;
+					this.toolDragWithinThreshold = false;
 					this.UpdateCustomizeCursor( mousePosition );
 
 					PopupToolBase popupTool = this.draggedTool.PopupTool;
@@ -1061,7 +1060,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						}
 					}
 				}
-				else if ( !this.isPopupOpen && sourceCollection != null )
+				else if ( !this.toolDragWithinThreshold && sourceCollection != null )
 				{
 					// Dropped outside any toolbar or menu: remove the tool.
 					sourceCollection.RemoveTool( this.draggedTool, false );

@@ -115,7 +115,7 @@ namespace Infragistics.Win.UltraWinToolbars
         internal void RegisterMessageFilter()
         {
             // if we aren't hooked and we're in runtime add our hook
-            if (this.isAutoMerging == false &&
+            if (this.messageFilterAdded == false &&
                 this.DesignMode == false &&
                 this.Initializing == false)
             {
@@ -126,7 +126,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
                     Application.AddMessageFilter(this);
 
-                    this.isAutoMerging = true;
+                    this.messageFilterAdded = true;
 
                     System.Security.CodeAccessPermission.RevertAssert();
                 }
@@ -347,9 +347,9 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( fo.Handle != IntPtr.Zero )
                 {
                     // remove the owner form's native menu
-                    this.mouseHookHandle = NativeWindowMethods.GetMenu(fo.Handle);
+                    this.ownerFormMenuHandle = NativeWindowMethods.GetMenu(fo.Handle);
 
-					if (this.mouseHookHandle != IntPtr.Zero)
+					if (this.ownerFormMenuHandle != IntPtr.Zero)
 					{
 						// 11 = WM_SETREDRAW
 						if (!this.processingSysCommand)
@@ -814,10 +814,10 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             bool hideToolbarsResolved = this.HideToolbarsResolved;
 
-            // isMdiChildActive holds the hide state that was last applied, so the work runs only
+            // toolbarsHidden holds the hide state that was last applied, so the work runs only
             // when the state changes. Before initialization nothing is applied and the stored
             // state is left unchanged.
-            if (this.Initialized && hideToolbarsResolved != this.isMdiChildActive)
+            if (this.Initialized && hideToolbarsResolved != this.toolbarsHidden)
             {
                 if (hideToolbarsResolved == true)
                 {
@@ -842,7 +842,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     }
                 }
 
-                this.isMdiChildActive = hideToolbarsResolved;
+                this.toolbarsHidden = hideToolbarsResolved;
             }
         }
 

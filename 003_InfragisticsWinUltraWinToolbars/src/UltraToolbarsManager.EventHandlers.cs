@@ -216,9 +216,9 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		private void OnHostActivated(object sender, EventArgs e)
 		{
-			// ownerForm is the form tracked by SetMdiParentForm. Its own activation just clears
+			// mdiParentForm is the form tracked by SetMdiParentForm. Its own activation just clears
 			// that tracking and keeps floating windows open.
-			if ( sender == this.ownerForm )
+			if ( sender == this.mdiParentForm )
 			{
 				this.SetMdiParentForm( null );
 				return;
@@ -240,7 +240,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			#region MDI parent and child forms
 
-			if ( sender == this.ownerForm )
+			if ( sender == this.mdiParentForm )
 			{
 				this.UpdateMdiChildWindowButtons( );
 			}
@@ -275,10 +275,10 @@ namespace Infragistics.Win.UltraWinToolbars
 					((UserControl)sender).Load -= new EventHandler(this.OnHostLoad);
 
 				// This is a one-shot flag: container events are hooked on the first load only.
-				if ( this.isTearawayAllowed )
+				if ( this.hookContainerEventsOnLoad )
 				{
 					this.HookContainerEvents( );
-					this.isTearawayAllowed = false;
+					this.hookContainerEventsOnLoad = false;
 				}
 
 				Form targetForm = sender as Form;
@@ -352,7 +352,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				// This runs on every exit, including the early return for a mergeable MDI child.
 				// After one load, OnMdiActiveChildChanged no longer replays OnHostLoad.
-				this.isMergeSuspended = true;
+				this.hostLoaded = true;
 			}
 		}
 
@@ -372,9 +372,9 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				newActiveMdiChild = parentForm.ActiveMdiChild;
 
-				// isMergeSuspended is set by OnHostLoad's finally block, so this replays the load
+				// hostLoaded is set by OnHostLoad's finally block, so this replays the load
 				// work on the parent form at most until OnHostLoad has run once.
-				if ( ! this.isMergeSuspended )
+				if ( ! this.hostLoaded )
 					this.OnHostLoad( parentForm, new EventArgs( ) );
 			}
 
@@ -769,7 +769,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		private void OnMdiParentClosed( object sender, EventArgs e )
 		{
-			if ( sender == this.ownerForm )
+			if ( sender == this.mdiParentForm )
 				this.SetMdiParentForm( null );
 		}
 
@@ -806,21 +806,21 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			// The same form is ignored so its handlers are not added twice. The old form is
 			// unhooked before the new one is hooked.
-			if ( form == this.ownerForm )
+			if ( form == this.mdiParentForm )
 				return;
 
-			if ( null != this.ownerForm )
+			if ( null != this.mdiParentForm )
 			{
-				this.ownerForm.Layout -= new LayoutEventHandler( this.OnHostLayout );
-				this.ownerForm.Closed -= new EventHandler( this.OnMdiParentClosed );
+				this.mdiParentForm.Layout -= new LayoutEventHandler( this.OnHostLayout );
+				this.mdiParentForm.Closed -= new EventHandler( this.OnMdiParentClosed );
 			}
 
-			this.ownerForm = form;
+			this.mdiParentForm = form;
 
-			if ( null != this.ownerForm )
+			if ( null != this.mdiParentForm )
 			{
-				this.ownerForm.Layout += new LayoutEventHandler( this.OnHostLayout );
-				this.ownerForm.Closed += new EventHandler( this.OnMdiParentClosed );
+				this.mdiParentForm.Layout += new LayoutEventHandler( this.OnHostLayout );
+				this.mdiParentForm.Closed += new EventHandler( this.OnMdiParentClosed );
 			}
 		}
 
@@ -1129,7 +1129,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		internal void UnhookMessageFilter( )
 		{
-			if ( this.isAutoMerging )
+			if ( this.messageFilterAdded )
 			{
 				try
 				{
@@ -1138,7 +1138,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					Application.RemoveMessageFilter( this );
 					// The flag is cleared only when removing the filter succeeded.
-					this.isAutoMerging = false;
+					this.messageFilterAdded = false;
 
 					CodeAccessPermission.RevertAssert( );
 				}
@@ -1292,14 +1292,14 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		private void SetFloatingToolbarsVisible( bool visible )
 		{
-			// isLoaded doubles as a re-entry guard here. After a call with true it stays true
+			// restoringFloatingToolbars is a re-entry guard here. After a call with true it stays true
 			// until the finally block, so any nested call made while windows are restored returns
 			// at once. A call with false leaves it false and blocks nothing. The finally block
 			// always clears it, even when a window throws.
-			if ( this.isLoaded )
+			if ( this.restoringFloatingToolbars )
 				return;
 
-			this.isLoaded = visible;
+			this.restoringFloatingToolbars = visible;
 
 			try
 			{
@@ -1322,7 +1322,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 			finally
 			{
-				this.isLoaded = false;
+				this.restoringFloatingToolbars = false;
 				this.UpdateFloatingFadeTimer( );
 			}
 		}

@@ -149,7 +149,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			if (this.initializing)
 			{
-				this.isTearawayAllowed = true;
+				this.hookContainerEventsOnLoad = true;
 				return;
 			}
 
@@ -373,16 +373,16 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			Form mdiChildForm = this.ActiveMdiChildForm;
 
-			if (this.backgroundImage != null)
+			if (this.mdiChildIcon != null)
 			{
-				this.backgroundImage.Dispose();
-				this.backgroundImage = null;
+				this.mdiChildIcon.Dispose();
+				this.mdiChildIcon = null;
 			}
 
-			if (this.backgroundStream != null)
+			if (this.mdiChildIconStream != null)
 			{
-				this.backgroundStream.Close();
-				this.backgroundStream = null;
+				this.mdiChildIconStream.Close();
+				this.mdiChildIconStream = null;
 			}
 
 			if (this.MainMenuBar == null)
@@ -394,11 +394,11 @@ namespace Infragistics.Win.UltraWinToolbars
 			{	
 				try
 				{
-					this.backgroundStream = new System.IO.MemoryStream();
-					icon.Save(this.backgroundStream);
-					this.backgroundStream.Position = 0;
+					this.mdiChildIconStream = new System.IO.MemoryStream();
+					icon.Save(this.mdiChildIconStream);
+					this.mdiChildIconStream.Position = 0;
 
-					this.backgroundImage = Image.FromStream(this.backgroundStream);
+					this.mdiChildIcon = Image.FromStream(this.mdiChildIconStream);
 				}
 				catch {}
 			}
@@ -423,8 +423,8 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				if (this.systemMenu != null)
 				{
-					if (this.backgroundImage != null)
-						this.systemMenu.SharedProps.AppearancesSmall.Appearance.Image = this.backgroundImage;
+					if (this.mdiChildIcon != null)
+						this.systemMenu.SharedProps.AppearancesSmall.Appearance.Image = this.mdiChildIcon;
 					else
 						this.systemMenu.SharedProps.AppearancesSmall.Appearance.Image = this.LoadToolImage( CaptionButtonKind.SystemMenu );
 				}
@@ -1108,11 +1108,11 @@ namespace Infragistics.Win.UltraWinToolbars
 			{		
 				Point mousePosition;
 
-				if (this.isLayoutSuspended)
+				if (this.showContextMenuAtControlCenter)
 				{
 					Rectangle r = control.RectangleToScreen(control.ClientRectangle);
 					mousePosition = new Point((r.Left + r.Right) / 2, (r.Top + r.Bottom) / 2);
-					this.isLayoutSuspended = false;
+					this.showContextMenuAtControlCenter = false;
 				}
 				else
 				{
@@ -1137,7 +1137,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		private void OnEditorEnterEditMode(object sender, System.EventArgs e)
 		{
-			this.isPreferenceHooked = false;
+			this.keyDownForwarded = false;
 			
 			EmbeddableEditorBase editor = sender as EmbeddableEditorBase;
 			
@@ -1196,7 +1196,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		private void OnEditorAfterExitEditMode(object sender, System.EventArgs e)
 		{
-			this.isPreferenceHooked = false;
+			this.keyDownForwarded = false;
 			
 			if ( this.ToolBeingEdited != null )
 			{

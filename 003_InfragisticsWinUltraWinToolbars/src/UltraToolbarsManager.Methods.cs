@@ -340,7 +340,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		internal void ShowPopupAtPoint(PopupToolBase popupTool, Point screenPoint, Rectangle exclusionRect, DropDownPosition dropdownPosition, Control sourceControl)
 		{
-			// Clear the last toolbar before showing the popup.
+			// Clear the toolbar with capture before showing the popup.
 			this.toolbarWithCapture = null;
 
 			// Leave edit mode and deactivate the active tool before the popup opens, so focus and
@@ -1277,7 +1277,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			// Clear the flag on every KeyDown so a KeyPress or KeyUp left over from an earlier key
 			// is not forwarded.
-			this.isPreferenceHooked = false;
+			this.keyDownForwarded = false;
 
 			// A key is forwarded only while the tool being edited is in edit mode but its editor
 			// does not have focus, the event is not yet handled, and the editor reports the key as
@@ -1290,7 +1290,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				!e.Handled &&
 				this.ToolBeingEdited.Editor.IsInputKey(e.KeyData) )
 			{
-				this.isPreferenceHooked = true;
+				this.keyDownForwarded = true;
 				this.embeddableEditorOwner.RaiseKeyDown(e);
 				e.Handled = true;
 			}
@@ -1300,7 +1300,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			// Forward only when the KeyDown of this key sequence was forwarded; the editor state
 			// is checked again because edit mode may have ended in between.
-			if ( this.isPreferenceHooked &&
+			if ( this.keyDownForwarded &&
 				this.ToolBeingEdited != null &&
 				this.ToolBeingEdited.Editor != null &&
 				this.ToolBeingEdited.Editor.IsInEditMode &&
@@ -1314,7 +1314,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		internal void ForwardKeyUp( KeyEventArgs e )
 		{
-			if ( this.isPreferenceHooked )
+			if ( this.keyDownForwarded )
 			{
 				if ( this.ToolBeingEdited != null &&
 					this.ToolBeingEdited.Editor != null &&
@@ -1328,7 +1328,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				// Clear the flag at the end of each KeyUp, forwarded or not, so the next key
 				// sequence starts unhooked.
-				this.isPreferenceHooked = false;
+				this.keyDownForwarded = false;
 			}
 		}
 		#endregion ForwardKeyDown, ForwardKeyPress, ForwardKeyUp

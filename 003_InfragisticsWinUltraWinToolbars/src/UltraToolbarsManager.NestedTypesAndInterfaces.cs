@@ -974,14 +974,14 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// The transaction handler is attached once. The flag is set only when a designer host
 			// exists, so later EndInit calls can still attach it.
-			if ( !this.isDefaultFontSet )
+			if ( !this.transactionClosedHooked )
 			{
 				IDesignerHost host = this.DesignerHost;
 
 				if ( host != null )
 				{
 					host.TransactionClosed += new DesignerTransactionCloseEventHandler( HandleDesignerTransactionClosed );
-					this.isDefaultFontSet = true;
+					this.transactionClosedHooked = true;
 				}
 			}
 

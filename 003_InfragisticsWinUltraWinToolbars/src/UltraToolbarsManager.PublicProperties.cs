@@ -204,23 +204,23 @@ namespace Infragistics.Win.UltraWinToolbars
 					this.resizeCursorNS = null;
 				}
 
-				if ( null != this.backgroundImage )
+				if ( null != this.mdiChildIcon )
 				{
-					this.backgroundImage.Dispose( );
-					this.backgroundImage = null;
+					this.mdiChildIcon.Dispose( );
+					this.mdiChildIcon = null;
 				}
 
 				// The background stream is closed after the image built from it has been disposed.
-				if ( null != this.backgroundStream )
+				if ( null != this.mdiChildIconStream )
 				{
-					this.backgroundStream.Close( );
-					this.backgroundStream = null;
+					this.mdiChildIconStream.Close( );
+					this.mdiChildIconStream = null;
 				}
 
-				// The transaction-closed handler is only hooked when the default font was set, so
+				// The transaction-closed handler is only hooked when transactionClosedHooked was set, so
 				// it is only unhooked in that case. With no designer host there is nothing to
 				// unhook.
-				if ( this.isDefaultFontSet )
+				if ( this.transactionClosedHooked )
 				{
 					IDesignerHost host = this.DesignerHost;
 					if (host != null)
@@ -445,7 +445,7 @@ namespace Infragistics.Win.UltraWinToolbars
                         if ( value.UIElement == null )
                             throw new ArgumentException( ResourceStrings.GetString("LE_V2_Exception_50") );
 
-                        // The cached last toolbar is cleared when the new tool lives on a
+                        // The toolbar with capture is cleared when the new tool lives on a
                         // different toolbar.
                         if ( value.OwningToolbar != this.toolbarWithCapture )
 							this.toolbarWithCapture = null;

@@ -45,7 +45,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		private System.Windows.Forms.FormWindowState			formWindowState = System.Windows.Forms.FormWindowState.Normal;
 
-		private IntPtr					mouseHookHandle  = IntPtr.Zero;
+		private IntPtr					ownerFormMenuHandle  = IntPtr.Zero;
 		private int					captionTextHeight	= 0;
 		
 		private UltraLicense license = null;
@@ -55,7 +55,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		private Hashtable contextMenuUltras;
 
-		private bool					isLayoutSuspended;
+		private bool					showContextMenuAtControlCenter;
 		private bool					initializing;
 		private bool					designerEventsHooked;
 		private bool					lockToolbars;
@@ -65,20 +65,20 @@ namespace Infragistics.Win.UltraWinToolbars
 		private bool					useLargeImagesOnMenu;
 		private bool					useLargeImagesOnToolbar;
 		private bool					customizing;
-		private bool					isLoaded;
+		private bool					restoringFloatingToolbars;
 		private bool					hideNonRecentlyUsedItems;
 		private bool					allowToolbarCaptureRelease;
 		private bool					alwaysShowFullMenus;
 		private bool					immediateToolTipDisplayMode;
 		private bool					showFontNamesInFont;
-		private bool					isAutoMerging;
+		private bool					messageFilterAdded;
 		private bool					auxiliaryFlag;
 		private bool					menuAnimationEnabled;
-		private bool					isPreferenceHooked;
+		private bool					keyDownForwarded;
 		private bool					isTooltipVisible;
 		private bool					hideToolbars;
 		private bool					processingSysCommand;
-		private bool					isMdiChildActive;
+		private bool					toolbarsHidden;
 		private bool					mdiMergeable;
 		private bool					hasParentManager;
 		private bool					loading;
@@ -148,17 +148,17 @@ namespace Infragistics.Win.UltraWinToolbars
 		private UltraToolbarsManager.MdiSysCommandWindow	mdiSysCommandWindow;
 		private ToolTip					toolTip;
 		private System.Windows.Forms.Timer		toolTipDisplayModeDelayTimer;
-		private System.Windows.Forms.Form		ownerForm;
+		private System.Windows.Forms.Form		mdiParentForm;
 		private System.Random				random;
 		private TearawayToolBase			tearawayTool;
 		private SystemMenuHandler			systemMenu;
-		private System.Drawing.Image			backgroundImage;
-		private System.IO.Stream			backgroundStream;
-		private System.Drawing.Point			menuLocation;
-		private System.Drawing.Point			menuOffset;
+		private System.Drawing.Image			mdiChildIcon;
+		private System.IO.Stream			mdiChildIconStream;
+		private System.Drawing.Point			tearawayStartPoint;
+		private System.Drawing.Point			tearawayOffset;
 		private System.Drawing.Rectangle		dropBounds;
 		private bool					isCaptured;
-		private UltraToolbar				dockingToolbar;
+		private UltraToolbar				toolbarWithCaptureBeforeTearaway;
 		private DelayTimerHolder			dropdownCloseupManager;
 		private CustomizeDialog				customizeDialog;
 		private System.Windows.Forms.Cursor		copyCursor;
@@ -168,27 +168,27 @@ namespace Infragistics.Win.UltraWinToolbars
 		private System.Windows.Forms.Cursor		resizeCursorNS;
 		private ToolBase				draggedTool;
 		private System.Drawing.Point			clickPoint;
-		private bool					isPopupOpen;
+		private bool					toolDragWithinThreshold;
 		private DragState				toolDragPointInfo;
 		private ToolBase				toolBeingResized;
 		private System.Drawing.Rectangle		clientBounds;
 		private System.Drawing.Rectangle		workingBounds;
-		private ToolOptions				resizeState;
+		private ToolOptions				resizeEdge;
 		private bool					customizeDialogHasCapture;
 		private ArrayList				cachedToolsList;
 		private int					cachedToolsVersion;
-		private bool					isDefaultFontSet;
+		private bool					transactionClosedHooked;
 		private System.Drawing.Font			menuFont;
 		private Microsoft.Win32.UserPreferenceChangedEventHandler	userPreferenceChangedHandler;
 		private System.Windows.Forms.Form		parentForm;
-		private bool					isTearawayAllowed;
+		private bool					hookContainerEventsOnLoad;
 		private int					dockRowPosition;
 		private bool					hasHostControl;
 		private bool					designInitialized;
 		private bool					hasToolbarsInDesign;
 		private bool					hasToolsInDesign;
 		private bool					hasOptionSetsInDesign;
-		private bool					isMergeSuspended;
+		private bool					hostLoaded;
 
 		private Infragistics.Shared.SubObjectPropChangeEventHandler	subObjectChangedHandler;
 		private Infragistics.Shared.SubObjectPropChangeEventHandler	childToolbarHandler;

@@ -324,7 +324,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( ToolOptions.None != edge && tool.CanSetToolWidth )
 			{
 				this.toolBeingResized		= tool;
-				this.resizeState		= edge;
+				this.resizeEdge		= edge;
 				this.dragStartPoint		= Control.MousePosition;
 				this.dragCurrentPoint	= this.dragStartPoint;
 				this.clientBounds		= toolElement.Rect;
@@ -350,7 +350,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				return;
 
 			this.dragCurrentPoint = mousePosition;
-			Cursor.Current = ( ToolOptions.Left == this.resizeState || ToolOptions.Right == this.resizeState ) ? Cursors.SizeWE : Cursors.SizeNS;
+			Cursor.Current = ( ToolOptions.Left == this.resizeEdge || ToolOptions.Right == this.resizeEdge ) ? Cursors.SizeWE : Cursors.SizeNS;
 
 			this.DirtyChildElements();
 		}
@@ -382,7 +382,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal void ResizeAbort()
 		{
 			this.toolBeingResized	= null;
-			this.resizeState	= ToolOptions.None;
+			this.resizeEdge	= ToolOptions.None;
 			this.SetToolbarCapture( false );
 			Cursor.Current		= Cursors.Default;
 
@@ -402,7 +402,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			Rectangle rect = tool.UIElement.Rect;
 			int width = this.GetResizedToolWidth();
 
-			if ( ToolOptions.Left == this.resizeState )
+			if ( ToolOptions.Left == this.resizeEdge )
 				rect = new Rectangle( rect.Right - width, rect.Top, width, rect.Height );
 			else
 				rect.Width = width;
@@ -415,7 +415,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			int delta = this.dragCurrentPoint.X - this.dragStartPoint.X;
 
-			if ( ToolOptions.Left == this.resizeState )
+			if ( ToolOptions.Left == this.resizeEdge )
 				delta = -delta;
 
 			return Math.Max( ToolBase.DefaultWidth, this.clientBounds.Width + delta );
