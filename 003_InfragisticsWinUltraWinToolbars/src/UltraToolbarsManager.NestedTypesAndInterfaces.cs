@@ -29,7 +29,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		#region Static Variables
 
 		private static MouseHookEventHandler mouseHookHandler = null;
-		private static MouseHook2 mouseHook = null;
+		private static ThreadMouseHook mouseHook = null;
 
 		internal static System.Drawing.Font defaultFont = new System.Drawing.Font( "Tahoma", 8.25f, FontStyle.Bold );
 
@@ -198,12 +198,12 @@ namespace Infragistics.Win.UltraWinToolbars
 			#endregion EatMessage Property
 		}
 
-		#region MouseHook2 Class
+		#region ThreadMouseHook Class
 
 		/// <summary>
 		/// Wrapper around the thread mouse hook
 		/// </summary>
-		private class MouseHook2
+		private class ThreadMouseHook
 		{
 			private const int WH_MOUSE = 7;
 
@@ -222,7 +222,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			/// <summary>
 			/// Create an instance
 			/// </summary>
-			internal MouseHook2()
+			internal ThreadMouseHook()
 			{
 				this.hookProcedure = new NativeWindowMethods.HookProc(this.HookCallback);
 			}
@@ -318,7 +318,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			#endregion HookCallback
 		}
 	
-		#endregion MouseHook2 Class
+		#endregion ThreadMouseHook Class
 
 		#endregion MouseHook Event	
 

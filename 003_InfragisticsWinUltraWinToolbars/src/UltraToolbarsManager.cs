@@ -217,7 +217,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					// Install is called on every add, so a second subscriber reaches an already
 					// created hook.
 					if ( mouseHook == null )
-						mouseHook = new UltraToolbarsManager.MouseHook2( );
+						mouseHook = new UltraToolbarsManager.ThreadMouseHook( );
 
 					mouseHook.Install( );
 				}
