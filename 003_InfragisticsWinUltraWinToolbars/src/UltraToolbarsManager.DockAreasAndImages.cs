@@ -351,14 +351,13 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					if (this.ownerFormMenuHandle != IntPtr.Zero)
 					{
-						// 11 = WM_SETREDRAW
 						if (!this.processingSysCommand)
-							NativeWindowMethods.SendMessage(fo.Handle, 11, NativeWindowMethods.FalseValue, IntPtr.Zero);
+							NativeWindowMethods.SendMessage(fo.Handle, NativeWindowMethods.WM_SETREDRAW, NativeWindowMethods.FalseValue, IntPtr.Zero);
 
 						NativeWindowMethods.SetMenu(fo.Handle, IntPtr.Zero);
 						if (!this.processingSysCommand)
 						{
-							NativeWindowMethods.SendMessage(fo.Handle, 11, NativeWindowMethods.TrueValue, IntPtr.Zero);
+							NativeWindowMethods.SendMessage(fo.Handle, NativeWindowMethods.WM_SETREDRAW, NativeWindowMethods.TrueValue, IntPtr.Zero);
 							NativeWindowMethods.RedrawWindow(fo.Handle, IntPtr.Zero, IntPtr.Zero, 1671u);
 						}
 					}

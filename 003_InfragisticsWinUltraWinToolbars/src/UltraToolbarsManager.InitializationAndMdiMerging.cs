@@ -22,32 +22,32 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			switch (messageId)
 			{
-				case 0x00A1: // WM_NCLBUTTONDOWN
-				case 0x00A2: // WM_NCLBUTTONUP
-				case 0x00A3: // WM_NCLBUTTONDBLCLK
-				case 0x0201: // WM_LBUTTONDOWN
-				case 0x0202: // WM_LBUTTONUP
-				case 0x0203: // WM_LBUTTONDBLCLK
+				case NativeWindowMethods.WM_NCLBUTTONDOWN:
+				case NativeWindowMethods.WM_NCLBUTTONUP:
+				case NativeWindowMethods.WM_NCLBUTTONDBLCLK:
+				case NativeWindowMethods.WM_LBUTTONDOWN:
+				case NativeWindowMethods.WM_LBUTTONUP:
+				case NativeWindowMethods.WM_LBUTTONDBLCLK:
 					return MouseButtons.Left;
 
-				case 0x00A7: // WM_NCMBUTTONDOWN
-				case 0x00A8: // WM_NCMBUTTONUP
-				case 0x00A9: // WM_NCMBUTTONDBLCLK
-				case 0x0207: // WM_MBUTTONDOWN
-				case 0x0208: // WM_MBUTTONUP
-				case 0x0209: // WM_MBUTTONDBLCLK
+				case NativeWindowMethods.WM_NCMBUTTONDOWN:
+				case NativeWindowMethods.WM_NCMBUTTONUP:
+				case NativeWindowMethods.WM_NCMBUTTONDBLCLK:
+				case NativeWindowMethods.WM_MBUTTONDOWN:
+				case NativeWindowMethods.WM_MBUTTONUP:
+				case NativeWindowMethods.WM_MBUTTONDBLCLK:
 					return MouseButtons.Middle;
 
-				case 0x00A4: // WM_NCRBUTTONDOWN
-				case 0x00A5: // WM_NCRBUTTONUP
-				case 0x00A6: // WM_NCRBUTTONDBLCLK
-				case 0x0204: // WM_RBUTTONDOWN
-				case 0x0205: // WM_RBUTTONUP
-				case 0x0206: // WM_RBUTTONDBLCLK
+				case NativeWindowMethods.WM_NCRBUTTONDOWN:
+				case NativeWindowMethods.WM_NCRBUTTONUP:
+				case NativeWindowMethods.WM_NCRBUTTONDBLCLK:
+				case NativeWindowMethods.WM_RBUTTONDOWN:
+				case NativeWindowMethods.WM_RBUTTONUP:
+				case NativeWindowMethods.WM_RBUTTONDBLCLK:
 					return MouseButtons.Right;
 
-				case 0x00A0: // WM_NCMOUSEMOVE
-				case 0x0200: // WM_MOUSEMOVE
+				case NativeWindowMethods.WM_NCMOUSEMOVE:
+				case NativeWindowMethods.WM_MOUSEMOVE:
 					return MouseButtons.None;
 			}
 
@@ -58,32 +58,32 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			switch (msg.MessageId)
 			{
-				case 0x00A1: // WM_NCLBUTTONDOWN
-				case 0x00A4: // WM_NCRBUTTONDOWN
-				case 0x00A7: // WM_NCMBUTTONDOWN
-				case 0x0201: // WM_LBUTTONDOWN
-				case 0x0204: // WM_RBUTTONDOWN
-				case 0x0207: // WM_MBUTTONDOWN
+				case NativeWindowMethods.WM_NCLBUTTONDOWN:
+				case NativeWindowMethods.WM_NCRBUTTONDOWN:
+				case NativeWindowMethods.WM_NCMBUTTONDOWN:
+				case NativeWindowMethods.WM_LBUTTONDOWN:
+				case NativeWindowMethods.WM_RBUTTONDOWN:
+				case NativeWindowMethods.WM_MBUTTONDOWN:
 					return DockSlot.ButtonDown;
 
-				case 0x00A2: // WM_NCLBUTTONUP
-				case 0x00A5: // WM_NCRBUTTONUP
-				case 0x00A8: // WM_NCMBUTTONUP
-				case 0x0202: // WM_LBUTTONUP
-				case 0x0205: // WM_RBUTTONUP
-				case 0x0208: // WM_MBUTTONUP
+				case NativeWindowMethods.WM_NCLBUTTONUP:
+				case NativeWindowMethods.WM_NCRBUTTONUP:
+				case NativeWindowMethods.WM_NCMBUTTONUP:
+				case NativeWindowMethods.WM_LBUTTONUP:
+				case NativeWindowMethods.WM_RBUTTONUP:
+				case NativeWindowMethods.WM_MBUTTONUP:
 					return DockSlot.ButtonUp;
 
-				case 0x00A0: // WM_NCMOUSEMOVE
-				case 0x0200: // WM_MOUSEMOVE
+				case NativeWindowMethods.WM_NCMOUSEMOVE:
+				case NativeWindowMethods.WM_MOUSEMOVE:
 					return DockSlot.MouseMoved;
 
-				case 0x00A3: // WM_NCLBUTTONDBLCLK
-				case 0x00A6: // WM_NCRBUTTONDBLCLK
-				case 0x00A9: // WM_NCMBUTTONDBLCLK
-				case 0x0203: // WM_LBUTTONDBLCLK
-				case 0x0206: // WM_RBUTTONDBLCLK
-				case 0x0209: // WM_MBUTTONDBLCLK
+				case NativeWindowMethods.WM_NCLBUTTONDBLCLK:
+				case NativeWindowMethods.WM_NCRBUTTONDBLCLK:
+				case NativeWindowMethods.WM_NCMBUTTONDBLCLK:
+				case NativeWindowMethods.WM_LBUTTONDBLCLK:
+				case NativeWindowMethods.WM_RBUTTONDBLCLK:
+				case NativeWindowMethods.WM_MBUTTONDBLCLK:
 					if ( msg.HookCode == 0 )
 						return DockSlot.DoubleClick;
 					else
