@@ -136,8 +136,8 @@ namespace Infragistics.Win.UltraWinToolbars
 
         protected bool ShouldSerializeShowQuickCustomizeButton()
         {
-            bool flag = true;
-            return (this.showQuickCustomizeButton != flag);
+            bool defaultValue = true;
+            return (this.showQuickCustomizeButton != defaultValue);
         }
 
         [EditorBrowsable(EditorBrowsableState.Advanced)]
@@ -188,8 +188,8 @@ namespace Infragistics.Win.UltraWinToolbars
 
         protected bool ShouldSerializeShowToolTips()
         {
-            bool flag = true;
-            return (this.showToolTips != flag);
+            bool defaultValue = true;
+            return (this.showToolTips != defaultValue);
         }
 
         [EditorBrowsable(EditorBrowsableState.Advanced)]
@@ -711,12 +711,12 @@ namespace Infragistics.Win.UltraWinToolbars
                     Size size = this.MeasureTextSize(new AppearanceData(), UltraToolbarsManager.defaultFont, "Wy");
                     this.captionTextHeight = size.Height;
                 }
-                int num = this.captionTextHeight;
+                int textHeight = this.captionTextHeight;
                 if (this.Style == ToolbarStyle.Office2000)
                 {
-                    return (num + 4);
+                    return (textHeight + 4);
                 }
-                return (num + 1);
+                return (textHeight + 1);
             }
         }
 
@@ -1241,13 +1241,13 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                for (ToolBase base2 = this.ToolWithFocus; base2 != null; base2 = base2.OwningMenu)
+                for (ToolBase tool = this.ToolWithFocus; tool != null; tool = tool.OwningMenu)
                 {
-                    if (base2.OwnerIsToolbar)
+                    if (tool.OwnerIsToolbar)
                     {
-                        return base2;
+                        return tool;
                     }
-                    if (!base2.OwnerIsMenu)
+                    if (!tool.OwnerIsMenu)
                     {
                         return null;
                     }
@@ -1376,9 +1376,9 @@ namespace Infragistics.Win.UltraWinToolbars
                 if (this.cachedToolsVersion != this.Tools.Version)
                 {
                     this.cachedToolsList = new ArrayList(this.Tools.Count);
-                    foreach (ToolBase base2 in this.Tools)
+                    foreach (ToolBase tool in this.Tools)
                     {
-                        this.cachedToolsList.Add(base2);
+                        this.cachedToolsList.Add(tool);
                     }
                     this.cachedToolsList.Sort(new ToolComparer());
                     this.cachedToolsVersion = this.Tools.Version;
@@ -1439,11 +1439,11 @@ namespace Infragistics.Win.UltraWinToolbars
             }
             if (this.customizeDialog != null)
             {
-                bool flag = false;
+                bool layoutsReset = false;
                 // The floatingToolbarFadeDelay value is saved here so that the finally block can compare against
                 // it. Only when it has changed during customization are the fade timer updated and
                 // the floating windows refreshed.
-                int num = this.floatingToolbarFadeDelay;
+                int fadeDelayBefore = this.floatingToolbarFadeDelay;
                 this.ExitActiveEditModes();
                 try
                 {
@@ -1464,7 +1464,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     // This is set only after the metrics are cached. If an exception is thrown
                     // before this point, the finally block skips disposing metrics that were never
                     // created.
-                    flag = true;
+                    layoutsReset = true;
                     this.ApplyCustomizeModeToAllTools();
                     this.toolbarWithCapture = null;
                     // The toolbar capture is cleared and no tool is left active before the dialog
@@ -1473,9 +1473,9 @@ namespace Infragistics.Win.UltraWinToolbars
                     this.ActivateTool(null, true, true);
                     this.DirtyChildElements();
                     this.customizeDialog.StartPosition = FormStartPosition.CenterParent;
-                    BeforeDisplayCustomizeDialogEventArgs args2 = new BeforeDisplayCustomizeDialogEventArgs(this.customizeDialog);
-                    this.RaiseToolbarEvent(ToolbarEventIds.BeforeDisplayCustomizeDialog, args2);
-                    if (!args2.Cancel)
+                    BeforeDisplayCustomizeDialogEventArgs args = new BeforeDisplayCustomizeDialogEventArgs(this.customizeDialog);
+                    this.RaiseToolbarEvent(ToolbarEventIds.BeforeDisplayCustomizeDialog, args);
+                    if (!args.Cancel)
                     {
                         try
                         {
@@ -1484,8 +1484,8 @@ namespace Infragistics.Win.UltraWinToolbars
                             // tracking.
                             try
                             {
-                                SecurityPermission permission2 = new SecurityPermission(SecurityPermissionFlag.UnmanagedCode);
-                                permission2.Assert();
+                                SecurityPermission permission = new SecurityPermission(SecurityPermissionFlag.UnmanagedCode);
+                                permission.Assert();
                                 DropDownManager.ActivationChanged += new DropDownManager.ActivationChangedEventHandler(this.CustomizeDialog_OutsideDropDownActivationChanged);
                                 CodeAccessPermission.RevertAssert();
                             }
@@ -1515,7 +1515,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     this.customizedTool = null;
                     this.layoutCache = null;
                     this.customizeDialog = null;
-                    if (flag)
+                    if (layoutsReset)
                     {
                         for (int j = 0; j < 4; j++)
                         {
@@ -1531,7 +1531,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     this.InvalidateColorTable();
                     // Floating windows are refreshed only at run time and only when floatingToolbarFadeDelay
                     // changed while the dialog was open.
-                    if ((num != this.floatingToolbarFadeDelay) && !base.DesignMode)
+                    if ((fadeDelayBefore != this.floatingToolbarFadeDelay) && !base.DesignMode)
                     {
                         this.UpdateFloatingFadeTimer();
                         this.RefreshFloatingWindows();
