@@ -827,7 +827,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// An element from a different parent is not reused.
 			if ( null == elem || elem.Parent != parentElement )		// can't reinit if parents are different
 			{
-				elem = new ButtonToolUIElement( parentElement, tool, (UIElementButtonType)0 );
+				elem = new ButtonToolUIElement( parentElement, tool, UIElementButtonType.PushButton );
 			}
 			else
 			{
@@ -864,8 +864,8 @@ namespace Infragistics.Win.UltraWinToolbars
 				elem.ImagePadding = new Size( ToolBase.ContentPadding, ToolBase.ContentPadding );
 				elem.ScaledImageSize = this.ToolbarsManagerInControl.ImageSizeToolbarResolved;
 				elem.ScaleImage = ( this.ToolbarsManager.IsImageSizeFit(image.Size, elem.ScaledImageSize) ) ?
-					(ScaleImage)1 :
-					(ScaleImage)0;
+					ScaleImage.Always :
+					ScaleImage.Never;
 				elem.ReserveShadowSpace = true;
 
 				((ImageUIElementBase)((ImageAndTextButtonUIElementBase)elem).ImageAndTextElement.ImageElement).ColorMaps = this.ToolbarsManager.GetColorMaps( appData.Image, true );

@@ -1685,14 +1685,14 @@ namespace Infragistics.Win.UltraWinToolbars
                 
 				switch ( settings.BorderStyleDocked )
 				{
-					case (UIElementBorderStyle)5:
-					case (UIElementBorderStyle)6:
-					case (UIElementBorderStyle)7:
-					case (UIElementBorderStyle)8:
+					case UIElementBorderStyle.Inset:
+					case UIElementBorderStyle.Raised:
+					case UIElementBorderStyle.InsetSoft:
+					case UIElementBorderStyle.RaisedSoft:
 						return 0;
-					case (UIElementBorderStyle)1:
+					case UIElementBorderStyle.None:
 						return 2;
-					case (UIElementBorderStyle)0:
+					case UIElementBorderStyle.Default:
 						if ( this.toolbarAreaToolIsDescendantOf.ToolbarsManager.Style == ToolbarStyle.WindowsXP )
 							return 2;
 						else

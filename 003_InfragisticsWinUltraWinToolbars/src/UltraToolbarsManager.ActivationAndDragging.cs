@@ -879,9 +879,9 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					if ( menuTool.OwnerIsToolbar )
 					{
-						// Toolbar type 0 clears toolbar overrides; other toolbar types only close
+						// A standard toolbar clears toolbar overrides; other toolbar types only close
 						// their open popups.
-						if ( (int)menuTool.OwningToolbar.ToolbarType == 0 )
+						if ( menuTool.OwningToolbar.ToolbarType == ToolbarItemState.Standard )
 							this.ClearToolbarOverrides();
 						else
 							menuTool.OwningToolbar.CloseOpenPopups( null );
@@ -922,7 +922,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					if ( this.ToolDragPointInfo.VToolUnderDragPoint.OwnerIsToolbar )
 					{
-						if ( (int)this.ToolDragPointInfo.VToolUnderDragPoint.OwningToolbar.ToolbarType == 0 )
+						if ( this.ToolDragPointInfo.VToolUnderDragPoint.OwningToolbar.ToolbarType == ToolbarItemState.Standard )
 							this.ClearToolbarOverrides();
 						else
 							this.ToolDragPointInfo.VToolUnderDragPoint.OwningToolbar.CloseOpenPopups( null );
