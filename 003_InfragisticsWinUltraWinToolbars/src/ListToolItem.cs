@@ -82,7 +82,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					case "Value":
 						// Value is restored as an untyped object, matching the
 						// SerializeObjectProperty call that writes it.
-						this.obj = (object)Infragistics.Shared.Serialization.Utils.DeserializeObjectProperty( entry );
+						this.obj = Infragistics.Shared.Serialization.Utils.DeserializeObjectProperty( entry );
 						break;
 				}
 				continue;
