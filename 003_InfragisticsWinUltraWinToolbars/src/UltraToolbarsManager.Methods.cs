@@ -158,9 +158,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (dockArea == DockedPosition.Floating)
 				throw new ArgumentException( ResourceStrings.GetString("LE_V2_Exception_105") );
 
-			Control control = dockAreas[(int)dockArea];
-
-			return control.Height;
+			return dockAreas[(int)dockArea].Height;
 		}
 		#endregion GetDockHeight
 
@@ -176,9 +174,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if (dockArea == DockedPosition.Floating)
 				throw new ArgumentException( ResourceStrings.GetString("LE_V2_Exception_106") );
 
-			Control control = dockAreas[(int)dockArea];
-
-			return control.Width;
+			return dockAreas[(int)dockArea].Width;
 
 		}
 		#endregion GetDockWidth
@@ -561,9 +557,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					Point pt = cuiElem.Control.PointToClient(point);
 
 					UIElement pointElem = cuiElem.ElementFromPoint( pt );
-					object p = pointElem.GetContext( typeof(ToolBase), true );
-					
-					return p as ToolBase;
+					return pointElem.GetContext( typeof(ToolBase), true ) as ToolBase;
 				}
 
 				// Check all popup forms looking for PopupMenuItems and doing a hittest
@@ -668,9 +662,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					Point pt = cuiElem.Control.PointToClient(point);
 
-					UIElement pointElem = cuiElem.ElementFromPoint( pt );
-
-					return pointElem;
+					return cuiElem.ElementFromPoint( pt );
 				}
 
 				// Otherwise hittest each popup form that has a control element and return the first hit.
