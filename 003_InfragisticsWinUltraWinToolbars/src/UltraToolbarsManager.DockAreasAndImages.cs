@@ -895,7 +895,7 @@ namespace Infragistics.Win.UltraWinToolbars
             // Both arrays are sized to the total component count as an upper bound. Only the first
             // iContainerCount and iToolbarsManager entries are filled.
             Control[] containerControls = new Control[controlCount];
-            UltraToolbarsManager[] toolbarsManager = new UltraToolbarsManager[controlCount];
+            UltraToolbarsManager[] otherManagers = new UltraToolbarsManager[controlCount];
 
             for (int i = 0; i < controlCount ; ++i)
             {
@@ -903,10 +903,10 @@ namespace Infragistics.Win.UltraWinToolbars
 
                 if (ctrl == null)
                 {
-                    UltraToolbarsManager toolbarManagers = designerHost.Container.Components[i] as UltraToolbarsManager;
-                    if (toolbarManagers != null && toolbarManagers != this)
+                    UltraToolbarsManager otherManager = designerHost.Container.Components[i] as UltraToolbarsManager;
+                    if (otherManager != null && otherManager != this)
                     {
-                        toolbarsManager[iToolbarsManager] = toolbarManagers;
+                        otherManagers[iToolbarsManager] = otherManager;
                         iToolbarsManager++;
                     }
                     continue;
@@ -929,7 +929,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 for (int containerControlsIndex = 0; containerControlsIndex < iContainerCount; containerControlsIndex++)
                 {
                     if (containerControls[containerControlsIndex] != null &&
-                        toolbarsManager[toolbarsManagerIndex].DockWithinContainer == containerControls[containerControlsIndex])
+                        otherManagers[toolbarsManagerIndex].DockWithinContainer == containerControls[containerControlsIndex])
                     {
                         // The null check at 856 stops a container claimed by two other managers
                         // from being counted twice. With 3 containers, one of them claimed by two
