@@ -931,7 +931,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     if (containerControls[containerControlsIndex] != null &&
                         otherManagers[toolbarsManagerIndex].DockWithinContainer == containerControls[containerControlsIndex])
                     {
-                        // The null check at 856 stops a container claimed by two other managers
+                        // The null check above stops a container claimed by two other managers
                         // from being counted twice. With 3 containers, one of them claimed by two
                         // managers, iNull is 1 and 2 controls are returned.
                         containerControls[containerControlsIndex] = null;
