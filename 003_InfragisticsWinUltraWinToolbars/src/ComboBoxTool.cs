@@ -79,7 +79,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Horizontal default width in pixels; a vertical toolbar falls back to the base default
 		/// size instead.
 		/// </summary>
-		internal static readonly int DefaultWidth2 = 100;
+		internal static readonly int HorizontalDefaultWidth = 100;
 
 		/// <summary>
 		/// Width in pixels reserved for the drop-down arrow and added to the horizontal width of
@@ -108,7 +108,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (this.OwningToolbar != null && this.OwningToolbar.IsVertical)
 					return base.DefaultSize;
 
-				return new Size( ComboBoxTool.DefaultWidth2, ToolBase.DefaultHeight );
+				return new Size( ComboBoxTool.HorizontalDefaultWidth, ToolBase.DefaultHeight );
 			}
 		}
 

@@ -22,7 +22,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Starting capacity of the item list; restoring a saved list raises it to the saved count,
 		/// so for example a saved Count of 12 gives 12, while a count of 3 keeps 5.
 		/// </summary>
-		private int			preSizeNonSerpated = 5;
+		private int			initialCapacity = 5;
 
 		private ListTool	listTool		= null;
 
@@ -63,8 +63,8 @@ namespace Infragistics.Win.UltraWinToolbars
 					{
 						case "Count" :
 							// The current capacity is the fallback if Count cannot be read.
-							int cnt = (int)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof(int), preSizeNonSerpated );
-							preSizeNonSerpated = System.Math.Max( preSizeNonSerpated, cnt );
+							int cnt = (int)Infragistics.Shared.Serialization.Utils.DeserializeProperty( entry, typeof(int), initialCapacity );
+							initialCapacity = System.Math.Max( initialCapacity, cnt );
 							if ( cnt > 0 )
 								deserializedTools = new ArrayList( cnt );
 							break;
@@ -173,7 +173,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				return this.preSizeNonSerpated;
+				return this.initialCapacity;
 			}
 		}
 

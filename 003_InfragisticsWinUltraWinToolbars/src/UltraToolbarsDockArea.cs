@@ -1646,11 +1646,11 @@ namespace Infragistics.Win.UltraWinToolbars
 	internal class DockRow
 	{
 		private ArrayList		toolbarsList = new ArrayList (5);
-		private UltraToolbarsDockArea toolbarAreaToolIsDescendantOf = null;
+		private UltraToolbarsDockArea dockArea = null;
 
 		internal DockRow( UltraToolbarsDockArea ultraToolbarsDockArea )
 		{
-			this.toolbarAreaToolIsDescendantOf = ultraToolbarsDockArea;
+			this.dockArea = ultraToolbarsDockArea;
 		}
  
 		#region LogicalHeight
@@ -1681,7 +1681,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				// Row padding follows the docked border style. Some styles add no gap, while style
 				// 0 adds 2 only in the Windows XP style.
-				ToolbarSettings settings = this.toolbarAreaToolIsDescendantOf.ToolbarsManager.ToolbarSettings;   
+				ToolbarSettings settings = this.dockArea.ToolbarsManager.ToolbarSettings;   
                 
 				switch ( settings.BorderStyleDocked )
 				{
@@ -1693,7 +1693,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					case UIElementBorderStyle.None:
 						return 2;
 					case UIElementBorderStyle.Default:
-						if ( this.toolbarAreaToolIsDescendantOf.ToolbarsManager.Style == ToolbarStyle.WindowsXP )
+						if ( this.dockArea.ToolbarsManager.Style == ToolbarStyle.WindowsXP )
 							return 2;
 						else
 							return 0;
@@ -1741,7 +1741,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			int count = this.toolbarsList.Count;
 			int[] positions = new int[ count + 1 ];
-			int available = Math.Max( 0, this.toolbarAreaToolIsDescendantOf.LogicalWidth );
+			int available = Math.Max( 0, this.dockArea.LogicalWidth );
 
 			int position = 0;
 
