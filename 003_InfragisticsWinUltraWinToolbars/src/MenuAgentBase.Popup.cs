@@ -219,7 +219,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				return;
 
 			this.isShowFullMenuTimerExpired = false;
-			this.internalFlag = false;
+			this.isShowFullMenuTimerStarted = false;
 			this.firstItemIndex = 0;
 			this.isDropDownHidden = false;
 			this.menuItemsActivated = fromKeyboard;
@@ -797,10 +797,10 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		internal void PostPaint()
 		{
-			if ( this.internalFlag || !this.HideNonRecentlyUsedItems )
+			if ( this.isShowFullMenuTimerStarted || !this.HideNonRecentlyUsedItems )
 				return;
 
-			this.internalFlag = true;
+			this.isShowFullMenuTimerStarted = true;
 			this.StartShowFullMenuTimer( this.ShowFullMenuDelayLong );
 		}
 

@@ -29,7 +29,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#endregion Scrolling
 
-		private bool								internalFlag				= false;
+		private bool								isShowFullMenuTimerStarted	= false;
 
 		private bool								isShowFullMenuTimerExpired	= false;
 
