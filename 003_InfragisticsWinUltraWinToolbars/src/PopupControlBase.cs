@@ -24,7 +24,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		private int							animationStepsMax		= 1;
 		private int							stepTime				= 15;
 		private Bitmap						bitmap					= null;
-		private MenuAnimationStyle			animationStyleCord		= MenuAnimationStyle.None;
+		private MenuAnimationStyle			animationStyle			= MenuAnimationStyle.None;
 		private System.Windows.Forms.Timer	animationTimer			= null;
 
 		#endregion Private Members
@@ -373,19 +373,19 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				case MenuAnimationStyle.Fade:
 					// Fade animation
-					this.animationStyleCord = MenuAnimationStyle.Fade;
+					this.animationStyle = MenuAnimationStyle.Fade;
 					break;
 				case MenuAnimationStyle.Random:
 					// Random animation(slide or unfold)
-					animationStyleCord = (MenuAnimationStyle)ToolbarsManager.NextRandom(2, 5);
+					animationStyle = (MenuAnimationStyle)ToolbarsManager.NextRandom(2, 5);
 					break;
 				case MenuAnimationStyle.Slide:
 					// Slide animation
-					this.animationStyleCord = MenuAnimationStyle.Slide;
+					this.animationStyle = MenuAnimationStyle.Slide;
 					break;
 				case MenuAnimationStyle.Unfold:
 					// Unfold animation
-					this.animationStyleCord = MenuAnimationStyle.Unfold;
+					this.animationStyle = MenuAnimationStyle.Unfold;
 					break;
 			}
 		}
@@ -399,7 +399,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		private void CalculateAnimationSteps()
 		{
-			switch(animationStyleCord)
+			switch(animationStyle)
 			{
 				case MenuAnimationStyle.Fade:
 					// Fade animation
@@ -441,7 +441,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		
 		private void PaintAnimationFrame(PaintEventArgs e)
 		{
-			switch (animationStyleCord)
+			switch (animationStyle)
 			{
 				case MenuAnimationStyle.Fade:
 					DrawFadeAnimation(e);
