@@ -21,7 +21,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// The quick customize tool. It supplies the owning toolbar and the tooltip that is hidden
 		/// on close.
 		/// </summary>
-		private QuickCustomizeTool2 messagesAgent = null;
+		private QuickCustomizeTool2 quickCustomizeTool = null;
         /// <summary>
         /// Holds tools that no longer fit. It is rebuilt each time the popup control is created and
         /// is null when there are none.
@@ -35,7 +35,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		public QuickCustomizeMenuAgent( QuickCustomizeTool2 quickCustomizeTool )
 			: base( quickCustomizeTool )
 		{
-			this.messagesAgent = quickCustomizeTool;
+			this.quickCustomizeTool = quickCustomizeTool;
 		}
 
 		#endregion //Constructor
@@ -49,7 +49,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <param name="cancel">Passed on to the base implementation.</param>
 		protected internal override void OnClosingPopup( ref bool cancel )
 		{
-			this.messagesAgent.HideImmediateToolTip();
+			this.quickCustomizeTool.HideImmediateToolTip();
 
 			// Capture returns to the owning toolbar and the active tool is cleared before the base
 			// closes the popup.
@@ -112,7 +112,7 @@ namespace Infragistics.Win.UltraWinToolbars
             // them anew.
             this.DestroyBumpedToolsToolbar();
 
-            this.bumpedToolsToolbar = this.messagesAgent.Toolbar.CreateBumpedRowToolbar();
+            this.bumpedToolsToolbar = this.quickCustomizeTool.Toolbar.CreateBumpedRowToolbar();
 
 			// Must follow the assignment above, because GetResolvedMinMenuSize adds room only when
 			// a bumped toolbar is set.
@@ -191,7 +191,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				return this.messagesAgent;
+				return this.quickCustomizeTool;
 			}
 		}
 
@@ -199,7 +199,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				return this.messagesAgent.Toolbar;
+				return this.quickCustomizeTool.Toolbar;
 			}
         }
 
