@@ -944,19 +944,19 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 
 
-		internal ToolBase FindByShortcut( int ev, Keys keyCode )
+		internal ToolBase FindByShortcut( int keyCode, Keys modifiers )
 		{
 			foreach ( ToolBase tool in this )
 			{
 				if ( !tool.IsHiddenByMdiMerge &&
 					null != tool.UnderlyingTool )
 				{
-					if ( tool.MatchesShortcut( ev, keyCode ) )
+					if ( tool.MatchesShortcut( keyCode, modifiers ) )
 						return tool;
 
 					if ( tool is SystemMenuHandler )
 					{
-						ToolBase foundTool = ((SystemMenuHandler)tool).Tools.FindByShortcut( ev, keyCode );
+						ToolBase foundTool = ((SystemMenuHandler)tool).Tools.FindByShortcut( keyCode, modifiers );
 
 						if ( null != foundTool )
 							return foundTool;
