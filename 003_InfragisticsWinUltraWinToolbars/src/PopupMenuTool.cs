@@ -45,10 +45,9 @@ namespace Infragistics.Win.UltraWinToolbars
 		private bool						toolsInitialized			= false;
 
 		/// <summary>
-		/// Slot index reserved for this class's extra shared props; the holder itself is stored at
-		/// base.ExtraSharedPropsCount.
+		/// The default width in pixels of a menu's side strip.
 		/// </summary>
-		internal static readonly int		ExtraSharedPropsSlot	= 24;
+		internal static readonly int		DefaultSideStripWidth	= 24;
 
 		#endregion Private Vars
 		

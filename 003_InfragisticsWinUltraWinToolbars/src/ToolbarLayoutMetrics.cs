@@ -13,9 +13,9 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.toolbarsManager = toolbarsManager;
 		}
 		/// <summary>
-		/// Reuses the value of PopupMenuTool.ExtraSharedPropsSlot as the default side strip width.
+		/// Reuses the value of PopupMenuTool.DefaultSideStripWidth.
 		/// </summary>
-		internal int DefaultSideStripWidth{ get{ return PopupMenuTool.ExtraSharedPropsSlot; } }
+		internal int DefaultSideStripWidth{ get{ return PopupMenuTool.DefaultSideStripWidth; } }
 		internal int EditorLabelPadding { get{ return 2; } }
 		internal int MenuBorderThickness{ get{ return ( toolbarsManager.Style == ToolbarStyle.Office2000 ? 1 : 2 ); } }
 		/// <summary>
