@@ -970,12 +970,12 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					if ( this.IsOpen )
 					{
-						PopupMenuToolAgent taba = this.MenuAgent as PopupMenuToolAgent;
+						PopupMenuToolAgent popupMenuToolAgent = this.MenuAgent as PopupMenuToolAgent;
 
-						if ( null != taba )
+						if ( null != popupMenuToolAgent )
 						{
 							this.MenuAgent.Verify( );
-							taba.RefreshPopupToolbarSize( );
+							popupMenuToolAgent.RefreshPopupToolbarSize( );
 						}
 					}
 				}

@@ -2163,7 +2163,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					int index = 0;
 					// Width of the largest index. Example: 12 tools gives width 2, so index 3
 					// shows as " 3".
-					int paddedZeroes = (tools.Count - 1).ToString().Length;
+					int indexWidth = (tools.Count - 1).ToString().Length;
 
 					foreach (ToolBase tool in tools )
 					{
@@ -2171,8 +2171,8 @@ namespace Infragistics.Win.UltraWinToolbars
 
 						// pad the index with spaces so they line up in the property grid
 						string index_str = index.ToString();
-						if (index_str.Length < paddedZeroes)
-							sb.Append(new string(' ', paddedZeroes - index_str.Length));
+						if (index_str.Length < indexWidth)
+							sb.Append(new string(' ', indexWidth - index_str.Length));
 
 						sb.Append(index_str);
 

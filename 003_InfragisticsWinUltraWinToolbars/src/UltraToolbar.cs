@@ -2614,7 +2614,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// When alt is not down, treat TAB as RIGHT arrow and SHIFT+TAB as LEFT arrow.
 			//
-			Keys okey = keyData;
+			Keys originalKeyData = keyData;
 
 			if (keyData == Keys.Tab)
 			{
@@ -2655,7 +2655,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					UltraToolbarsManager manager = this.ToolbarsManager;
 
-					if ( navigated && okey == Keys.Tab && null != manager.ActiveTool
+					if ( navigated && originalKeyData == Keys.Tab && null != manager.ActiveTool
 						&& manager.ActiveTool != activeTool && null != manager.ActiveTool.Editor )
 						manager.ActiveTool.BeginEditMode();
 
