@@ -301,9 +301,9 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			// Alpha is dropped, so the result is always opaque.
 			return Color.FromArgb(
-				Math.Max((int)(c.R - i), 0),
-				Math.Max((int)(c.G - i), 0),
-				Math.Max((int)(c.B - i), 0));
+				Math.Max(c.R - i, 0),
+				Math.Max(c.G - i, 0),
+				Math.Max(c.B - i, 0));
 		}
 
 		private void LoadOptionSets( string selectedKey )

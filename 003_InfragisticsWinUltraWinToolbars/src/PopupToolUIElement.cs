@@ -327,7 +327,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				}
 
 				// Auto popup behavior
-				if ( (this.Tool.OwningToolbar as UltraToolbar).AutoDropDownMode )
+				if ( this.Tool.OwningToolbar.AutoDropDownMode )
 					this.OpenPopup(doNotSetFocus, false, true);
 			}
 

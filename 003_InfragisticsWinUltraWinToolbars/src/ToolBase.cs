@@ -3907,7 +3907,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				return null != this.ParentCollection ? (object)this.ParentCollection.Owner : null;
+				return null != this.ParentCollection ? this.ParentCollection.Owner : null;
 			}
 		}
 
