@@ -42,9 +42,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			get
 			{
 				// Covers the tear-off strip, side strip and item area, with room to spare.
-				int childElementCount = 5;
-
-				return childElementCount;
+				return 5;
 			}
 		}
 
@@ -290,9 +288,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				// Leaves one slot for each tool on the owning toolbar, plus the five the base
 				// element reserves.
-				int childElementCount = this.Toolbar.Tools.Count + 5;
-
-				return childElementCount;
+				return this.Toolbar.Tools.Count + 5;
 			}
 		}
 

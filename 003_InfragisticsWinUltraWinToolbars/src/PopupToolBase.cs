@@ -148,9 +148,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					if ( this.DisplayDropDownArrow )
 						width = width + arrowElementSize.Width  + ( 2 * ToolBase.ContentPadding );
 
-					Size retVal	= new Size( width, height );
-
-					return retVal;
+					return new Size( width, height );
 				}
 			}
 			else if ( this.OwnerIsNull )

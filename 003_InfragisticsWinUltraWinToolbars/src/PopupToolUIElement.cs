@@ -388,12 +388,11 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 // return true if we are supposed to be displaying
                 // a dropdown arrow segmented style and we are not customizing
-                bool bTrue = true;
                 // Hover is wanted only outside customize mode, and only for segmented arrows,
                 // where OnMouseHover shows its own tooltip.
                 if ( this.ToolbarsManager.Customizing )
                     return false;
-                return this.PopupTool.DisplayDropDownArrowSegmented == bTrue;
+                return this.PopupTool.DisplayDropDownArrowSegmented;
             }
         }
 

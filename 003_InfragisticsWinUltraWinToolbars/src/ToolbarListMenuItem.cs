@@ -173,9 +173,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         protected internal override System.Drawing.Size CalculateSizeForAppearance( AppearanceData appData )
         {
-            string text = this.Text;
-
-            return this.ToolbarsManager.MeasureTextSize( appData, null, text );
+            return this.ToolbarsManager.MeasureTextSize( appData, null, this.Text );
         }
 
         #endregion // CalculateSizeForAppearance

@@ -1616,8 +1616,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( false == this.ShowQuickCustomizeTool || this.DockedPosition == Infragistics.Win.UltraWinToolbars.DockedPosition.Floating )
 					return 0;
 
-                QuickCustomizeTool2 qct = this.QuickCustomizeTool;
-                return qct.CalculateLogicalSizeOfToolInstance().Width;
+                return this.QuickCustomizeTool.CalculateLogicalSizeOfToolInstance().Width;
 			}
 		}
 
