@@ -1842,7 +1842,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         bool IToolsCollectionOwner.IsReadOnly(ToolsCollectionBase collection)
         {
-            // Tools can be added directly only to tearaway and bumped-tools toolbars.
+            // The tools of a tearaway or bumped-tools toolbar are read-only.
             return this.tearawayToolOwner != null || this.rootToolbars != null;
         }
 
