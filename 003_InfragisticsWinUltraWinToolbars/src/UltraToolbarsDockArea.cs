@@ -917,16 +917,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				rowIndex = dockedRow;
 
 				// the toolbars of the following rows move down one row
-				for ( int i = rowIndex + 1; i < this.dockedRows.Count; i++ )
-				{
-					DockRow followingRow = this.DockRows[ i ] as DockRow;
-
-					if ( followingRow != null )
-					{
-						for ( int j = 0; j < followingRow.Toolbars.Count; j++ )
-							((UltraToolbar)followingRow.Toolbars[ j ]).SetDockedRow( i );
-					}
-				}
+				this.SetDockedRowsFrom( rowIndex + 1 );
 			}
 
 			if ( toolbar.InitialDockPending )
@@ -1298,6 +1289,28 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 		#endregion //ResetToolbarLayouts
 
+		#region SetDockedRowsFrom
+
+		/// <summary>
+		/// Gives the toolbars of each row from firstRowIndex on that row's index, after a row was
+		/// inserted or removed above them.
+		/// </summary>
+		private void SetDockedRowsFrom( int firstRowIndex )
+		{
+			for ( int i = firstRowIndex; i < this.dockedRows.Count; i++ )
+			{
+				DockRow followingRow = this.DockRows[ i ] as DockRow;
+
+				if ( followingRow != null )
+				{
+					for ( int j = 0; j < followingRow.Toolbars.Count; j++ )
+						((UltraToolbar)followingRow.Toolbars[ j ]).SetDockedRow( i );
+				}
+			}
+		}
+
+		#endregion //SetDockedRowsFrom
+
 		#region CompactDockRows
 
 		/// <summary>
@@ -1347,16 +1360,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					this.DockRows.RemoveAt( rowIndex );
 
 					// the toolbars of the following rows move up one row
-					for ( int i = rowIndex; i < this.dockedRows.Count; i++ )
-					{
-						DockRow followingRow = this.DockRows[ i ] as DockRow;
-
-						if ( followingRow != null )
-						{
-							for ( int j = 0; j < followingRow.Toolbars.Count; j++ )
-								((UltraToolbar)followingRow.Toolbars[ j ]).SetDockedRow( i );
-						}
-					}
+					this.SetDockedRowsFrom( rowIndex );
 
 					// The index is stepped back after a removal so the row that slid into this
 					// slot is still checked.
@@ -1464,16 +1468,7 @@ namespace Infragistics.Win.UltraWinToolbars
 									this.DockRows.RemoveAt( rowIndex );
 
 									// the toolbars of the following rows move up one row
-									for ( int i = rowIndex; i < this.dockedRows.Count; i++ )
-									{
-										DockRow followingRow = this.DockRows[ i ] as DockRow;
-
-										if ( followingRow != null )
-										{
-											for ( int j = 0; j < followingRow.Toolbars.Count; j++ )
-												((UltraToolbar)followingRow.Toolbars[ j ]).SetDockedRow( i );
-										}
-									}
+									this.SetDockedRowsFrom( rowIndex );
 								}
 							}
 
