@@ -215,39 +215,29 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
                     this.defaultCalculatorEngine = null;
                 }
 
-				if ( null != this.appearanceHolder )
-				{
-					this.appearanceHolder.SubObjectPropChanged -= SubObjectPropChangeHandler;
-					this.appearanceHolder.Reset();
-					this.appearanceHolder = null;
-				}
-
-				if ( null != this.buttonAppearanceHolder )
-				{
-					this.buttonAppearanceHolder.SubObjectPropChanged -= SubObjectPropChangeHandler;
-					this.buttonAppearanceHolder.Reset();
-					this.buttonAppearanceHolder = null;
-				}
-
-				if ( null != this.editAppearanceHolder )
-				{
-					this.editAppearanceHolder.SubObjectPropChanged -= SubObjectPropChangeHandler;
-					this.editAppearanceHolder.Reset();
-					this.editAppearanceHolder = null;
-				}
-
-				if ( null != this.buttonHotTrackingAppearanceHolder )
-				{
-					this.buttonHotTrackingAppearanceHolder.SubObjectPropChanged -= SubObjectPropChangeHandler;
-					this.buttonHotTrackingAppearanceHolder.Reset();
-					this.buttonHotTrackingAppearanceHolder = null;
-				}
+				this.ReleaseAppearanceHolder( ref this.appearanceHolder );
+				this.ReleaseAppearanceHolder( ref this.buttonAppearanceHolder );
+				this.ReleaseAppearanceHolder( ref this.editAppearanceHolder );
+				this.ReleaseAppearanceHolder( ref this.buttonHotTrackingAppearanceHolder );
             }
 
 			base.Dispose( disposing );
 		}
 
 		#endregion //Dispose
+
+		/// <summary>
+		/// Unhooks the holder from this control and from its shared appearance, then drops it.
+		/// </summary>
+		private void ReleaseAppearanceHolder( ref AppearanceHolder holder )
+		{
+			if ( null != holder )
+			{
+				holder.SubObjectPropChanged -= SubObjectPropChangeHandler;
+				holder.Reset();
+				holder = null;
+			}
+		}
 
 		/// <summary>
 		/// DefaultCalculatorEngine property.
