@@ -384,10 +384,10 @@ namespace DidjEdit
 			laRow["indexDoc"] = 0;
 			laRow["rtf"] = rtfSav;
 			ds.Tables["rythme"].Rows.Add(laRow);
-			// The XML is written relative to the current working directory under the rhythm name.
-			// A name containing path characters would change where it lands, and an existing file
-			// of that name is overwritten and then deleted.
-			string chemin = nom + ".xml";
+			// The XML is written in the current working directory under the last part of the rhythm
+			// name, so a name containing path characters stays in that folder; an existing file of
+			// that name is overwritten and then deleted.
+			string chemin = Path.GetFileName(nom) + ".xml";
 			ds.WriteXml(chemin);
 			// The zip receives the full media paths. For a field that is empty, this is just the
 			// folder path, because the "_" substitution applies only to the XML.

@@ -98,9 +98,9 @@ namespace DidjEdit
         // ZIP
         public void AddZip(string zipFileName, string[] entryPatterns, string repertoire)
         {
-            // The ".rdata" suffix that the import dialogs filter on is always appended and the
-            // archive lands in repertoire, which must end with a separator.
-            zipFileName = zipFileName + ".rdata";
+            // The ".rdata" suffix that the import dialogs filter on is always appended to the
+            // name's last part, so the archive lands in repertoire, which must end with a separator.
+            zipFileName = Path.GetFileName(zipFileName) + ".rdata";
             ZipWriter zipWriter = new ZipWriter(repertoire + zipFileName);
 
             byte[] content = new byte[4096];

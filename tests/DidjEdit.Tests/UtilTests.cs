@@ -64,5 +64,25 @@ namespace DidjEdit.Tests
 				Directory.Delete( root, true );
 			}
 		}
+
+		[Fact]
+		public void TheArchiveOfARhythmWhoseNameHoldsASlashLandsInItsFolderAndReadsBack()
+		{
+			string root = Path.Combine( Path.GetTempPath(), Guid.NewGuid().ToString( "N" ) ) + "/";
+			try
+			{
+				Directory.CreateDirectory( root + "rythmes" );
+				File.WriteAllText( root + "4.xml", "<export/>" );
+				// as the rhythm export passes it: the rhythm's name and its XML
+				this.util.AddZip( "Valse 3/4", new[] { root + "4.xml" }, root + "rythmes/" );
+
+				Assert.Equal( new[] { root + "rythmes/4.rdata" }, Directory.GetFiles( root + "rythmes" ) );
+				Assert.Equal( root + "rythmes/4.xml", this.util.ExtractZip( root + "rythmes/4.rdata", root + "rythmes/", root, root, root ) );
+			}
+			finally
+			{
+				Directory.Delete( root, true );
+			}
+		}
 	}
 }
