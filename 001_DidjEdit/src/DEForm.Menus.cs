@@ -309,15 +309,17 @@ namespace DidjEdit
 
 					DataRow laRow = rythmeDS.Tables["rythme"].NewRow();
 					laRow["nom"] = nom;
-					laRow["texte"] = texte;
-					laRow["son"] = son;
-					laRow["video"] = video;
+					// The "_" that the export writes for an empty text, sound, video or rtf is
+					// stored back as empty.
+					laRow["texte"] = texte == "_" ? "" : texte;
+					laRow["son"] = son == "_" ? "" : son;
+					laRow["video"] = video == "_" ? "" : video;
 					laRow["image"] = "";
 					laRow["niveau"] = niveau;
 					laRow["commentaire"] = commentaire;
 					// indexDoc is always stored as 0, whatever value the package holds.
 					laRow["indexDoc"] = 0;
-					laRow["rtf"] = rtf;
+					laRow["rtf"] = rtf == "_" ? "" : rtf;
 					rythmeDS.Tables["rythme"].Rows.Add(laRow);
 
 					// The whole base is written back to disk before the grid is rebuilt, so the

@@ -500,15 +500,17 @@ namespace DidjEdit
 
 							//Ajout dans la table rythme
 							rowRythme["nom"] = nom;
-							rowRythme["texte"] = text;
-							rowRythme["son"] = son;
-							rowRythme["video"] = video;
+							// A rhythm's own export writes "_" for an empty text, sound, video or
+							// rtf; it is stored back as empty.
+							rowRythme["texte"] = text == "_" ? "" : text;
+							rowRythme["son"] = son == "_" ? "" : son;
+							rowRythme["video"] = video == "_" ? "" : video;
 							rowRythme["image"] = image;
 							rowRythme["niveau"] = niveau;
 							rowRythme["commentaire"] = comment;
 							// Imported rows get an indexDoc of 0 whatever the archive held.
 							rowRythme["indexDoc"] = 0;
-							rowRythme["rtf"] = rtf;
+							rowRythme["rtf"] = rtf == "_" ? "" : rtf;
 							
 							//Ajout de la ligne ds le ds
 							this.rythmeDS.Tables["rythme"].Rows.Add(rowRythme);
