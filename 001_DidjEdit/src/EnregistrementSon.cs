@@ -410,18 +410,18 @@ namespace DidjEdit
 				FileInfo fileSave = new FileInfo ( saveFileDialog1.FileName );
 				// Fichier temp à sauver
 				FileInfo fileRecord = new FileInfo ( _repertoire_son + _fichierRecordTmp + ".mp3");
-				// An existing target is deleted and the temp file copied, so the temp MP3 stays.
-				// Otherwise the temp file is moved and is gone afterwards, so play finds nothing
-				// until the next recording.
+				// An existing target is overwritten by a copy of the temp file, so the temp MP3
+				// stays, and a missing temp file leaves the target as it was. Otherwise the temp
+				// file is moved and is gone afterwards, so play finds nothing until the next
+				// recording.
 				if( fileSave.Exists==true )
 				{
 					string cheminSave = fileSave.FullName;
-					// Supprime le fichier
+					// Remplace le fichier
 					try
 					{
-						fileSave.Delete();
 						// Sauve l'enregistrement.
-						fileRecord.CopyTo( cheminSave );
+						fileRecord.CopyTo( cheminSave, true );
 					}
 					catch(Exception)
 					{

@@ -159,5 +159,26 @@ namespace DidjEdit.Tests
 				Assert.False( File.Exists( s.Data + "son/_tmp_.mp3" ) );
 			}
 		}
+
+		/// <summary>Saving with no recording made onto an existing sound: the failure is shown and the sound kept.</summary>
+		[Fact]
+		public void EnregistrementSonSavedWithoutARecordingOntoASoundKeepsTheSound()
+		{
+			using ( Session s = new Session() )
+			{
+				DEForm window = s.Settings();
+				byte[] sound = File.ReadAllBytes( s.Data + "son/rythme1.mp3" );
+				EnregistrementSon recorder = new EnregistrementSon( French );
+				recorder.Initialisation( window._repertoire_son, window.repertoire_courant, window );
+				s.Dialogs.Answer( () => recorder.ShowDialog(), new[] {
+					Dialogs.On( "EnregistrementSon", f => { Dialogs.Click( f, "im_son_enregistrer_save" ); Dialogs.Click( f, "im_son_enregistrer_annuler" ); } ),
+					Dialogs.File( s.Data + "son/rythme1.mp3" ),
+					// the file dialog's question whether to overwrite, then the failure
+					Dialogs.Press( "OK" ),
+					Dialogs.Press( "OK" ) } );
+
+				Assert.Equal( sound, File.ReadAllBytes( s.Data + "son/rythme1.mp3" ) );
+			}
+		}
 	}
 }
