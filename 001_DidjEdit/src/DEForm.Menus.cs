@@ -329,9 +329,11 @@ namespace DidjEdit
 					InitialisationDonnees();
 
 
-					// The extracted XML is removed only after it has been read and the base saved;
-					// the sound, video and rtf files extracted next to it stay in their folders.
-					fi2.Delete();
+					// The extracted XML is removed only after it has been read and the base saved,
+					// unless it is the base itself (the package of a complete export holds it); the
+					// sound, video and rtf files extracted next to it stay in their folders.
+					if (fi2.FullName != new FileInfo(_repertoire_rythme + _nom_fichier_rythme).FullName)
+						fi2.Delete();
 					MessageBox.Show("Import - OK !","PlayDidj", MessageBoxButtons.OK);
 				}
 			}
