@@ -106,6 +106,28 @@ namespace Infragistics.Win.UltraWinEditors.Tests
 		}
 
 		[Fact]
+		public void FractionsCalculateUnderACommaDecimalCulture()
+		{
+			System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo( "de-DE" );
+			try
+			{
+				CalculatorEngine engine = Push( new CalculatorEngine(), "2", ".", "5", "+", "1", "=" );
+				Assert.Equal( 3.5m, engine.DisplayValue );
+				Push( engine, "/", "4", "=", "*", "2", "=" );
+				Assert.Equal( 1.75m, engine.DisplayValue );		// the fractional result takes part in the next step
+				Push( engine, "MS", "M+", "C", "MR" );
+				Assert.Equal( 3.5m, engine.DisplayValue );
+				Push( engine, "C", "6", ".", "2", "5", "sqrt", "+", "1", "=" );
+				Assert.Equal( 3.5m, engine.DisplayValue );
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
+		}
+
+		[Fact]
 		public void DisplayGroupsTheIntegerDigits()
 		{
 			CalculatorEngine engine = new CalculatorEngine { AutoDetectGroupSymbol = false, AutoDetectDecimalSymbol = false, DecimalSymbol = ",", GroupSymbol = " " };

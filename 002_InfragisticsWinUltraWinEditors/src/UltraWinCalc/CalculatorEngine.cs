@@ -204,7 +204,7 @@ public class CalculatorEngine
 				// When the stack is empty CurrentValue is a new "0" button, so this is never null;
 				// an empty key reads as 0.
 				if (null != this.CurrentValue &&  this.CurrentValue.Key != "" )
-					return Decimal.Parse(this.CurrentValue.Key);
+					return Decimal.Parse(this.CurrentValue.Key, CultureInfo.InvariantCulture);
 				else
 					return 0;
 			}
@@ -273,7 +273,7 @@ public class CalculatorEngine
 			// An empty key counts as 0, so MemoryAdd on a freshly cleared entry leaves memory
 			// unchanged.
 			if( this.CurrentValue != null && this.CurrentValue.Key != "" )
-				convertedValue = Decimal.Parse(this.CurrentValue.Key);
+				convertedValue = Decimal.Parse(this.CurrentValue.Key, CultureInfo.InvariantCulture);
 			MemoryAdd(convertedValue);
 		}
 		catch
@@ -293,12 +293,11 @@ public class CalculatorEngine
 
 			// An empty memory counts as 0, so the first M+ acts like MS for that value.
 			if( this.MemoryValue.Key != "" )
-				convertedValue = Decimal.Parse(this.MemoryValue.Key);
+				convertedValue = Decimal.Parse(this.MemoryValue.Key, CultureInfo.InvariantCulture);
 
 			convertedValue = convertedValue + number;
-			// Always stored in culture format through ToString, which is not the '.' format the
-			// stack keys use.
-			this.MemoryValue.Key = convertedValue.ToString();
+			// Stored in the '.' format the stack keys use, so MR can bring it back.
+			this.MemoryValue.Key = convertedValue.ToString(CultureInfo.InvariantCulture);
 		}
 		catch
 		{
@@ -337,7 +336,7 @@ public class CalculatorEngine
 	/// </summary>
 	public void MemoryStore(decimal number)
 	{ 
-		this.memoryButton.Key = number.ToString();
+		this.memoryButton.Key = number.ToString(CultureInfo.InvariantCulture);
 	}
 
 	/// <summary>
@@ -834,8 +833,8 @@ public class CalculatorEngine
 					{
 						try
 						{
-							d2Value = Decimal.Parse(e.CurrentValue);
-							d2PreviousValue = Decimal.Parse(e.PreviousValue);
+							d2Value = Decimal.Parse(e.CurrentValue, CultureInfo.InvariantCulture);
+							d2PreviousValue = Decimal.Parse(e.PreviousValue, CultureInfo.InvariantCulture);
 
 							// A zero divisor makes decimal division throw, so it lands in the
 							// inner catch with the exception message as the error text.
@@ -856,7 +855,7 @@ public class CalculatorEngine
 							// like 2 + 3 + 4 folds as it goes.
 							this.ButtonArrayList.Clear();
 
-							CalculatorButton calcButton = new CalculatorButton(d2Value.ToString(), CalculatorButtonType.Numeric );
+							CalculatorButton calcButton = new CalculatorButton(d2Value.ToString(CultureInfo.InvariantCulture), CalculatorButtonType.Numeric );
 
 							this.ButtonArrayList.Insert(0, calcButton);
 							this.dirty = true;
@@ -926,7 +925,7 @@ public class CalculatorEngine
 					{
 						// Parses as decimal first, so a bad value fails here for every operation,
 						// sqrt included.
-						d2Value = Decimal.Parse(e.CurrentValue);
+						d2Value = Decimal.Parse(e.CurrentValue, CultureInfo.InvariantCulture);
 
 						switch (calculation)
 						{
@@ -937,7 +936,7 @@ public class CalculatorEngine
 									// Decimal has no square root, so this goes through double and
 									// may lose precision; the square root of a negative is NaN,
 									// and the conversion back to decimal throws.
-									double doubleValue = Double.Parse(e.CurrentValue);
+									double doubleValue = Double.Parse(e.CurrentValue, CultureInfo.InvariantCulture);
 									doubleValue = Math.Sqrt(doubleValue);
 									d2Value = (Decimal)doubleValue;
 								}
@@ -962,7 +961,7 @@ public class CalculatorEngine
 						}
 						
 						
-						this.CurrentValue.Key = d2Value.ToString();
+						this.CurrentValue.Key = d2Value.ToString(CultureInfo.InvariantCulture);
 						this.dirty = true;
 						this.OnAfterCalculateImmediate(this, new EventArgs());
 					}
