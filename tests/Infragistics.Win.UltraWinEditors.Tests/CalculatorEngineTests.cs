@@ -120,6 +120,12 @@ namespace Infragistics.Win.UltraWinEditors.Tests
 				Assert.Equal( 3.5m, engine.DisplayValue );
 				Push( engine, "C", "6", ".", "2", "5", "sqrt", "+", "1", "=" );
 				Assert.Equal( 3.5m, engine.DisplayValue );
+
+				decimal previous = 0;
+				engine.BeforeCalculatePending += ( s, e ) => { previous = e.PreviousValueDecimal; e.CurrentValueDecimal = 0.5m; };
+				Push( engine, "+", "9", "=" );
+				Assert.Equal( 3.5m, previous );
+				Assert.Equal( 4m, engine.DisplayValue );		// a handler reads and writes the operands as numbers
 			}
 			finally
 			{

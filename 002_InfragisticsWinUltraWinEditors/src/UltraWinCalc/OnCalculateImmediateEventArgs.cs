@@ -54,9 +54,9 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
 				
                 try
                 {
-                    // Parses with the current culture. Null, empty or badly formatted text all
+                    // Parses the engine's '.' format. Null, empty or badly formatted text all
                     // raise a plain Exception with a localized message and no inner exception.
-                    currentValue = System.Decimal.Parse(this.currentValue);
+                    currentValue = System.Decimal.Parse(this.currentValue, System.Globalization.CultureInfo.InvariantCulture);
                     return currentValue;
                 }
                 catch
@@ -64,9 +64,9 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
                     throw new Exception(Infragistics.Shared.ResourceStrings.GetString("LE_V2_Exception_11"));
                 }
             }
-            // The setter uses the current culture, so a decimal written here reads back through
-            // the getter.
-            set { this.currentValue = value.ToString(); }
+            // The setter writes the same '.' format, so a decimal written here reads back through
+            // the getter and the engine takes it.
+            set { this.currentValue = value.ToString(System.Globalization.CultureInfo.InvariantCulture); }
         }
 
         /// <summary>

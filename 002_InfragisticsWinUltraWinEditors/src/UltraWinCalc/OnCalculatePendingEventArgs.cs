@@ -51,7 +51,7 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
                 {
                     // Same rule as CurrentValueDecimal: null or unparsable text raises a plain
                     // Exception with a localized message.
-                    previousValue = System.Decimal.Parse(this.previousValue);
+                    previousValue = System.Decimal.Parse(this.previousValue, System.Globalization.CultureInfo.InvariantCulture);
                     return previousValue;
                 }
                 catch
@@ -59,8 +59,8 @@ namespace Infragistics.Win.UltraWinEditors.UltraWinCalc
                     throw new Exception(Infragistics.Shared.ResourceStrings.GetString("LE_V2_Exception_11"));
                 }
             }
-            // Writes back with the current culture, the same culture the getter parses with.
-            set { this.previousValue = value.ToString(); }
+            // Writes back in the '.' format the getter parses.
+            set { this.previousValue = value.ToString(System.Globalization.CultureInfo.InvariantCulture); }
         }
     }
 }
