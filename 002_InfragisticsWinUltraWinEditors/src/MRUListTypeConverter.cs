@@ -56,9 +56,11 @@ namespace Infragistics.Win.UltraWinEditors
 
             if (destinationType == typeof(System.ComponentModel.Design.Serialization.InstanceDescriptor) && value is object[] )
             {
-                    ConstructorInfo ctor = typeof( object[] ).GetConstructor( new Type[0]);
-                    if (null != ctor )
-                        return new System.ComponentModel.Design.Serialization.InstanceDescriptor(ctor, new object[0]);
+                    // An array has no constructor that takes its items, so the list is described
+                    // as a copy of itself made by Enumerable.ToArray, which keeps the items.
+                    MethodInfo toArray = typeof( System.Linq.Enumerable ).GetMethod( "ToArray" ).MakeGenericMethod( typeof( object ) );
+                    if (null != toArray )
+                        return new System.ComponentModel.Design.Serialization.InstanceDescriptor(toArray, new object[] { value });
             }
 
             // If the sourceType object is an array, see if its empty. If not, return the Count

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.ComponentModel.Design.Serialization;
 using System.Drawing.Design;
 using System.Globalization;
 using System.Windows.Forms;
@@ -11,12 +12,16 @@ namespace Infragistics.Win.UltraWinEditors.Tests
 	public class ConverterTests
 	{
 		[Fact]
-		public void MRUListConverterShowsTheCountOrNone()
+		public void MRUListConverterShowsTheCountOrNoneAndDescribesTheItems()
 		{
 			TypeConverter converter = TypeDescriptor.GetProperties( typeof( UltraComboEditor ) )["MRUList"].Converter;
 			Assert.Equal( "Count = 2", converter.ConvertToString( new object[] { "a", 3 } ) );
 			Assert.Equal( "(none)", converter.ConvertToString( new object[0] ) );
 			Assert.Throws<ArgumentNullException>( () => converter.ConvertTo( null, null, new object[0], null ) );
+
+			object[] list = { "a", 3 };
+			InstanceDescriptor descriptor = (InstanceDescriptor)converter.ConvertTo( list, typeof( InstanceDescriptor ) );
+			Assert.Equal( list, (object[])descriptor.Invoke() );	// the designer's code keeps the items
 		}
 
 		/// <summary>The designer's dialog service: shows the dialog, where the user picks a culture and presses OK.</summary>
