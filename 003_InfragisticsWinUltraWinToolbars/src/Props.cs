@@ -1340,7 +1340,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// First base things.
 			base.CopyFrom( source );
 			
-			// isFirstInGroup is not copied, so a clone always starts with it false.
+			this.isFirstInGroup = source.IsFirstInGroup;
 			this.recentlyUsed = source.RecentlyUsed;
             this.spring = source.Spring;
 			this.visible = source.Visible;

@@ -31,11 +31,12 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 		}
 
 		[Fact]
-		public void AToolOfAnotherCollectionIsAddedAsACopyAndRemovingItKeepsTheCopy()
+		public void AToolOfAnotherCollectionIsAddedAsACopyWithItsGroupStartAndRemovingItKeepsTheCopy()
 		{
 			UltraToolbar standard = new UltraToolbar( "Standard" );
 			ButtonTool open = new ButtonTool( "Open" );
 			open.SharedProps.Caption = "&Open";
+			open.InstanceProps.IsFirstInGroup = true;
 			standard.Tools.Add( open );
 			PopupMenuTool file = new PopupMenuTool( "File" );
 
@@ -44,6 +45,7 @@ namespace Infragistics.Win.UltraWinToolbars.Tests
 			Assert.Same( open, standard.Tools[ "Open" ] );
 			Assert.NotSame( open, file.Tools[ "Open" ] );
 			Assert.Equal( "&Open", file.Tools[ "Open" ].SharedProps.Caption );
+			Assert.True( file.Tools[ "Open" ].InstanceProps.IsFirstInGroup );
 
 			standard.Tools.Remove( open );
 			Assert.Equal( 0, standard.Tools.Count );
