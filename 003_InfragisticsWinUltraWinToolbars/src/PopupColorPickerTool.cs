@@ -149,10 +149,9 @@ namespace Infragistics.Win.UltraWinToolbars
 					{
 						foreach ( PopupColorPickerTool tool in this.SharedProps.ToolInstances )
 						{
-							// The root tool is skipped; the other instances have their own colour
-							// boxes and are redrawn from the shared value.
-							if ( ! tool.IsRootTool )
-								tool.RefreshColorBox( );
+							// Every instance, the root tool among them, has its own colour box,
+							// redrawn from the shared value.
+							tool.RefreshColorBox( );
 						}
 
 						this.ToolbarsManager.RaiseToolbarEvent( ToolbarEventIds.ToolValueChanged, new ToolEventArgs( this ) );
