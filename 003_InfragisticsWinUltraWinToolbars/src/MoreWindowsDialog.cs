@@ -208,7 +208,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		private void AddLocalizeableStuff()
 		{
-			this.cmdCloseWindows.Text = ResourceStrings.GetString("MoreWindowsDlgClose");
+			this.cmdCloseWindows.Text = ResourceStrings.GetString("MoreWindowsDlgCloseWindows");
 			this.cmdTileHorizontally.Text = ResourceStrings.GetString("MoreWindowsDlgTileHorz");
 			this.cmdClose.Text = ResourceStrings.GetString("MoreWindowsDlgClose");
 			this.cmdTileVertically.Text = ResourceStrings.GetString("MoreWindowsDlgTileVert");
