@@ -41,8 +41,8 @@ namespace Infragistics.Win
 		/// <returns>True if drawn successfully</returns>
 		public bool DrawSpinButton( System.Windows.Forms.ScrollButton direction, ref UIElementDrawParams drawParams, Rectangle rect, Rectangle clipRect, UIElementButtonState buttonState )
 		{	
-			// Up and Down map to parts 2 and 1, Right and Left to parts 4 and 3 swapped as
-			// Right=3, Left=4; any other direction leaves part 0.
+			// Up and Down map to parts 1 and 2, Right and Left to the horizontal parts 3 and 4;
+			// any other direction leaves part 0.
 			int partId = 0;
 			switch ( direction )
 			{
@@ -53,10 +53,10 @@ namespace Infragistics.Win
 					partId = 3;
 					break;
 				case System.Windows.Forms.ScrollButton.Down:
-					partId = 1;
+					partId = 2;
 					break;
 				case System.Windows.Forms.ScrollButton.Up:
-					partId = 2;
+					partId = 1;
 					break;
 			}
 
