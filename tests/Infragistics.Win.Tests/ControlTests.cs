@@ -199,6 +199,21 @@ namespace Infragistics.Win.Tests
 		}
 
 		[Fact]
+		public void SelectingPastTheEndTabKeepsTheSelection()
+		{
+			TabInfo info = new TabInfo();
+			TabItemBase first = new TabItemBase(), last = new TabItemBase();
+			info.Tabs.All = new object[] { first, last };
+
+			info.SelectTab( SelectTabDirection.PreviousVisibleTab );
+			Assert.Same( first, info.SelectedTab );
+
+			info.SelectTab( SelectTabDirection.NextVisibleTab );
+			info.SelectTab( SelectTabDirection.NextVisibleTab );
+			Assert.Same( last, info.SelectedTab );
+		}
+
+		[Fact]
 		public void KeyedCollectionRefusesDuplicateAndMissingKeysAndFreesARemovedKey()
 		{
 			AppearancesCollection appearances = new AppearancesCollection( null );

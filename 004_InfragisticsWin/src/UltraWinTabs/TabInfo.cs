@@ -990,18 +990,18 @@ namespace Infragistics.Win.UltraWinTabs
 			switch ( direction )
 			{
 				case SelectTabDirection.FirstVisibleTab:
-					// If no enabled visible tab exists this passes null, and the SelectedTab
-					// setter throws.
-					this.SelectedTab = this.GetFirstVisibleTab( true );
+					// If no enabled visible tab lies that way, the selected tab is assigned again,
+					// which the SelectedTab setter ignores.
+					this.SelectedTab = this.GetFirstVisibleTab( true ) ?? selTab;
 					break;
 				case SelectTabDirection.LastVisibleTab:
-					this.SelectedTab = this.GetLastVisibleTab( true );
+					this.SelectedTab = this.GetLastVisibleTab( true ) ?? selTab;
 					break;
 				case SelectTabDirection.NextVisibleTab:
-					this.SelectedTab = this.GetNextVisibleTab(selTab, true);
+					this.SelectedTab = this.GetNextVisibleTab(selTab, true) ?? selTab;
 					break;
 				case SelectTabDirection.PreviousVisibleTab:
-					this.SelectedTab = this.GetPreviousVisibleTab(selTab, true);
+					this.SelectedTab = this.GetPreviousVisibleTab(selTab, true) ?? selTab;
 					break;
 			}			
 		}
