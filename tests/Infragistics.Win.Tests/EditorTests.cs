@@ -1,7 +1,10 @@
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using System.Windows.Forms.Design;
 using Infragistics.Win;
+using Infragistics.Win.Design;
 using Infragistics.Win.UltraWinMaskedEdit;
 using Xunit;
 
@@ -146,6 +149,42 @@ namespace Infragistics.Win.Tests
 			box.Arrange();
 			box.Press( Keys.Down );
 			Assert.Equal( Color.FromArgb( 192, 0, 0 ).ToArgb(), box.Color.ToArgb() );
+		}
+
+		/// <summary>A property grid's drop-down service: it moves the drop-down's track bar to Level, or leaves it when Level is null.</summary>
+		class DropDownService : IWindowsFormsEditorService, IServiceProvider, ITypeDescriptorContext
+		{
+			public int? Level;
+
+			public void DropDownControl( Control control )
+			{
+				if ( null != this.Level )
+					foreach ( Control child in control.Controls )
+						if ( child is TrackBar )
+							( (TrackBar)child ).Value = this.Level.Value;
+			}
+
+			public void CloseDropDown() { }
+			public DialogResult ShowDialog( Form dialog ) { return DialogResult.Cancel; }
+			public object GetService( Type serviceType ) { return serviceType == typeof( IWindowsFormsEditorService ) ? this : null; }
+			public IContainer Container { get { return null; } }
+			public object Instance { get { return new Appearance(); } }
+			public PropertyDescriptor PropertyDescriptor { get { return null; } }
+			public bool OnComponentChanging() { return true; }
+			public void OnComponentChanged() { }
+		}
+
+		[Fact]
+		public void AlphaLevelDropDownClosedWithoutAChoiceKeepsTheValue()
+		{
+			AlphaLevelEditor editor = new AlphaLevelEditor();
+			DropDownService service = new DropDownService();
+
+			service.Level = 100;
+			Assert.Equal( (short)100, editor.EditValue( service, service, (short)50 ) );
+
+			service.Level = null;
+			Assert.Equal( (short)30, editor.EditValue( service, service, (short)30 ) );
 		}
 	}
 }

@@ -206,8 +206,8 @@ namespace Infragistics.Win.Design
     }
 
     /// <summary>
-    /// Drop-down editor for a short alpha level. The chosen level is kept in a field that is never
-    /// reset, so a choice made in an earlier drop-down also applies to later edits.
+    /// Drop-down editor for a short alpha level. The chosen level is kept in a field that each
+    /// drop-down resets, so a drop-down closed without a choice leaves the value unchanged.
     /// </summary>
     public class AlphaLevelEditor : UITypeEditor
     {
@@ -232,6 +232,7 @@ namespace Infragistics.Win.Design
                 // selector.
                 if (value.GetType() == typeof(System.Int16))
                 {
+                    nAlphaLevelSelected = -1;
                     imgLvlUserCntrl = new TransparentLevelDlg((Int16)value);
                     imgLvlUserCntrl.TopLevel = false;
                     imgLvlUserCntrl.OnAlphaLevelChanged += new TransparentLevelDlg.AlphaLevelChangedEventHandler(imgLvlUserCntrl_OnAlphaLevelChanged);
