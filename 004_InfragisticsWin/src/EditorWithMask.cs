@@ -3156,6 +3156,9 @@ namespace Infragistics.Win
 					overrideFont.Dispose();
 				}
 			}
+
+			// The reference graphics is created here, so it is disposed here once measuring is done.
+			refGraphics.Dispose();
 			#endregion //Font
 				
 			#region Height and Include Borders
