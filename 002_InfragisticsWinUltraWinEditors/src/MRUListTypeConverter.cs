@@ -59,8 +59,7 @@ namespace Infragistics.Win.UltraWinEditors
                     // An array has no constructor that takes its items, so the list is described
                     // as a copy of itself made by Enumerable.ToArray, which keeps the items.
                     MethodInfo toArray = typeof( System.Linq.Enumerable ).GetMethod( "ToArray" ).MakeGenericMethod( typeof( object ) );
-                    if (null != toArray )
-                        return new System.ComponentModel.Design.Serialization.InstanceDescriptor(toArray, new object[] { value });
+                    return new System.ComponentModel.Design.Serialization.InstanceDescriptor(toArray, new object[] { value });
             }
 
             // If the sourceType object is an array, see if its empty. If not, return the Count
